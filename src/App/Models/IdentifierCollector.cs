@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using ZenvoRix.InstallKey.Common;
+
+namespace App.Models
+{
+  /// <summary>
+  /// Collects the identifiers of a set of identifier finders.
+  /// </summary>
+  internal class IdentifierCollector : IdentifierFinderBase
+  {
+    private IList<IIdentifierFinder> m_finders;
+
+    public IdentifierCollector(IList<IIdentifierFinder> finders)
+    {
+      List<IIdentifierFinder> copy = new List<IIdentifierFinder>();
+      copy.AddRange(finders);
+      m_finders = copy;
+    }
+  }
+}

@@ -1,0 +1,11 @@
+namespace App.Models
+{
+  /// <summary>
+  /// Identifier finder for system identifiers.
+  /// </summary>
+  internal class SystemIdentifierFinder : IdentifierFinderBase
+  {
+    private string m_query = "";
+    private string m_property = "";
+  }
+}

@@ -1,0 +1,350 @@
+using Ionic.Zip;
+using MvcApplication.KendoUIViewModel;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Transactions;
+using System.Web;
+using System.Web.Security;
+using System.Xml;
+using RENRIRA.Web45;
+using RENRIRA.Web45.Code.Entity;
+using MvcApplication.Models;
+using WebMatrix.WebData;
+using System.Linq.Expressions;
+using System.Web.UI;
+
+using System.Web.Mvc;
+using Kendo.Mvc.Extensions;
+
+using Kendo.Mvc.UI;
+using Mindscape.LightSpeed;
+
+
+namespace MvcApplication.Controllers
+{
+    [Authorize(Roles = "admin")]
+    [Authorize]
+    public class AdminController : MyController
+    {
+
+        public ActionResult ApplyOverTimeCalForAllEmployees(OverTimeCal _OverTimeCal)
+        {
+            // Membership in the admin role is not enough; the matching employee record must also
+            // have PermAdmin set.
+            dbEmployee UserEmployee = UnitOfWork.dbEmployees.FirstOrDefault(d => d.SCode == User.Identity.Name);
+            //Check If User is Running a program that has right PERMADMIN  Privilege
+            if (UserEmployee == null || (!UserEmployee.PermAdmin))
+            {
+                return RedirectToAction("AccessDenied", "Account");
+            }
+
+            // Employee "1" is excluded, so it keeps its own overtime settings.
+            var items = (from i in UnitOfWork.dbEmployees where i.SCode != "1" select i);
+            foreach (var item in items)
+            {
+
+                // Convert.ToInt32 drops any fraction before the cast to decimal, so 7.5 hours
+                // becomes 7.
+                item.OvertimeCalc = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeCalc);
+                item.BPayDailyOvertime1 = Convert.ToBoolean(_OverTimeCal.BPayDailyOvertime1);
+                item.PayDailyOvertime1 = Convert.ToInt32(_OverTimeCal.PayDailyOvertime1);
+                item.BPayDailyOvertime2 = Convert.ToBoolean(_OverTimeCal.BPayDailyOvertime2);
+                item.PayDailyOvertime2 = Convert.ToInt32(_OverTimeCal.PayDailyOvertime2);
+                item.BPayPeriodOvertime2 = Convert.ToBoolean(_OverTimeCal.BPayPeriodOvertime2);
+                item.PayPeriodOvertime2 = Convert.ToInt32(_OverTimeCal.PayPeriodOvertime2);
+                item.BPayPeriodOvertime1 = Convert.ToBoolean(_OverTimeCal.BPayPeriodOvertime1);
+                item.PayPeriodOvertime1 = Convert.ToInt32(_OverTimeCal.PayPeriodOvertime1);
+                item.OvertimeDay1 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay1);
+                item.OvertimeDay5 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay5);
+                item.OvertimeDay2 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay2);
+                item.OvertimeDay6 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay6);
+                item.OvertimeDay3 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay3);
+                item.OvertimeDay7 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay7);
+                item.OvertimeDay4 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay4);
+
+                // Saving inside the loop writes once per employee; an exception partway leaves
+                // earlier employees already updated.
+                UnitOfWork.SaveChanges();
+            }
+
+            return Json(new { success = "پردازش با موفقیت انجام شد" }, JsonRequestBehavior.AllowGet);
+        }
+
+        ///////////////////////////////////////////////////////////////////////
+        ///  Logs Part
+        /////////////////////////////////////////////////////////////////////
+
+        #region Logs
+        public ActionResult Logs_read([DataSourceRequest] DataSourceRequest request)
+        {
+
+            // The cast throws if any log row has a null DDateTime.
+            var items = (UnitOfWork.dbLogs).Select(log => new LogViewModel()
+            {
+                Action = log.Action,
+                DDateTime = (DateTime)log.DDateTime,
+                UserName = log.UserName,
+                TitleOfWindow = log.TitleOfWindow,
+                MachineName = log.MachineName,
+                IPAddress = log.IPAddress
+            });
+
+            // Sorted after projection so newest entries come first, then the whole list is
+            // materialised before Kendo applies paging and filtering in memory.
+            var items2 = items.OrderByDescending(each => each.DDateTime).ToList();
+
+
+            return Json(items2.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
+        }
+        #endregion Logs
+
+
+        /// <summary>
+        /// Doubles as a setter: a non-empty date overwrites settings.config with both date1 and
+        /// date2 set to that value, then date1 is read back.
+        /// </summary>
+        public ActionResult StartDate_read([DataSourceRequest] DataSourceRequest request, string date)
+        {
+            string path = Path.Combine(Server.MapPath("~/App_Data"), Path.GetFileName("settings.config"));
+            string dt = "";
+            if (!string.IsNullOrEmpty(date))
+            {
+                // XmlWriter.Create replaces the whole file, so the other stored date is lost
+                // rather than kept.
+                XmlWriter writer = XmlWriter.Create(path);
+                writer.WriteStartDocument();
+                writer.WriteComment("Set some values");
+                writer.WriteStartElement("Dates");
+                writer.WriteAttributeString("date1", date);
+                writer.WriteAttributeString("date2", date);
+                writer.WriteEndElement();
+                writer.WriteEndDocument();
+                writer.Flush();
+                writer.Close();
+            }
+
+            if (System.IO.File.Exists(path))
+            {
+                XmlReader reader = XmlReader.Create(path);
+                while (reader.Read())
+                {
+                    if (reader.NodeType == XmlNodeType.Element)
+                    {
+                        if (reader.Name == "Dates")
+                        {
+                            // If the attribute is absent the previous value is kept; with no file
+                            // or no Dates element the result is an empty string.
+                            dt = reader.GetAttribute("date1") ?? dt;
+
+                        }
+                    }
+                }
+                reader.Close();
+
+            }
+
+
+            return Json(dt, JsonRequestBehavior.AllowGet);
+        }
+
+
+        /// <summary>
+        /// Same file and behaviour as StartDate_read, except date2 is returned.
+        /// </summary>
+        public ActionResult EndDate_read([DataSourceRequest] DataSourceRequest request, string date)
+        {
+            string path = Path.Combine(Server.MapPath("~/App_Data"), Path.GetFileName("settings.config"));
+            string dt = "";
+            if (!string.IsNullOrEmpty(date))
+            {
+                XmlWriter writer = XmlWriter.Create(path);
+                writer.WriteStartDocument();
+                writer.WriteComment("Set some values");
+                writer.WriteStartElement("Dates");
+                writer.WriteAttributeString("date1", date);
+                writer.WriteAttributeString("date2", date);
+                writer.WriteEndElement();
+                writer.WriteEndDocument();
+                writer.Flush();
+                writer.Close();
+            }
+
+            if (System.IO.File.Exists(path))
+            {
+                XmlReader reader = XmlReader.Create(path);
+                while (reader.Read())
+                {
+                    if (reader.NodeType == XmlNodeType.Element)
+                    {
+                        if (reader.Name == "Dates")
+                        {
+                            dt = reader.GetAttribute("date2") ?? dt;
+
+                        }
+                    }
+                }
+                reader.Close();
+
+            }
+
+
+            return Json(dt, JsonRequestBehavior.AllowGet);
+        }
+
+
+        /////////////////////////////////////////////////////////////////////
+        /////                    UPLOAD   &  EXPORT      /////////////////////
+        /////////////////////////////////////////////////////////////////////        
+
+        [NonAction]
+        public void RestoreDbFromFile(HttpPostedFile file, HttpContext context)
+        {
+            string name0 = "ExportedTimeCardData";
+            // A timestamp suffix down to the second keeps each restore's extract folder distinct
+            // from earlier ones.
+            string namedb = name0 + DateTime.Now.ToString("yyyyMMddHHmmss");
+            string pathExtract0 = Path.Combine(ServerPath, namedb);
+
+            string fileStr = "";
+
+            // With no file or an empty one, fileStr stays empty, so ZipFile.Read below fails after
+            // the tables have already been cleared.
+            if (file!=null)
+            {
+               if  (file.ContentLength > 0)
+                {
+
+                    string fileName = Path.GetFileName(file.FileName);
+                    fileStr = Path.Combine(ServerPath, fileName);
+                    file.SaveAs(fileStr);
+                }
+            }
+
+            // Existing rows are removed and saved before the zip is even opened, so an unreadable
+            // or missing upload leaves these tables empty.
+            foreach (var entry in UnitOfWork.dbDepts)
+            {
+                UnitOfWork.Remove(entry);
+            }
+            foreach (var entry in UnitOfWork.dbTimeLists)
+            {
+                UnitOfWork.Remove(entry);
+            }
+            foreach (var entry in UnitOfWork.dbMails)
+            {
+                UnitOfWork.Remove(entry);
+            }
+            foreach (var entry in UnitOfWork.dbCompanies)
+            {
+                UnitOfWork.Remove(entry);
+            }
+
+            // Employee "1" and every PermAdmin employee survive the wipe, so the administrator
+            // running the restore keeps access.
+            var lst0 = UnitOfWork.dbEmployees.Where(d => d.SCode != "1");
+            var lst = lst0.Where(d => d.PermAdmin == false);
+            foreach (var entry in lst)
+            {
+                UnitOfWork.Remove(entry);
+            }
+
+            UnitOfWork.SaveChanges();
+
+            
+            UnitOfWork.SaveChanges();
+            using (ZipFile zip1 = Ionic.Zip.ZipFile.Read(fileStr))
+            {
+                System.IO.Directory.CreateDirectory(pathExtract0);
+                string[] tblNames = new string[zip1.Count];
+                // The trailing separator makes the StartsWith test reject sibling folders that
+                // share the prefix, e.g. "...ExportedTimeCardData2024x" against root
+                // "...ExportedTimeCardData2024".
+                string extractRoot = Path.GetFullPath(pathExtract0).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+
+                int i = 0;
+                foreach (ZipEntry e in zip1)
+                {
+                    string entryTarget = Path.GetFullPath(Path.Combine(extractRoot, e.FileName));
+                    // Entries whose name resolves outside the extract folder (for example through
+                    // "..") are not extracted, but their names are still recorded in tblNames.
+                    if (entryTarget.StartsWith(extractRoot, StringComparison.OrdinalIgnoreCase))
+                    {
+                        e.Extract(pathExtract0);
+                    }
+
+                    var name1 = e.FileName.ToLower();
+                    tblNames[i] = name1;
+                    i++;
+                }
+            }
+
+            // Order matters: departments and companies are imported before employees, which may
+            // refer to them.
+            RestoreDataSetFromCsv1("dbdept.csv", pathExtract0 + "\\");
+            RestoreDataSetFromCsv1("dbcompany.csv", pathExtract0 + "\\");
+            RestoreDataSetFromCsv1("dbemployee.csv", pathExtract0 + "\\");
+            RestoreDataSetFromCsv1("dbholi.csv", pathExtract0 + "\\");
+            RestoreDataSetFromCsv1("dbmail.csv", pathExtract0 + "\\");
+
+            // The extract folder and the uploaded zip are deleted only when every import returns
+            // normally; an exception leaves both on disk.
+            if (System.IO.Directory.Exists(pathExtract0))
+            {
+                System.IO.Directory.Delete(pathExtract0,true);
+            }
+
+            if (System.IO.File.Exists(fileStr))
+            {
+                System.IO.File.Delete(fileStr);
+            }
+        }
+
+        [NonAction]
+        public void RestoreDataSetFromCsv1(string fileName, string pathExtract)
+        {
+            string zipPath1 = Path.Combine(pathExtract, fileName);
+
+            // Names outside these five are ignored; zipPath1 is not used by any case.
+            switch (fileName.ToLower())
+            {
+                case "dbemployee.csv":
+                    {
+                        // The case label is matched in lower case, but the file is opened with
+                        // this mixed-case name; this works because Windows file names are
+                        // case-insensitive.
+                        ImportEmployeeCSV(pathExtract + "dbEmployee.csv");
+
+                    }
+                    break;
+                case "dbdept.csv":
+                    {
+                        ImportDepartmentCSV(pathExtract + "dbDept.csv");
+                    }
+                    break;
+                
+                case "dbcompany.csv":
+                    {
+                        ImportCompanyCSV(pathExtract + "dbCompany.csv");
+                    }
+                    break;
+
+                case "dbholi.csv":
+                    {
+                        ImportAccountingTimesCSV(pathExtract + "dbHoli.csv");
+                    }
+                    break;
+
+                case "dbmail.csv":
+                    {
+                        ImportMailsCSV(pathExtract + "dbMail.csv");
+                    }
+                    break;
+            }
+        }
+
+    }
+}

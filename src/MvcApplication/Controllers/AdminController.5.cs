@@ -1,0 +1,214 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Security;
+using System.Web.Mvc;
+using RENRIRA.Web45.Code.Entity;
+using RENRIRA.Web45;
+using Mindscape.LightSpeed;
+using Kendo.Mvc.Extensions;
+using Kendo.Mvc.UI;
+
+namespace MvcApplication.Controllers
+{
+    public partial class AdminController : RENRIRA.Web45.MyController
+    {
+        [Authorize(Roles = "admin")]
+        [HttpPost]
+        public ActionResult DeptUpdate(DepartViewModel deptViewModels)
+        {
+            if (ModelState.IsValid)
+            {
+                    foreach (var p in deptViewModels.Controls)
+                    {
+                        if (p != null)
+                        {
+                            var prod = new dbDept
+                            {
+                                Code = p.Code,
+                                Name = p.Name,
+                                HourOT1 = 0,
+                                HourOT2 = 0,
+                                HourNormal = 0,
+                                IsReadOnly = p.IsReadOnly
+                            };
+
+                            // Matches departments by Code: an existing one only gets its Name
+                            // replaced, keeping its hours and IsReadOnly; a new one starts with
+                            // zero hours.
+                            var item = UnitOfWork.dbDepts.FirstOrDefault(x => x.Code == p.Code);
+                            if (item != null) { item.Name = p.Name; }
+                            else UnitOfWork.Add(prod);
+
+                            // Saves once per row, so rows already saved stay stored if a later row
+                            // fails.
+                            UnitOfWork.SaveChanges();
+                        }
+                    }
+
+                    TempData["Message"] = "Successfully Updated";
+
+                    // Looks up the signed-in admin for the audit entry; this throws if that
+                    // account has no employee record.
+                    var user = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
+                    var AdministratorRemoveAllLogAction = MvcApplication.Component.StaticVariable.AdministratorRemoveAllLogAction;
+                    var log = RENRIRA.Web45.Code.Entity.Logs.Create(user.SCode, "แก้ไขรายละเอียดการทำงาน", user.SCode, "", Request);
+              }
+
+                return RedirectToAction("DepartList");
+            
+        }
+
+        [Authorize(Roles = "admin")]
+        public ActionResult TimeList(string id)//SCode
+        {
+            var user = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
+            // Holding the admin role is not enough; the employee record must also carry PermAdmin.
+            if (user == null || !user.PermAdmin)
+                return RedirectToAction("Index", "Login");
+
+            // Unregistered installs sign the user out once RegisteredDays reaches zero.
+            if(!MvcApplication.Helpers.HtmlHelpers.Registered())
+                if (RegisteredDays == 0)
+                {
+                    FormsAuthentication.SignOut();
+                    return RedirectToAction("Index", "Login");
+                }
+
+            // An empty code is passed on when no employee is given.
+            ViewBag.SCode = string.IsNullOrEmpty(id) ? "" : id;
+            return View("TimeList");
+        }
+
+        [Authorize(Roles = "admin")]
+        public ActionResult TimeListCreate(string id)//SCode
+        {
+            var user = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
+            if (user == null || !user.PermAdmin)
+                return RedirectToAction("Index", "Login");
+            
+            if(!MvcApplication.Helpers.HtmlHelpers.Registered())
+                if (RegisteredDays == 0)
+                {
+                    FormsAuthentication.SignOut();
+                    return RedirectToAction("Index", "Login");
+                }
+
+            ViewBag.EmployeeName = user.FirstName + " " + user.MiddleName + " " + user.LastName;
+
+            var oo = new MvcApplication.KendoUIViewModel.AccountingTimesViewModel();
+            var p = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == id);
+            // An unknown employee code goes back to the list instead of showing an empty form.
+            if (p == null)
+                return RedirectToAction("TimeList");
+
+            oo.Employee = p.SCode;
+            oo.EmployeeName = p.Title + " " + p.FirstName + " " + p.LastName;
+            oo.EmployeeSCode = p.SCode;
+
+            return View("TimeListCreate", oo);
+        }
+
+        [Authorize(Roles = "admin")]
+        [HttpPost]
+        public ActionResult TimeListCreatePost(MvcApplication.KendoUIViewModel.AccountingTimesViewModel model)
+        {
+            // Looks up the employee the entry is for, not the signed-in admin, and every path
+            // below dereferences it.
+            var user = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == model.Employee);
+
+            DateTime? _dateIn;
+            DateTime? _dateOut;
+
+            if (ModelState.IsValid)
+            {
+                // DateIn1 must parse here; a value that does not throws instead of returning the
+                // form with an error.
+                _dateIn = DateTime.Parse(model.DateIn1);
+
+                DateTime date;
+                // A non-empty value that fails to parse is treated as no clock-out, so the entry
+                // is saved open instead of rejected.
+                var hasDateOut = DateTime.TryParse(model.DateOut1, out date);
+                if (hasDateOut)
+                {
+                    _dateOut = DateTime.Parse(model.DateOut1);
+                }
+                else _dateOut = null;
+
+                var dbtimelist = new dbTimeList
+                {
+                    DateIn = _dateIn.Value,
+                    Otor1 = model.Otor1,
+                    Otor2 = model.Otor2,
+                    ReasonIn = model.ReasonIn,
+                    ReasonOut = model.ReasonOut,
+                    EmployeeId = user.SCode,
+                    DeptId = model.DeptCode,
+                    Pause = false
+                };
+
+                if (hasDateOut)
+                    dbtimelist.DateOut = _dateOut.Value;
+
+                // Compares against the raw string, not hasDateOut; when parsing failed _dateOut is
+                // null and the lifted comparison is false, so the check passes.
+                if (model.DateOut1 != null)
+                {
+                    // Rejects a clock-out earlier than the clock-in; equal times are accepted.
+                    if (_dateOut < _dateIn)
+                    {
+                        ModelState.AddModelError("", "ตรวจสอบเวลาเข้า-ออกงานใหม่");
+
+                        model.EmployeeName = user.Title + " " + user.FirstName + " " + user.LastName;
+                        model.EmployeeSCode = user.SCode;
+
+                        // Name and code are not posted back, so they are refilled before showing
+                        // the form again.
+                        return View("TimeListCreate", model);
+                    }
+                }
+
+                // Saved before the log is built so dbtimelist.Id holds the stored key when it goes
+                // into the audit text.
+                UnitOfWork.Add(dbtimelist);
+                UnitOfWork.SaveChanges();
+
+
+
+                // The audit entry is attributed to the signed-in admin, while the record belongs
+                // to the employee.
+                var user2 = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
+
+                var product = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == dbtimelist.EmployeeId);
+
+                string _sdate = string.Empty;
+                // A missing clock-out leaves the "out" part of the log message empty.
+                if (dbtimelist.DateOut != null)
+                {
+                    var datetime1 = dbtimelist.DateOut.Value;
+                    _sdate = datetime1.ToString("dd/MM/yyyy HH:mm");
+                }
+
+                var log = RENRIRA.Web45.Code.Entity.Logs.Create(user2.SCode, "เพิ่มบันทึกเวลา " + dbtimelist.Id + " ขึ้น " + dbtimelist.EmployeeId +
+                    " " + product.FirstName + " " + product.MiddleName + " " + product.LastName + " เข้างาน " + dbtimelist.DateIn.Value.ToString("dd/MM/yyyy HH:mm") + " ออกงาน " + _sdate +
+                    ", เหตุผลเข้า [" + dbtimelist.ReasonIn + "] เหตุผลออก [" + dbtimelist.ReasonOut + "], โอที1 " + dbtimelist.Otor1 + ", โอที2 " + dbtimelist.Otor2 + ", แผนก " + dbtimelist.DeptId,
+                    user2.SCode, "", Request);
+
+                return RedirectToAction("TimeList", new { id = user.SCode });
+            }
+
+            model.EmployeeName = user.Title + " " + user.FirstName + " " + user.LastName;
+            model.EmployeeSCode = user.SCode;
+
+            return View("TimeListCreate", model);
+        }
+
+        [AcceptVerbs(HttpVerbs.Post)]
+        public ActionResult TimeListDestroy([DataSourceRequest]DataSourceRequest request, MvcApplication.KendoUIViewModel.TimeListViewModel product)
+        {
+            // Nothing is deleted here; only the current model state is returned to the grid.
+            return Json(ModelState.ToDataSourceResult());
+        }
+    }
+}

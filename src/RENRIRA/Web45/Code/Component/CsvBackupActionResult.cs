@@ -1,0 +1,441 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using Ionic.Zip;
+using Ionic.Zlib;
+
+namespace RENRIRA.Web45.Code.Component
+{
+    public sealed class CsvBackupActionResult : FileResult
+    {
+        private readonly DataTable companyTable;
+        private readonly DataTable departmentTable;
+        private readonly DataTable roleTable;
+        private readonly DataTable employeeTable;
+        private readonly DataTable timeListTable;
+        private readonly DataTable logTable;
+        private readonly DataTable mailTable;
+        private readonly DataTable sysAdminTable;
+
+        public CsvBackupActionResult(DataTable dataTableCompany, DataTable dataTableDepartment, DataTable dataTableRole, DataTable dataTableEmployee, DataTable dataTableTimeList, DataTable dataTableLog, DataTable dataTableMail, DataTable dataTableSysAdmin) : base("application/zip")
+        {
+            companyTable = dataTableCompany;
+            departmentTable = dataTableDepartment;
+            roleTable = dataTableRole;
+            employeeTable = dataTableEmployee;
+            timeListTable = dataTableTimeList;
+            logTable = dataTableLog;
+            mailTable = dataTableMail;
+            sysAdminTable = dataTableSysAdmin;
+        }
+
+        protected override void WriteFile(HttpResponseBase response)
+        {
+            Stream outputStream = response.OutputStream;
+            response.Clear();
+            response.BufferOutput = false;
+            using (MemoryStream memoryStream = new MemoryStream())
+            {
+                using (var zip = new ZipFile())
+                {
+                    StreamWriter streamWriter;
+                    zip.CompressionLevel = CompressionLevel.None;
+                    using (streamWriter = new StreamWriter(memoryStream, System.Text.Encoding.UTF8))
+                    {
+                        WriteHeader(streamWriter, 1);
+                        streamWriter.WriteLine();
+                        WriteRows(streamWriter, 1);
+                        streamWriter.Flush();
+                        zip.AddEntry("Employee.csv", memoryStream.ToArray());
+                        memoryStream.Position = 0L;
+                        memoryStream.SetLength(0L);
+                        //让MemoryStream准备写入下一个文件流数据
+                        WriteHeader(streamWriter, 2);
+                        streamWriter.WriteLine();
+                        WriteRows(streamWriter, 2);
+                        streamWriter.Flush();
+                        zip.AddEntry("Department.csv", memoryStream.ToArray());
+                        memoryStream.Position = 0L;
+                        memoryStream.SetLength(0L);
+                        WriteHeader(streamWriter, 3);
+                        streamWriter.WriteLine();
+                        WriteRows(streamWriter, 3);
+                        streamWriter.Flush();
+                        zip.AddEntry("Company.csv", memoryStream.ToArray());
+                        memoryStream.Position = 0L;
+                        memoryStream.SetLength(0L);
+                        WriteHeader(streamWriter, 4);
+                        streamWriter.WriteLine();
+                        WriteRows(streamWriter, 4);
+                        streamWriter.Flush();
+                        zip.AddEntry("Log.csv", memoryStream.ToArray());
+                        memoryStream.Position = 0L;
+                        memoryStream.SetLength(0L);
+                        WriteHeader(streamWriter, 5);
+                        streamWriter.WriteLine();
+                        WriteRows(streamWriter, 5);
+                        streamWriter.Flush();
+                        zip.AddEntry("TimeList.csv", memoryStream.ToArray());
+                        memoryStream.Position = 0L;
+                        memoryStream.SetLength(0L);
+                        WriteHeader(streamWriter, 6);
+                        streamWriter.WriteLine();
+                        WriteRows(streamWriter, 6);
+                        streamWriter.Flush();
+                        zip.AddEntry("Mail.csv", memoryStream.ToArray());
+                        memoryStream.Position = 0L;
+                        memoryStream.SetLength(0L);
+                        WriteHeader(streamWriter, 7);
+                        streamWriter.WriteLine();
+                        WriteRows(streamWriter, 7);
+                        streamWriter.Flush();
+                        zip.AddEntry("Role.csv", memoryStream.ToArray());
+                        memoryStream.Position = 0L;
+                        memoryStream.SetLength(0L);
+                        WriteHeader(streamWriter, 8);
+                        streamWriter.WriteLine();
+                        WriteRows(streamWriter, 8);
+                        streamWriter.Flush();
+                        zip.AddEntry("Admin.csv", memoryStream.ToArray());
+                        memoryStream.Position = 0L;
+                        memoryStream.SetLength(0L);
+                    }
+                    var memoryStream2 = new MemoryStream();
+                    zip.Save(memoryStream2);
+                    memoryStream2.Position = 0L;
+                    outputStream.Write(memoryStream2.GetBuffer(), 0, (int)memoryStream2.Length);
+                }
+            }
+            response.Close();
+        }
+
+        private void WriteHeader(StreamWriter w, int iIndex)
+        {
+            int num = 0;
+            switch (iIndex)
+            {
+                case 1:
+                    {
+                        foreach (DataColumn dataColumn in employeeTable.Columns)
+                        {
+                            if (num == employeeTable.Columns.Count - 1)
+                            {
+                                WriteLastField(w, dataColumn.ColumnName);
+                            }
+                            else
+                            {
+                                WriteField(w, dataColumn.ColumnName);
+                            }
+                            num++;
+                        }
+                        break;
+                    }
+                case 2:
+                    {
+                        foreach (DataColumn dataColumn2 in departmentTable.Columns)
+                        {
+                            if (num == departmentTable.Columns.Count - 1)
+                            {
+                                WriteLastField(w, dataColumn2.ColumnName);
+                            }
+                            else
+                            {
+                                WriteField(w, dataColumn2.ColumnName);
+                            }
+                            num++;
+                        }
+                        break;
+                    }
+                case 3:
+                    {
+                        foreach (DataColumn dataColumn3 in companyTable.Columns)
+                        {
+                            if (num == companyTable.Columns.Count - 1)
+                            {
+                                WriteLastField(w, dataColumn3.ColumnName);
+                            }
+                            else
+                            {
+                                WriteField(w, dataColumn3.ColumnName);
+                            }
+                            num++;
+                        }
+                        break;
+                    }
+                case 4:
+                    {
+                        foreach (DataColumn dataColumn4 in logTable.Columns)
+                        {
+                            if (num == logTable.Columns.Count - 1)
+                            {
+                                WriteLastField(w, dataColumn4.ColumnName);
+                            }
+                            else
+                            {
+                                WriteField(w, dataColumn4.ColumnName);
+                            }
+                            num++;
+                        }
+                        break;
+                    }
+                case 5:
+                    {
+                        foreach (DataColumn dataColumn5 in timeListTable.Columns)
+                        {
+                            if (num == timeListTable.Columns.Count - 1)
+                            {
+                                WriteLastField(w, dataColumn5.ColumnName);
+                            }
+                            else
+                            {
+                                WriteField(w, dataColumn5.ColumnName);
+                            }
+                            num++;
+                        }
+                        break;
+                    }
+                case 6:
+                    {
+                        foreach (DataColumn dataColumn6 in mailTable.Columns)
+                        {
+                            if (num == mailTable.Columns.Count - 1)
+                            {
+                                WriteLastField(w, dataColumn6.ColumnName);
+                            }
+                            else
+                            {
+                                WriteField(w, dataColumn6.ColumnName);
+                            }
+                            num++;
+                        }
+                        break;
+                    }
+                case 7:
+                    {
+                        foreach (DataColumn dataColumn7 in roleTable.Columns)
+                        {
+                            if (num == roleTable.Columns.Count - 1)
+                            {
+                                WriteLastField(w, dataColumn7.ColumnName);
+                            }
+                            else
+                            {
+                                WriteField(w, dataColumn7.ColumnName);
+                            }
+                            num++;
+                        }
+                        break;
+                    }
+                case 8:
+                    {
+                        foreach (DataColumn dataColumn8 in sysAdminTable.Columns)
+                        {
+                            if (num == sysAdminTable.Columns.Count - 1)
+                            {
+                                WriteLastField(w, dataColumn8.ColumnName);
+                            }
+                            else
+                            {
+                                WriteField(w, dataColumn8.ColumnName);
+                            }
+                            num++;
+                        }
+                        break;
+                    }
+            }
+        }
+        
+        private void WriteRows(StreamWriter e, int iIndex)
+        {
+            int num = 0;
+            switch (iIndex)
+            {
+                case 1:
+                    {
+                        foreach (DataRow dataRow in employeeTable.Rows)
+                        {
+                            num = 0;
+                            foreach (DataColumn dataColumn in employeeTable.Columns)
+                            {
+                                if (num == employeeTable.Columns.Count - 1)
+                                {
+                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                }
+                                else
+                                {
+                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                }
+                                num++;
+                            }
+                            e.WriteLine();
+                        }
+                        break;
+                    }
+                case 2:
+                    {
+                        foreach (DataRow dataRow in departmentTable.Rows)
+                        {
+                            num = 0;
+                            foreach (DataColumn dataColumn in departmentTable.Columns)
+                            {
+                                if (num == departmentTable.Columns.Count - 1)
+                                {
+                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                }
+                                else
+                                {
+                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                }
+                                num++;
+                            }
+                            e.WriteLine();
+                        }
+                        break;
+                    }
+                case 3:
+                    {
+                        foreach (DataRow dataRow in companyTable.Rows)
+                        {
+                            num = 0;
+                            foreach (DataColumn dataColumn in companyTable.Columns)
+                            {
+                                if (num == companyTable.Columns.Count - 1)
+                                {
+                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                }
+                                else
+                                {
+                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                }
+                                num++;
+                            }
+                            e.WriteLine();
+                        }
+                        break;
+                    }
+                case 4:
+                    {
+                        foreach (DataRow dataRow in logTable.Rows)
+                        {
+                            num = 0;
+                            foreach (DataColumn dataColumn in logTable.Columns)
+                            {
+                                if (num == logTable.Columns.Count - 1)
+                                {
+                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                }
+                                else
+                                {
+                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                }
+                                num++;
+                            }
+                            e.WriteLine();
+                        }
+                        break;
+                    }
+                case 5:
+                    {
+                        foreach (DataRow dataRow in timeListTable.Rows)
+                        {
+                            num = 0;
+                            foreach (DataColumn dataColumn in timeListTable.Columns)
+                            {
+                                if (num == timeListTable.Columns.Count - 1)
+                                {
+                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                }
+                                else
+                                {
+                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                }
+                                num++;
+                            }
+                            e.WriteLine();
+                        }
+                        break;
+                    }
+                case 6:
+                    {
+                        foreach (DataRow dataRow in mailTable.Rows)
+                        {
+                            num = 0;
+                            foreach (DataColumn dataColumn in mailTable.Columns)
+                            {
+                                if (num == mailTable.Columns.Count - 1)
+                                {
+                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                }
+                                else
+                                {
+                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                }
+                                num++;
+                            }
+                            e.WriteLine();
+                        }
+                        break;
+                    }
+                case 7:
+                    {
+                        foreach (DataRow dataRow in roleTable.Rows)
+                        {
+                            num = 0;
+                            foreach (DataColumn dataColumn in roleTable.Columns)
+                            {
+                                if (num == roleTable.Columns.Count - 1)
+                                {
+                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                }
+                                else
+                                {
+                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                }
+                                num++;
+                            }
+                            e.WriteLine();
+                        }
+                        break;
+                    }
+                case 8:
+                    {
+                        foreach (DataRow dataRow in sysAdminTable.Rows)
+                        {
+                            num = 0;
+                            foreach (DataColumn dataColumn in sysAdminTable.Columns)
+                            {
+                                if (num == sysAdminTable.Columns.Count - 1)
+                                {
+                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                }
+                                else
+                                {
+                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                }
+                                num++;
+                            }
+                            e.WriteLine();
+                        }
+                        break;
+                    }
+            }
+        }
+
+        private static void WriteLastField(StreamWriter e, string s)
+        {
+            e.Write("\"");
+            e.Write(s.Replace("\"", "\"\""));
+            e.Write("\"");
+        }
+
+        private static void WriteField(StreamWriter e, string s)
+        {
+            e.Write("\"");
+            e.Write(s.Replace("\"", "\"\""));
+            e.Write(",");
+        }
+    }
+}
