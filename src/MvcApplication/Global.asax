@@ -1,0 +1,1 @@
+<%@ Application Inherits="RENRIRA.Web45.MvcApplication" Language="C#" %>
