@@ -1,10 +1,17 @@
+using System.Configuration;
+using System.IO;
 using System.Web;
+using System.Web.Hosting;
 using System.Web.Http;
 using System.Web.Mvc;
 using System.Web.Optimization;
 using System.Web.Routing;
 using MvcApplication;
 using MvcApplication.App_Start;
+using Mindscape.LightSpeed;
+using Mindscape.LightSpeed.Web;
+using Mono.Data.Sqlite;
+using RENRIRA.Web45.Code.Entity;
 
 namespace RENRIRA.Web45
 {
@@ -13,6 +20,11 @@ namespace RENRIRA.Web45
   /// </summary>
   public class MvcApplication : HttpApplication
   {
+    public static LightSpeedContext<StoreModelsUnitOfWork> LightSpeedContext;
+    public static PerRequestUnitOfWorkScope<StoreModelsUnitOfWork> _unitOfWorkScope;
+
+    public static int RegisteredDays() { return 0; } // TEMPORARY
+
     protected void Application_Start()
     {
       AreaRegistration.RegisterAllAreas();
@@ -22,6 +34,33 @@ namespace RENRIRA.Web45
       BundleConfig.RegisterBundles(BundleTable.Bundles);
       AuthConfig.RegisterAuth();
       AutofacConfig.Run();
+      OpenDatabase(ConfigurationManager.ConnectionStrings["StoreModels"].ConnectionString, HostingEnvironment.MapPath("~/App_Data"));
+    }
+
+    /// <summary>
+    /// Creates the database from App_Data's Schema.sql and Data.sql when its file does not exist yet, then opens
+    /// the LightSpeed context and the per-request unit of work scope on it.
+    /// </summary>
+    public static void OpenDatabase(string connectionString, string appData)
+    {
+      connectionString = connectionString.Replace("|DataDirectory|", appData + Path.DirectorySeparatorChar);
+      if (!File.Exists(new SqliteConnectionStringBuilder(connectionString).DataSource))
+      {
+        using (var connection = new SqliteConnection(connectionString))
+        {
+          connection.Open();
+          foreach (var file in new[] { "Schema.sql", "Data.sql" })
+          {
+            using (var command = connection.CreateCommand())
+            {
+              command.CommandText = File.ReadAllText(Path.Combine(appData, file));
+              command.ExecuteNonQuery();
+            }
+          }
+        }
+      }
+      LightSpeedContext = new LightSpeedContext<StoreModelsUnitOfWork>(connectionString);
+      _unitOfWorkScope = new PerRequestUnitOfWorkScope<StoreModelsUnitOfWork>(LightSpeedContext);
     }
   }
 }

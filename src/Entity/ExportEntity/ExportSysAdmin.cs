@@ -1,6 +1,5 @@
 using System;
 
-using RENRIRA.Web45.Code.Extensions.ExcelExport;
 using RENRIRA.Web45.Code.Entity;
 
 namespace Entity.ExportEntity

@@ -245,13 +245,6 @@ namespace MvcApplication.Component
                 lOvertimeCalcType.Add(DailyOvertime.Fri, 5);
                 lOvertimeCalcType.Add(DailyOvertime.Sat, 6);
                 lOvertimeCalcType.Add(DailyOvertime.Sun, 7);
-                lOvertimeCalcType.Add(DailyOvertime.Mon, 8);
-                lOvertimeCalcType.Add(DailyOvertime.Tue, 9);
-                lOvertimeCalcType.Add(DailyOvertime.Wed, 10);
-                lOvertimeCalcType.Add(DailyOvertime.Thr, 11);
-                lOvertimeCalcType.Add(DailyOvertime.Fri, 12);
-                lOvertimeCalcType.Add(DailyOvertime.Sat, 13);
-                lOvertimeCalcType.Add(DailyOvertime.Sun, 14);
                 return lOvertimeCalcType;
             }
         }
@@ -290,5 +283,23 @@ namespace MvcApplication.Component
                 return new SelectList(TitleList, "Value", "Key");
             }
         }
+    }
+
+    public enum OvertimeCalculation
+    {
+        DailyWithWeeklyCutOff,
+        Daily,
+        Weekly
+    }
+
+    public enum DailyOvertime
+    {
+        Mon,
+        Tue,
+        Wed,
+        Thr,
+        Fri,
+        Sat,
+        Sun
     }
 }

@@ -5,7 +5,7 @@ using System.Web.Mvc;
 
 using MvcApplication.Component;
 
-using RENRIRA.Web45.Code.Entity.TimeLists;
+using static RENRIRA.Web45.Code.Entity.TimeLists;
 
 namespace MvcApplication.KendoUIViewModel
 {

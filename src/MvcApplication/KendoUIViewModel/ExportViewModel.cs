@@ -91,3 +91,19 @@ namespace MvcApplication.KendoUIViewModel
         }
     }
 }
+
+namespace MvcApplication.KendoUIViewModel
+{
+    /// <summary>
+    /// The list that an export writes.
+    /// </summary>
+    public enum Selection
+    {
+        Employee,
+        Department,
+        Company,
+        Log,
+        TimeList,
+        Email
+    }
+}

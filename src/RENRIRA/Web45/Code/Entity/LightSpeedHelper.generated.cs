@@ -8,7 +8,7 @@ namespace RENRIRA.Web45.Code.Entity {
     
     
     [Serializable()]
-    [TableAttribute("dbMails ", IdentityMethod=IdentityMethod.NativeDatabase), 
+    [TableAttribute("dbMails", IdentityMethod=IdentityMethod.NativeDatabase), 
     DataObject()]
     [GeneratedCode("LightSpeedModelGenerator", "1.0.0.0")]
     public class dbMail : Entity<int> {
@@ -44,9 +44,9 @@ namespace RENRIRA.Web45.Code.Entity {
         public dbMail() {
         }
         
-        public MvcApplication.KendoUIViewModel.MailViewModel CopyToMailViewModel() {
+        public global::MvcApplication.KendoUIViewModel.MailViewModel CopyToMailViewModel() {
             
-            MvcApplication.KendoUIViewModel.MailViewModel model = new MvcApplication.KendoUIViewModel.MailViewModel();
+            global::MvcApplication.KendoUIViewModel.MailViewModel model = new global::MvcApplication.KendoUIViewModel.MailViewModel();
             
             model.Id = base.Id.ToString();
             
@@ -480,9 +480,9 @@ namespace RENRIRA.Web45.Code.Entity {
         	};
         }
         
-        public MvcApplication.KendoUIViewModel.AccountingTimesViewModel CopyToAccountingTimesViewModel() {
+        public global::MvcApplication.KendoUIViewModel.AccountingTimesViewModel CopyToAccountingTimesViewModel() {
         	TimeSpan? t = null;
-            MvcApplication.KendoUIViewModel.AccountingTimesViewModel model = new MvcApplication.KendoUIViewModel.AccountingTimesViewModel();
+            global::MvcApplication.KendoUIViewModel.AccountingTimesViewModel model = new global::MvcApplication.KendoUIViewModel.AccountingTimesViewModel();
             model.Code = this.Code;        
             model.DateIn = this.DateIn.Value;        
             model.DateIn1 = this.DateIn.Value.ToString("dd/MM/yyyy HH:mm:ss");        

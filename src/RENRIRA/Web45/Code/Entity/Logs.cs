@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Security;
-using RENRIRA.Web45.Code.Controllers;
 using RENRIRA.Web45.Code.Entity;
-using Utils;
 using Mindscape.LightSpeed;
-using Mindscape.LightSpeed.Logging;
 using Mindscape.LightSpeed.Linq;
-using Mindscape.LightSpeed.Query;
 using Kendo.Mvc.UI;
 using Kendo.Mvc.Extensions;
 
@@ -28,6 +24,12 @@ namespace RENRIRA.Web45.Code.Entity
         }
         #endregion
         #region Properties
+
+        /// <summary>
+        /// Window titles of the logs written when an administrator updates or creates an employee.
+        /// </summary>
+        public const string EmployeeUpdate = "Employee update";
+        public const string EmployeeCreate = "Employee create";
 
         /// <summary>
         /// Always the unit of work of the current scope, so every call in this class shares that
@@ -147,6 +149,22 @@ namespace RENRIRA.Web45.Code.Entity
             }
 
             return MachineName;
+        }
+
+        /// <summary>
+        /// Xóa một log theo mã (Id) của nó; false khi không có log đó
+        /// </summary>
+        /// <param name="logCode"></param>
+        /// <returns></returns>
+        public static bool DeleteLog(string logCode)
+        {
+            int id;
+            dbLog log = int.TryParse(logCode, out id) ? unitOfWork.dbLogs.FirstOrDefault(x => x.Id == id) : null;
+            if (log == null)
+                return false;
+            unitOfWork.Remove(log);
+            unitOfWork.SaveChanges();
+            return true;
         }
 
         public static void DeleteAllLog()

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using Mindscape.LightSpeed;
-using Mindscape.LightSpeed.Validation;
 
 namespace RENRIRA.Web45.Code.Entity {
     /// <summary>

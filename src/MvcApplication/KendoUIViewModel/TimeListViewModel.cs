@@ -1,0 +1,9 @@
+namespace MvcApplication.KendoUIViewModel
+{
+    /// <summary>
+    /// A time record as the time list grid posts it back.
+    /// </summary>
+    public class TimeListViewModel
+    {
+    }
+}

@@ -1,0 +1,99 @@
+using System.Linq;
+using System.Web.Mvc;
+using System.Web.Security;
+using MvcApplication.Controllers;
+using MvcApplication.CustomizeMembership;
+using RENRIRA.Web45.Code.Entity;
+using Xunit;
+
+namespace MvcApplication.Tests
+{
+  public class DataTests
+  {
+    [Fact]
+    public void SignInSendsAnAdministratorToTheAdminPagesAndAnEmployeeToTheirOwn()
+    {
+      using (var site = new TestSite())
+      {
+        site.AddEmployee("E1", "pw");
+
+        var admin = (RedirectToRouteResult)site.Invoke(new AccountController(), "Login", null, "POST", Values.Of("UserName", "Admin", "Password", "admin"));
+        Assert.Equal("Admin", admin.RouteValues["controller"]);
+        Assert.Equal("Index", admin.RouteValues["action"]);
+        Assert.NotNull(System.Web.HttpContext.Current.Response.Cookies[FormsAuthentication.FormsCookieName]);
+
+        var employee = (RedirectToRouteResult)site.Invoke(new AccountController(), "Login", null, "POST", Values.Of("UserName", "E1", "Password", "pw"));
+        Assert.Equal("Client", employee.RouteValues["controller"]);
+      }
+    }
+
+    [Fact]
+    public void SignInRefusesAWrongPasswordAndAnEmptyField()
+    {
+      using (var site = new TestSite())
+      {
+        var controller = new AccountController();
+        Assert.IsType<ViewResult>(site.Invoke(controller, "Login", null, "POST", Values.Of("UserName", "Admin", "Password", "wrong")));
+        Assert.False(controller.ModelState.IsValid);
+        Assert.IsType<ViewResult>(site.Invoke(new AccountController(), "Login", null, "POST", Values.Of("UserName", "", "Password", "admin")));
+        Assert.IsType<ViewResult>(site.Invoke(new AccountController(), "Login", null, "POST", Values.Of("UserName", "Admin", "Password", "")));
+      }
+    }
+
+    [Fact]
+    public void SignOutGoesBackToSignIn()
+    {
+      using (var site = new TestSite())
+      {
+        var result = (RedirectToRouteResult)site.Invoke(new AccountController(), "LogOff", "Admin");
+        Assert.Equal("Login", result.RouteValues["action"]);
+      }
+    }
+
+    [Fact]
+    public void RoleProviderKnowsTheAdministratorFromAnEmployee()
+    {
+      using (var site = new TestSite())
+      {
+        site.AddEmployee("E1", "pw");
+        var roles = new WelralioRoleProvider();
+        Assert.True(roles.IsUserInRole("Admin", "admin"));
+        Assert.False(roles.IsUserInRole("E1", "admin"));
+        Assert.True(roles.IsUserInRole("E1", "basic"));
+        Assert.False(roles.IsUserInRole("nobody", "admin"));
+        Assert.Equal(new[] { "Admin" }, roles.GetUsersInRole("admin"));
+      }
+    }
+
+    [Fact]
+    public void ALogIsWrittenThenDeletedByItsCode()
+    {
+      using (var site = new TestSite())
+      {
+        dbLog log = Logs.Create("Admin", "action", "Admin", "title", new TestRequest("GET", null));
+        Assert.Equal("127.0.0.1", site.Data.dbLogs.Single().IPAddress);
+
+        Assert.False(Logs.DeleteLog("999"));
+        Assert.True(Logs.DeleteLog(log.Id.ToString()));
+        Assert.Empty(new TestSite().Data.dbLogs);
+      }
+    }
+
+    [Fact]
+    public void PunchInPauseAndPunchOutMoveTheStatus()
+    {
+      using (var site = new TestSite())
+      {
+        site.AddEmployee("E1", "pw");
+        Assert.Equal(TimeLists.TimeStatus.Off, TimeLists.CheckLastTimeStatusPause("E1"));
+        TimeLists.PunchIn("E1", System.DateTime.Now.AddHours(-4), "in", 1);
+        Assert.Equal(TimeLists.TimeStatus.Working, TimeLists.CheckLastTimeStatusPause("E1"));
+        TimeLists.Pause("E1", System.DateTime.Now.AddHours(-2), "lunch");
+        Assert.Equal(TimeLists.TimeStatus.Lunching, TimeLists.CheckLastTimeStatusPause("E1"));
+        TimeLists.PunchOut("E1", System.DateTime.Now, "out");
+        Assert.Equal(TimeLists.TimeStatus.Off, TimeLists.CheckLastTimeStatusPause("E1"));
+        Assert.Equal("out", site.Data.dbTimeLists.Single().ReasonOut);
+      }
+    }
+  }
+}
