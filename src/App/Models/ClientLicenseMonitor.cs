@@ -24,5 +24,29 @@ namespace App.Models
             DateHelper.SetDateTimeToZero(ref _LastValidationTime);
             _LockOutWatch = new Stopwatch();
         }
+
+        /// <summary>
+        /// Forgets the time read from the time provider, so that the next check asks it again.
+        /// </summary>
+        public void Reset()
+        {
+            DateHelper.SetDateTimeToZero(ref _LastValidationTime);
+            _LockOutWatch.Reset();
+        }
+
+        /// <summary>
+        /// Tells whether the trial of the license has expired. The time provider is asked once; later checks add
+        /// the time measured on the watch since then.
+        /// </summary>
+        public bool IsExpired()
+        {
+            if (!_LockOutWatch.IsRunning)
+            {
+                _LastValidationTime = _CL.TimeProvider.GetUtcNow();
+                _LockOutWatch.Restart();
+            }
+
+            return _LastValidationTime.Value + _LockOutWatch.Elapsed > _CL.TrialExpires;
+        }
     }
 }

@@ -16,5 +16,23 @@ namespace App.Models
       copy.AddRange(finders);
       m_finders = copy;
     }
+
+    public override string Name
+    {
+      get { return "Collector"; }
+    }
+
+    /// <summary>
+    /// Sets IdentifierList to the identifiers of all the finders.
+    /// </summary>
+    public override void FindIdentifiers()
+    {
+      List<InstallIdentifier> list = new List<InstallIdentifier>();
+      foreach (IIdentifierFinder finder in m_finders)
+      {
+        list.AddRange(finder.GetIdentifiers());
+      }
+      IdentifierList = list;
+    }
   }
 }

@@ -5,6 +5,16 @@ namespace App.Models
   /// </summary>
   internal class NetworkIdentifierFinder : IdentifierFinderBase
   {
-    private string m_query = "";
+    private string m_query = "SELECT MACAddress FROM Win32_NetworkAdapterConfiguration WHERE IPEnabled = True";
+
+    public override string Name
+    {
+      get { return "Network"; }
+    }
+
+    public override void FindIdentifiers()
+    {
+      FindWmiIdentifiers(m_query, "MACAddress");
+    }
   }
 }

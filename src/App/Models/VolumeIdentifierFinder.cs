@@ -5,6 +5,16 @@ namespace App.Models
   /// </summary>
   internal class VolumeIdentifierFinder : IdentifierFinderBase
   {
-    private string m_query = "";
+    private string m_query = "SELECT VolumeSerialNumber FROM Win32_LogicalDisk WHERE DriveType = 3";
+
+    public override string Name
+    {
+      get { return "Volume"; }
+    }
+
+    public override void FindIdentifiers()
+    {
+      FindWmiIdentifiers(m_query, "VolumeSerialNumber");
+    }
   }
 }

@@ -52,7 +52,7 @@ namespace ZenvoRix.InstallKey.ClientSide
       string factorCode = ExtractInnerXml(keysetFactorXml, Constants.CttFactorCode);
 
       //call the shared initialization
-      this.Init(password, validationCode, factorCode, keysetName);
+      this.Init(password, keysetName, validationCode, factorCode);
 		}
 
     /// <summary>

@@ -443,6 +443,48 @@ namespace App.Models
 		}
 		#endregion
 
+		#region Methods
+		/// <summary>
+		/// Sets the validation code of the object: the hash of its XML without a validation code, encrypted with
+		/// the password and the keyset.
+		/// </summary>
+		public void EncryptSurety(IValidationCodeHolder o)
+		{
+			o.ValidationCode = string.Empty;
+			o.ValidationCode = new ZenvoRix.InstallKey.Common.Crypter(_password, o.Keyset).Encrypt(HashContent(o));
+		}
+
+		/// <summary>
+		/// Tells whether the validation code of the object is the one EncryptSurety sets for its content; false
+		/// also when the code does not decrypt with the password and the keyset.
+		/// </summary>
+		public bool DecryptSurety(IValidationCodeHolder o)
+		{
+			string code = o.ValidationCode;
+			try
+			{
+				o.ValidationCode = string.Empty;
+				return new ZenvoRix.InstallKey.Common.Crypter(_password, o.Keyset).Decrypt(code) == HashContent(o);
+			}
+			catch (SystemException)
+			{
+				return false;
+			}
+			finally
+			{
+				o.ValidationCode = code;
+			}
+		}
+
+		private static string HashContent(IValidationCodeHolder o)
+		{
+			using (StringWriter sw = new StringWriter())
+			{
+				new XmlSerializer(o.GetType()).Serialize(sw, o);
+				return new ZenvoRix.InstallKey.Common.Hasher(ZenvoRix.InstallKey.Common.EnumHashSize.SHA256).ComputeHash(sw.ToString());
+			}
+		}
+		#endregion
 	}
 }
 namespace App.Models
