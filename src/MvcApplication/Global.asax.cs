@@ -1,3 +1,4 @@
+using System;
 using System.Configuration;
 using System.IO;
 using System.Web;
@@ -6,12 +7,15 @@ using System.Web.Http;
 using System.Web.Mvc;
 using System.Web.Optimization;
 using System.Web.Routing;
+using System.Xml.Linq;
+using App.Models;
 using MvcApplication;
 using MvcApplication.App_Start;
 using Mindscape.LightSpeed;
 using Mindscape.LightSpeed.Web;
 using Mono.Data.Sqlite;
 using RENRIRA.Web45.Code.Entity;
+using MvcApplication.Helpers;
 
 namespace RENRIRA.Web45
 {
@@ -22,8 +26,6 @@ namespace RENRIRA.Web45
   {
     public static LightSpeedContext<StoreModelsUnitOfWork> LightSpeedContext;
     public static PerRequestUnitOfWorkScope<StoreModelsUnitOfWork> _unitOfWorkScope;
-
-    public static int RegisteredDays() { return 0; } // TEMPORARY
 
     protected void Application_Start()
     {
@@ -61,6 +63,26 @@ namespace RENRIRA.Web45
       }
       LightSpeedContext = new LightSpeedContext<StoreModelsUnitOfWork>(connectionString);
       _unitOfWorkScope = new PerRequestUnitOfWorkScope<StoreModelsUnitOfWork>(LightSpeedContext);
+    }
+
+    /// <summary>
+    /// The trial days left, counted from the start date that HtmlHelpers keeps in its encrypted file (today while
+    /// there is none); 0 when the trial is over, as HtmlHelpers.RegisteredDays has it after 30 days.
+    /// </summary>
+    public static int RegisteredDays()
+    {
+      string file = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringTable.je(1162);
+      DateTime start = DateTime.Now.Date;
+      if (File.Exists(file))
+      {
+        string date = XElement.Parse(HtmlHelpers.DecryptAndDeserialize(file)).Value;
+        if (date.Length > 0)
+        {
+          start = Convert.ToDateTime(date).Date;
+        }
+      }
+      int days = (DateTime.Now.Date - start).Days;
+      return days > 30 ? 0 : 31 - days;
     }
   }
 }

@@ -6,5 +6,15 @@ namespace App.Models
   internal class NetworkIdentifierFinder : IdentifierFinderBase
   {
     private string m_query = "";
+
+    public override string Name
+    {
+      get { return "Network"; }
+    }
+
+    public override void FindIdentifiers()
+    {
+      FindWmiIdentifiers(m_query, "MACAddress");
+    }
   }
 }

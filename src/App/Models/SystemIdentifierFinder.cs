@@ -7,5 +7,15 @@ namespace App.Models
   {
     private string m_query = "";
     private string m_property = "";
+
+    public override string Name
+    {
+      get { return "System"; }
+    }
+
+    public override void FindIdentifiers()
+    {
+      FindWmiIdentifiers(m_query, m_property);
+    }
   }
 }

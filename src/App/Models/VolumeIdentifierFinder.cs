@@ -6,5 +6,15 @@ namespace App.Models
   internal class VolumeIdentifierFinder : IdentifierFinderBase
   {
     private string m_query = "";
+
+    public override string Name
+    {
+      get { return "Volume"; }
+    }
+
+    public override void FindIdentifiers()
+    {
+      FindWmiIdentifiers(m_query, "VolumeSerialNumber");
+    }
   }
 }
