@@ -30,10 +30,16 @@ namespace MvcApplication.Tests
       // What the host gives a web application: its folder and virtual path, without which System.Web reads no configuration.
       AppDomain.CurrentDomain.SetData(".appPath", Path.GetDirectoryName(typeof(TestSite).Assembly.Location) + Path.DirectorySeparatorChar);
       AppDomain.CurrentDomain.SetData(".appVPath", "/");
-      // Outside a host Mono reads no application Web.config: the membership provider that Web.config registers is set here.
+      // Outside a host Mono reads no application Web.config: the membership and role providers that Web.config registers are set here.
       var membership = new MvcApplication.CustomizeMembership.WelralioMembershipProvider();
       membership.Initialize("WelralioMembershipProvider", new NameValueCollection());
       typeof(Membership).GetField("provider", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, membership);
+      var roles = new MvcApplication.CustomizeMembership.WelralioRoleProvider();
+      roles.Initialize("WelralioRoleProvider", new NameValueCollection());
+      var providers = new RoleProviderCollection();
+      providers.Add(roles);
+      typeof(Roles).GetField("config", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Web.Configuration.RoleManagerSection { Enabled = true, DefaultProvider = roles.Name });
+      typeof(Roles).GetField("providersCollection", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, providers);
     }
 
     public TestSite()

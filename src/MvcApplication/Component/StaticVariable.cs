@@ -98,6 +98,10 @@ namespace MvcApplication.Component
         public static string AdministratorTimeListRemoveAction = "刪除Time Entry";
         public static string AdministratorEmployeeUpdateAction = "修改員工資料";
         public static string AdministratorRemoveAllLogAction = "刪除所有Log資料";
+        public static string AdministratorAction = "Index";
+        public static string AdminRoleEmployeeCreateAction = "SysAdmin";
+        public static string EmployeeIDDuplicateWarning = "This employee ID is already in use.";
+        public static string DataTypeIncorrectWarning = "Some of the data is not in the right format.";
         
 
 

@@ -1,3 +1,4 @@
+using MvcApplication.KendoUIViewModel;
 using System;
 using System.Data;
 using System.Linq;

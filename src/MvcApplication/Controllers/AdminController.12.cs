@@ -4,23 +4,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
-using MvcApplication.DataViewModel;
-using RENRIRA.Web45.Code.Mvc;
 using MvcApplication.Component;
-using RENRIRA.Web45.Models;
 using RENRIRA.Web45.Code.Entity;
 using MvcApplication.KendoUIViewModel;
 using System.Web.UI;
 using System.Web.Security;
-using MvcApplication.Services;
-using RENRIRA.Web45.Code.HighCharts;
-using Mindscape.LightSpeed.Querying;
 using MvcApplication.Models;
 using Ionic.Zip;
 using System.IO;
-using Microsoft.Web.WebPages.OAuth;
 using System.Xml.Linq;
-using RENRIRA.Web45.Code.File;
 
 namespace MvcApplication.Controllers
 {	
@@ -38,7 +30,7 @@ namespace MvcApplication.Controllers
 
             if (user == null || !user.PermAdmin)
             {
-                return RedirectToAction("Help", "EmployeeSPM");
+                return RedirectToAction("Login", "Account");
             }
             else
             {
@@ -48,7 +40,7 @@ namespace MvcApplication.Controllers
                     if (days == 0)
                     {
                         FormsAuthentication.SignOut();
-                        return RedirectToAction("Index", "EmployeeSPM");
+                        return RedirectToAction("Login", "Account");
                     }
                 }
                 ViewBag.FullName = user.FirstName + " " + user.MiddleName + " " + user.LastName;
@@ -100,7 +92,7 @@ namespace MvcApplication.Controllers
                         .FirstOrDefault();
 
             RENRIRA.Web45.Code.Entity.dbEmployee emp = user;
-            if (StaticVariable.AdministratorRemoveAllLogAction)
+            if (!string.IsNullOrEmpty(StaticVariable.AdministratorRemoveAllLogAction))
             {
                 RENRIRA.Web45.Code.Entity.dbLog log = RENRIRA.Web45.Code.Entity.Logs.Create(emp.SCode, "Admin remove all timestamp in the year " + model.years.ToString(), emp.SCode, Constace.Admin, Request);
             }
@@ -116,7 +108,7 @@ namespace MvcApplication.Controllers
 
             if (user == null || !user.PermAdmin)
             {
-                return RedirectToAction("Help", "EmployeeSPM");
+                return RedirectToAction("Login", "Account");
             }
             else
             {
@@ -126,7 +118,7 @@ namespace MvcApplication.Controllers
                     if (days == 0)
                     {
                         FormsAuthentication.SignOut();
-                        return RedirectToAction("Index", "EmployeeSPM");
+                        return RedirectToAction("Login", "Account");
                     }
                 }
                 ViewBag.FullName = user.FirstName + " " + user.MiddleName + " " + user.LastName;

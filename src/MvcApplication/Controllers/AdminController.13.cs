@@ -7,15 +7,9 @@ using RENRIRA.Web45.Code;
 using RENRIRA.Web45.Code.Entity;
 using Kendo.Mvc.UI;
 using Kendo.Mvc.Extensions;
-using RENRIRA.Web45.Helper;
 using MvcApplication.KendoUIViewModel;
-using MvcApplication.Code.Repositories;
 using System.Globalization;
-using RENRIRA.Web45.Filters;
-using MiddleTier;
-using MiddleTier.Customers;
 using System.Web;
-using MvcApplication.ViewModels;
 
 namespace MvcApplication.Controllers
 {
@@ -24,7 +18,7 @@ namespace MvcApplication.Controllers
     /// </summary>
     [Authorize(Roles = "admin")]
     [Authorize]
-    public class AdminController : MyController
+    public partial class AdminController : MyController
     {
 
         #region Grid - #0 No Save - Employee Broker

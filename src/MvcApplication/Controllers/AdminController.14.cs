@@ -9,23 +9,20 @@ using System.Web.Mvc;
 using RENRIRA.Web45;
 using RENRIRA.Web45.Code;
 using RENRIRA.Web45.Code.Entity;
-using RENRIRA.Web45.Code.Helper;
-using RENRIRA.Web45.Helper;
-using RENRIRA.Web45.Models;
-using RENRIRA.Web45.ViewModel;
 using System.Configuration;
 using Mindscape.LightSpeed;
 using System.Data.SqlClient;
 using System.Data;
 using System.Net.Mail;
 using System.Net.Mime;
-using RENRIRA.Web45.Models.Helper;
 using CsvHelper;
 
 namespace MvcApplication.Controllers
 {
     public partial class AdminController : MyController
     {
+        private Func<dbDept, DeptViewModel> _deptViewModelSelector;
+
         public ActionResult GetDeptEmployeeRead([DataSourceRequest]DataSourceRequest request,string id)
         {
             // FirstOrDefault gives null for an unknown id, and reading Dep0 below then throws.

@@ -13,7 +13,6 @@ using System.Xml;
 using RENRIRA.Web45;
 using RENRIRA.Web45.Code.Entity;
 using MvcApplication.Models;
-using WebMatrix.WebData;
 using System.Linq.Expressions;
 using System.Web.UI;
 
@@ -28,7 +27,7 @@ namespace MvcApplication.Controllers
 {
     [Authorize(Roles = "admin")]
     [Authorize]
-    public class AdminController : MyController
+    public partial class AdminController : MyController
     {
 
         public ActionResult ApplyOverTimeCalForAllEmployees(OverTimeCal _OverTimeCal)
@@ -39,7 +38,7 @@ namespace MvcApplication.Controllers
             //Check If User is Running a program that has right PERMADMIN  Privilege
             if (UserEmployee == null || (!UserEmployee.PermAdmin))
             {
-                return RedirectToAction("AccessDenied", "Account");
+                return RedirectToAction("Login", "Account");
             }
 
             // Employee "1" is excluded, so it keeps its own overtime settings.

@@ -6,7 +6,6 @@ using System.Web.Mvc;
 using System.Web.Security;
 using RENRIRA.Web45.Code;
 using System.ComponentModel.DataAnnotations;
-using Component;
 using MvcApplication.Component;
 using MvcApplication.Models;
 using RENRIRA.Web45.Code.Entity;

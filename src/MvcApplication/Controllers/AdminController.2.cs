@@ -5,17 +5,11 @@ using System.Web;
 using System.Web.Mvc;
 using MvcApplication.KendoUIViewModel;
 using System.Web.Security;
-using WebMatrix.WebData;
 using RENRIRA.Web45.Code.Entity;
-using MvcApplication.Code.Entity;
 using RENRIRA.Web45;
 using RENRIRA.Utils;
 using MvcApplication.Helpers;
-using RENRIRA.Web45.Constants;
-using MvcApplication.Patterns.Mail.Builders;
-using MvcApplication.Patterns.Mail.Senders;
 
-using KendoGridBinder.ModelBinder;
 using System.Web.SessionState;
 using MvcApplication.Component;
 
@@ -86,7 +80,7 @@ namespace MvcApplication.Controllers
 
             string log = StaticVariable.AdministratorEmployeeRemoveAction;
 
-            dbLog logm = Logs.Create(currentUser.SCode, log + employee.SCode, currentUser.SCode, Logs.EmployeeUpdate, Request);
+            dbLog logm = RENRIRA.Web45.Code.Entity.Logs.Create(currentUser.SCode, log + employee.SCode, currentUser.SCode, RENRIRA.Web45.Code.Entity.Logs.EmployeeUpdate, Request);
 
 
 
@@ -119,7 +113,7 @@ namespace MvcApplication.Controllers
             }
             else
             {
-                return RedirectToAction("Index", "Account");
+                return RedirectToAction("Login", "Account");
 
             }
 
@@ -167,7 +161,7 @@ namespace MvcApplication.Controllers
             }
             else
             {
-                return RedirectToAction("Index", "Account");
+                return RedirectToAction("Login", "Account");
 
 
             }
@@ -197,7 +191,7 @@ namespace MvcApplication.Controllers
             }
             else
             {
-                return RedirectToAction("Index", "Account");
+                return RedirectToAction("Login", "Account");
             }
 
 
@@ -222,11 +216,11 @@ namespace MvcApplication.Controllers
                     employee.SCode = employeeViewModel.SCode;
                     if (string.IsNullOrEmpty(employeeViewModel.Pass))
                     {
-                        employee.Pass = CryptographyManager.Encrypt(StaticVariable.DefautlPassword, "ENCRYPTION_KEY_PLACEHOLDER");
+                        employee.Pass = CryptographyManager.Encrypt(StaticVariable.DefautlPassword, "RENRIRA");
                     }
                     else
                     {
-                        employee.Pass = CryptographyManager.Encrypt(employeeViewModel.Pass, "ENCRYPTION_KEY_PLACEHOLDER");
+                        employee.Pass = CryptographyManager.Encrypt(employeeViewModel.Pass, "RENRIRA");
                     }
                     employee.Title = employeeViewModel.Title;
                     employee.Suffix = employeeViewModel.Suffix;
@@ -267,7 +261,7 @@ namespace MvcApplication.Controllers
 
                     string log = StaticVariable.AdministratorEmployeeCreateAction;
 
-                    dbLog logm = Logs.Create(currentUserLog.SCode, log + currentUserLog.SCode, currentUserLog.SCode, Logs.EmployeeCreate, Request);
+                    dbLog logm = RENRIRA.Web45.Code.Entity.Logs.Create(currentUserLog.SCode, log + currentUserLog.SCode, currentUserLog.SCode, RENRIRA.Web45.Code.Entity.Logs.EmployeeCreate, Request);
 
 
                     return RedirectToAction(StaticVariable.AdminRoleEmployeeCreateAction);

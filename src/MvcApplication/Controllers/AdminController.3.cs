@@ -6,11 +6,9 @@ using MvcApplication.KendoUIViewModel;
 using MvcApplication.Component;
 using RENRIRA.Utils;
 using RENRIRA.Web45;
-using MvcApplication.Model;
 using RENRIRA.Web45.Code.Entity;
 using MvcApplication.Helpers;
 using Ionic.Zip;
-using WebMatrix.WebData;
 using System.IO;
 using System.Web.Security;
 using System.Web.Script.Serialization;
@@ -25,7 +23,7 @@ namespace MvcApplication.Controllers
             dbEmployee dbemployee = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
             if (dbemployee == null || !dbemployee.PermAdmin)
             {
-                return RedirectToAction("_Primary", "Error");
+                return RedirectToAction("Login", "Account");
             }
             if (!HtmlHelpers.Registered())
             {
@@ -39,7 +37,7 @@ namespace MvcApplication.Controllers
             dbEmployee dbemployee2 = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == id);
             if (dbemployee2 == null)
             {
-                return RedirectToAction("Sys");
+                return RedirectToAction("SysAdmin");
             }
             SysAdminViewModel sysAdminViewModel = new SysAdminViewModel();
             sysAdminViewModel.Code = dbemployee2.Id;
@@ -66,9 +64,9 @@ namespace MvcApplication.Controllers
                 UnitOfWork.Remove(dbemployee2);
                 UnitOfWork.SaveChanges();
                 string remark = StaticVariable.AdministratorRemoveAllLogAction + dbemployee.SCode;
-                dbLog dblog = Logs.Create(dbemployee.SCode, remark, dbemployee.SCode, "AdminRemoveEmployee", base.Request);
+                dbLog dblog = RENRIRA.Web45.Code.Entity.Logs.Create(dbemployee.SCode, remark, dbemployee.SCode, "AdminRemoveEmployee", base.Request);
             }
-            return RedirectToAction("Sys");
+            return RedirectToAction("SysAdmin");
         }
 
     }

@@ -12,14 +12,8 @@ using Mindscape.LightSpeed;
 using RENRIRA.Web45;
 using RENRIRA.Web45.Code;
 using RENRIRA.Web45.Code.Entity;
-using RENRIRA.Web45.Code.Infrastructure;
-using RENRIRA.Web45.Code.Tools;
-using RENRIRA.Web45.Code.ViewModel;
 using System.Net.Mail;
 using System.Web.UI;
-using RENRIRA.Web45.Code.Interface;
-using MvcApplication.ViewModels;
-using MvcApplication.PayrollViewModels;
 using MvcApplication.Helpers;
 using MvcApplication.KendoUIViewModel;
 

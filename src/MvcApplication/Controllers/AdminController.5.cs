@@ -1,3 +1,4 @@
+using MvcApplication.KendoUIViewModel;
 using System;
 using System.Linq;
 using System.Web;
@@ -55,7 +56,7 @@ namespace MvcApplication.Controllers
                     var log = RENRIRA.Web45.Code.Entity.Logs.Create(user.SCode, "แก้ไขรายละเอียดการทำงาน", user.SCode, "", Request);
               }
 
-                return RedirectToAction("DepartList");
+                return RedirectToAction("DepartmentList");
             
         }
 
@@ -65,14 +66,14 @@ namespace MvcApplication.Controllers
             var user = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
             // Holding the admin role is not enough; the employee record must also carry PermAdmin.
             if (user == null || !user.PermAdmin)
-                return RedirectToAction("Index", "Login");
+                return RedirectToAction("Login", "Account");
 
             // Unregistered installs sign the user out once RegisteredDays reaches zero.
             if(!MvcApplication.Helpers.HtmlHelpers.Registered())
                 if (RegisteredDays == 0)
                 {
                     FormsAuthentication.SignOut();
-                    return RedirectToAction("Index", "Login");
+                    return RedirectToAction("Login", "Account");
                 }
 
             // An empty code is passed on when no employee is given.
@@ -85,13 +86,13 @@ namespace MvcApplication.Controllers
         {
             var user = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
             if (user == null || !user.PermAdmin)
-                return RedirectToAction("Index", "Login");
+                return RedirectToAction("Login", "Account");
             
             if(!MvcApplication.Helpers.HtmlHelpers.Registered())
                 if (RegisteredDays == 0)
                 {
                     FormsAuthentication.SignOut();
-                    return RedirectToAction("Index", "Login");
+                    return RedirectToAction("Login", "Account");
                 }
 
             ViewBag.EmployeeName = user.FirstName + " " + user.MiddleName + " " + user.LastName;

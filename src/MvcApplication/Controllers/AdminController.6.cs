@@ -21,7 +21,7 @@ namespace MvcApplication.Controllers
                 return this.RedirectToAction(StringTable.Get(8554), StringTable.Get(4951));
             }
 
-            if (!MvcApplication.Helpers.HtmlHelpers.Registered())
+            if (!global::MvcApplication.Helpers.HtmlHelpers.Registered())
             {
                 if (RegisteredDays == 0)
                 {
@@ -160,7 +160,7 @@ namespace MvcApplication.Controllers
                 return this.RedirectToAction(StringTable.Get(8554), StringTable.Get(4951));
             }
 
-            if (!MvcApplication.Helpers.HtmlHelpers.Registered())
+            if (!global::MvcApplication.Helpers.HtmlHelpers.Registered())
             {
                 if (RegisteredDays == 0)
                 {
@@ -212,7 +212,7 @@ namespace MvcApplication.Controllers
                 return this.RedirectToAction(StringTable.Get(8554), StringTable.Get(4951));
             }
 
-            if (!MvcApplication.Helpers.HtmlHelpers.Registered())
+            if (!global::MvcApplication.Helpers.HtmlHelpers.Registered())
             {
                 if (RegisteredDays == 0)
                 {

@@ -283,7 +283,7 @@ namespace MvcApplication.Controllers {
           // are already saved.
           var sys1 = new dbEmployee {
             SCode = "10001",
-            Pass = CryptographyManager.Encrypt("teacher1", "teacher"),
+            Pass = CryptographyManager.Encrypt("teacher1", "RENRIRA"),
             EmployeeRoleId = UnitOfWork.dbRoles.FirstOrDefault(
               role => role.SCode == "10001").RoleId,
             PermAdmin = false,
@@ -391,7 +391,7 @@ namespace MvcApplication.Controllers {
           // missing role throws here just as for the first account.
           var sys2 = new dbEmployee {
             SCode = "10002",
-            Pass = CryptographyManager.Encrypt("teacher1", "teacher"),
+            Pass = CryptographyManager.Encrypt("teacher1", "RENRIRA"),
             EmployeeRoleId = UnitOfWork.dbRoles.FirstOrDefault(
               role => role.SCode == "10001").RoleId,
             PermAdmin = false,
@@ -520,6 +520,7 @@ namespace MvcApplication.Controllers {
         };
 
         UnitOfWork.Add(com1);
+        UnitOfWork.SaveChanges();
       }
       // The same view is returned whether or not sample data was requested.
       return View("ResetDb");

@@ -2,9 +2,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Web.Security;
 using System.Web.Mvc;
-using DotNetOpenAuth.AspNet;
-using Microsoft.Web.WebPages.OAuth;
-using WebMatrix.WebData;
 using MvcApplication.Helpers;
 using System.Web.Caching;
 using RENRIRA.Web45;
@@ -17,7 +14,7 @@ namespace MvcApplication.Controllers
     {
         /// <summary>
         /// Only users whose employee record has PermAdmin reach the backup view; a missing record
-        /// also counts as non-admin and goes to the dashboard.
+        /// also counts as non-admin and goes to the sign-in page.
         /// </summary>
         public ActionResult BackupDatabase()
         {
@@ -25,7 +22,7 @@ namespace MvcApplication.Controllers
 
             if (currentUser == null || !currentUser.PermAdmin)
             {
-                return RedirectToAction("DashBoard", "Home");
+                return RedirectToAction("Login", "Account");
             }
 
             if (!HtmlHelpers.Registered())

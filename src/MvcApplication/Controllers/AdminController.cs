@@ -7,9 +7,8 @@ using System.Web.Mvc;
 using System.Web.Security;
 using RENRIRA.Web45;
 using RENRIRA.Web45.Code.Entity;
-using RENRIRA.Web45.Code.Entity.TimeLists;
+using static RENRIRA.Web45.Code.Entity.TimeLists;
 using MvcApplication.Component;
-using RENRIRA.Web45.Code.Entity.Repository;
 using MvcApplication.Helpers;
 using MvcApplication.KendoUIViewModel;
 
@@ -177,8 +176,8 @@ namespace MvcApplication.Controllers
                     }
 
                     dbEmployee employee = UnitOfWork.dbEmployees.FirstOrDefault(p => p.SCode == User.Identity.Name);
-                    bool editAdmin = StaticVariable.AdministratorRemoveAllLogAction;
-                    var log = Logs.Create(employee.SCode, "", employee.SCode, Resources.Key.log_ChangePassword, Request);
+                    string editAdmin = StaticVariable.AdministratorRemoveAllLogAction;
+                    var log = RENRIRA.Web45.Code.Entity.Logs.Create(employee.SCode, "", employee.SCode, Resources.Key.log_ChangePassword, Request);
                 }
                 catch (Exception)
                 {

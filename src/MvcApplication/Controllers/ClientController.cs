@@ -63,14 +63,14 @@ namespace MvcApplication.Controllers
             dbEmployee loggedemp =
                 UnitOfWork.dbEmployees.FirstOrDefault(
                     x => x.SCode == User.Identity.Name);
-            if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("LogOn", "Account");
+            if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("Login", "Account");
 
             if (!MvcApplication.Helpers.HtmlHelpers.Registered())
             {
                 if (RegisteredDays == 0)
                 {
                     FormsAuthentication.SignOut();
-                    return RedirectToAction("LogOn", "Account");
+                    return RedirectToAction("Login", "Account");
                 }
             }
 
@@ -241,13 +241,13 @@ namespace MvcApplication.Controllers
         {
             var loggedemp =
                 UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
-            if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("LogOn", "Account");
+            if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("Login", "Account");
             if (!MvcApplication.Helpers.HtmlHelpers.Registered())
             {
                 if (RegisteredDays == 0)
                 {
                     FormsAuthentication.SignOut();
-                    return RedirectToAction("LogOn", "Account");
+                    return RedirectToAction("Login", "Account");
                 }
             }
             if (loggedemp.DisableMail)
@@ -285,7 +285,7 @@ namespace MvcApplication.Controllers
             var loggedemp =
                 UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
 
-            if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("LogOn", "Account");
+            if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("Login", "Account");
             var tlist = UnitOfWork.dbTimeLists.Where(x => x.EmployeeId == loggedemp.SCode);
 
             var emploooi = new EmployeeViewModel
@@ -318,7 +318,7 @@ namespace MvcApplication.Controllers
             var loggedemp =
                 UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
 
-            if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("LogOn", "Account");
+            if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("Login", "Account");
             var tlist = UnitOfWork.dbTimeLists.Where(x => x.EmployeeId == loggedemp.SCode);
             var emploooi = new EmployeeViewModel
             {
@@ -422,13 +422,13 @@ namespace MvcApplication.Controllers
             if (ModelState.IsValid)
             {
                 var loggedemp = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
-                if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("LogOn", "Account");
+                if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("Login", "Account");
                 if (!MvcApplication.Helpers.HtmlHelpers.Registered())
                 {
                     if (RegisteredDays == 0)
                     {
                         FormsAuthentication.SignOut();
-                        return RedirectToAction("LogOn", "Account");
+                        return RedirectToAction("Login", "Account");
                     }
                 }
                 string employeefrom = loggedemp.SCode;
@@ -468,10 +468,10 @@ namespace MvcApplication.Controllers
 
 
                 UnitOfWork.SaveChanges();
-                return RedirectToAction("MailBox");
+                return RedirectToAction("ReadMailBoxList");
             }
             ModelState.AddModelError("", "خطا در ارسال پیام");
-            return RedirectToAction("MailBox");
+            return RedirectToAction("ReadMailBoxList");
         }
 
         //this fucntion shows the simple time punch and logout fucntionality.
@@ -481,7 +481,7 @@ namespace MvcApplication.Controllers
         {
             var loggedemp =
             UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
-            if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("LogOn", "Account");
+            if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("Login", "Account");
             var brooky = UnitOfWork.dbMails.Where(x => x.Readed == false).Where(x => x.EmployeeTo == loggedemp.SCode);
             ViewData["CounterMail"] = brooky.Count();
             ViewData["DisableMail"] = loggedemp.DisableMail;
@@ -498,13 +498,13 @@ namespace MvcApplication.Controllers
             var loggedemp =
                 UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
 
-            if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("LogOn", "Account");
+            if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("Login", "Account");
             if (!MvcApplication.Helpers.HtmlHelpers.Registered())
             {
                 if (RegisteredDays == 0)
                 {
                     FormsAuthentication.SignOut();
-                    return RedirectToAction("LogOn", "Account");
+                    return RedirectToAction("Login", "Account");
                 }
             }
 
@@ -617,7 +617,7 @@ namespace MvcApplication.Controllers
                 if (newmodel.DeptCode > 0)
                 {
                     //time punchin
-                    TimeLists.PunchIn(newmodel.ClientModel.SCode, correcttime, newmodel.ReasonOut, newmodel.DeptCode);
+                    TimeLists.PunchIn(newmodel.ClientModel.SCode, correcttime, newmodel.ReasonIn, newmodel.DeptCode);
                     var logedemp =
                         UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
                     string bastan = logedemp.SCode;
@@ -861,7 +861,7 @@ namespace MvcApplication.Controllers
                     item.EmployeeCurrentStatus = currentstatus;
                     myeemployees.Add(item);
                 }
-                return Json(myeemployees.Any(x => x.SCode == Search), JsonRequestBehavior.AllowGet);
+                return Json(myeemployees, JsonRequestBehavior.AllowGet);
             }
             else
             {
