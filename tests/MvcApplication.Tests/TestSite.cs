@@ -34,6 +34,9 @@ namespace MvcApplication.Tests
       var membership = new MvcApplication.CustomizeMembership.WelralioMembershipProvider();
       membership.Initialize("WelralioMembershipProvider", new NameValueCollection());
       typeof(Membership).GetField("provider", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, membership);
+      var memberships = new MembershipProviderCollection();
+      memberships.Add(membership);
+      typeof(Membership).GetField("providers", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, memberships);
       var roles = new MvcApplication.CustomizeMembership.WelralioRoleProvider();
       roles.Initialize("WelralioRoleProvider", new NameValueCollection());
       var providers = new RoleProviderCollection();
