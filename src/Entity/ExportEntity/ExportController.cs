@@ -243,7 +243,7 @@ namespace Entity.ExportEntity
             Mail = dbEmail.SendDate;
             Read = dbEmail.Readed;
             ToEmployeeSCode = dbEmail.EmployeeTo;
-            FromEmployeeSCode = dbEmail.EmployeeTo;
+            FromEmployeeSCode = dbEmail.EmployeeFrom;
         }
 
         public string Subject { get; set; }

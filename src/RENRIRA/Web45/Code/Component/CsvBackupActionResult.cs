@@ -49,7 +49,7 @@ namespace RENRIRA.Web45.Code.Component
                         streamWriter.WriteLine();
                         WriteRows(streamWriter, 1);
                         streamWriter.Flush();
-                        zip.AddEntry("Employee.csv", memoryStream.ToArray());
+                        zip.AddEntry("Emp.csv", memoryStream.ToArray());
                         memoryStream.Position = 0L;
                         memoryStream.SetLength(0L);
                         //让MemoryStream准备写入下一个文件流数据
@@ -57,14 +57,14 @@ namespace RENRIRA.Web45.Code.Component
                         streamWriter.WriteLine();
                         WriteRows(streamWriter, 2);
                         streamWriter.Flush();
-                        zip.AddEntry("Department.csv", memoryStream.ToArray());
+                        zip.AddEntry("Dept.csv", memoryStream.ToArray());
                         memoryStream.Position = 0L;
                         memoryStream.SetLength(0L);
                         WriteHeader(streamWriter, 3);
                         streamWriter.WriteLine();
                         WriteRows(streamWriter, 3);
                         streamWriter.Flush();
-                        zip.AddEntry("Company.csv", memoryStream.ToArray());
+                        zip.AddEntry("Cust.csv", memoryStream.ToArray());
                         memoryStream.Position = 0L;
                         memoryStream.SetLength(0L);
                         WriteHeader(streamWriter, 4);
@@ -78,14 +78,14 @@ namespace RENRIRA.Web45.Code.Component
                         streamWriter.WriteLine();
                         WriteRows(streamWriter, 5);
                         streamWriter.Flush();
-                        zip.AddEntry("TimeList.csv", memoryStream.ToArray());
+                        zip.AddEntry("Actg.csv", memoryStream.ToArray());
                         memoryStream.Position = 0L;
                         memoryStream.SetLength(0L);
                         WriteHeader(streamWriter, 6);
                         streamWriter.WriteLine();
                         WriteRows(streamWriter, 6);
                         streamWriter.Flush();
-                        zip.AddEntry("Mail.csv", memoryStream.ToArray());
+                        zip.AddEntry("Email.csv", memoryStream.ToArray());
                         memoryStream.Position = 0L;
                         memoryStream.SetLength(0L);
                         WriteHeader(streamWriter, 7);
@@ -99,7 +99,7 @@ namespace RENRIRA.Web45.Code.Component
                         streamWriter.WriteLine();
                         WriteRows(streamWriter, 8);
                         streamWriter.Flush();
-                        zip.AddEntry("Admin.csv", memoryStream.ToArray());
+                        zip.AddEntry("Sysadmin.csv", memoryStream.ToArray());
                         memoryStream.Position = 0L;
                         memoryStream.SetLength(0L);
                     }
@@ -435,7 +435,7 @@ namespace RENRIRA.Web45.Code.Component
         {
             e.Write("\"");
             e.Write(s.Replace("\"", "\"\""));
-            e.Write(",");
+            e.Write("\",");
         }
     }
 }
