@@ -34,6 +34,9 @@ namespace MvcApplication.Tests
       var membership = new MvcApplication.CustomizeMembership.WelralioMembershipProvider();
       membership.Initialize("WelralioMembershipProvider", new NameValueCollection());
       typeof(Membership).GetField("provider", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, membership);
+      var members = new MembershipProviderCollection();
+      members.Add(membership);
+      typeof(Membership).GetField("providers", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, members);
       var roles = new MvcApplication.CustomizeMembership.WelralioRoleProvider();
       roles.Initialize("WelralioRoleProvider", new NameValueCollection());
       var providers = new RoleProviderCollection();
@@ -133,6 +136,16 @@ namespace MvcApplication.Tests
     public override System.Collections.IDictionary Items { get { return HttpContext.Current.Items; } }
     public override IPrincipal User { get; set; }
     public override HttpSessionStateBase Session { get { return null; } }
+    public override HttpServerUtilityBase Server { get { return new TestServer(); } }
+  }
+
+  /// <summary>Maps an application path into the folder the tests run from, the application's folder here.</summary>
+  public class TestServer : HttpServerUtilityBase
+  {
+    public override string MapPath(string path)
+    {
+      return Path.Combine(Path.GetDirectoryName(typeof(TestSite).Assembly.Location), path.TrimStart('~', '/'));
+    }
   }
 
   public class TestRequest : HttpRequestBase
@@ -148,7 +161,7 @@ namespace MvcApplication.Tests
 
     public override string HttpMethod { get { return _method; } }
     public override NameValueCollection Form { get { return _values; } }
-    public override NameValueCollection QueryString { get { return new NameValueCollection(); } }
+    public override NameValueCollection QueryString { get { return _values; } }
     public override NameValueCollection Headers { get { return new NameValueCollection(); } }
     public override NameValueCollection ServerVariables { get { return new NameValueCollection(); } }
     public override string UserHostAddress { get { return "127.0.0.1"; } }
