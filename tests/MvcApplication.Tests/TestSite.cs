@@ -136,6 +136,16 @@ namespace MvcApplication.Tests
     public override System.Collections.IDictionary Items { get { return HttpContext.Current.Items; } }
     public override IPrincipal User { get; set; }
     public override HttpSessionStateBase Session { get { return null; } }
+    public override HttpServerUtilityBase Server { get { return new TestServer(); } }
+  }
+
+  /// <summary>Maps an application path into the folder the tests run from, the application's folder here.</summary>
+  public class TestServer : HttpServerUtilityBase
+  {
+    public override string MapPath(string path)
+    {
+      return Path.Combine(Path.GetDirectoryName(typeof(TestSite).Assembly.Location), path.TrimStart('~', '/'));
+    }
   }
 
   public class TestRequest : HttpRequestBase
@@ -151,7 +161,7 @@ namespace MvcApplication.Tests
 
     public override string HttpMethod { get { return _method; } }
     public override NameValueCollection Form { get { return _values; } }
-    public override NameValueCollection QueryString { get { return new NameValueCollection(); } }
+    public override NameValueCollection QueryString { get { return _values; } }
     public override NameValueCollection Headers { get { return new NameValueCollection(); } }
     public override NameValueCollection ServerVariables { get { return new NameValueCollection(); } }
     public override string UserHostAddress { get { return "127.0.0.1"; } }
