@@ -52,9 +52,8 @@ namespace MvcApplication.Tests
       using (var site = new TestSite())
       {
         site.AddEmployee("E1", "pw");
-        // The role provider gives every employee the role Admin: the page's own PermAdmin check sends this one away.
-        var employee = (RedirectToRouteResult)site.Invoke(new AdminController(), "Index", "E1");
-        Assert.Equal("Login", employee.RouteValues["action"]);
+        // An employee of the role basic is refused by the admin role (forms authentication then sends them to sign in).
+        Assert.IsType<HttpUnauthorizedResult>(site.Invoke(new AdminController(), "Index", "E1"));
         Assert.IsType<HttpUnauthorizedResult>(site.Invoke(new AdminController(), "Index", null));
       }
     }

@@ -101,7 +101,7 @@ namespace MvcApplication.CustomizeMembership
             {
                 if (user == null) return null;
                 if (user.EmployeeRoleId == null) return null;
-                return new[] {"Admin"};
+                return MvcApplication._unitOfWorkScope.Current.dbRoles.Where(a => a.RoleId == user.EmployeeRoleId).Select(a => a.SCode).ToArray();
             }
             return null;
         }
