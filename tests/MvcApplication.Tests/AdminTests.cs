@@ -24,12 +24,6 @@ namespace MvcApplication.Tests
       return data.GetType().GetProperty(name).GetValue(data);
     }
 
-    private static object[] Rows(ActionResult result)
-    {
-      object data = ((JsonResult)result).Data;
-      return ((IEnumerable)(data is DataSourceResult ? ((DataSourceResult)data).Data : data)).Cast<object>().ToArray();
-    }
-
     private static void AddTime(TestSite site, string code, string dateIn, string dateOut, string dept = "1")
     {
       var time = new dbTimeList { EmployeeId = code, DateIn = DateTime.Parse(dateIn), DateOut = dateOut == null ? (DateTime?)null : DateTime.Parse(dateOut), DeptId = dept };
@@ -90,7 +84,7 @@ namespace MvcApplication.Tests
         var second = site.AddEmployee("A2", "pw");
         second.PermAdmin = true;
         site.Data.SaveChanges();
-        Assert.Equal(new object[] { "A2", "Admin" }, Rows(site.Invoke(new AdminController(), "SysAdminRead", "Admin")).Select(r => r.GetType().GetProperty("SCode").GetValue(r)));
+        Assert.Equal(new object[] { "A2", "Admin" }, TestSite.Rows(site.Invoke(new AdminController(), "SysAdminRead", "Admin")).Select(r => r.GetType().GetProperty("SCode").GetValue(r)));
 
         site.Invoke(new AdminController(), "SysAdminRemove", "Admin", "GET", Values.Of("id", "Admin"));
         site.Invoke(new AdminController(), "SysAdminRemove", "Admin", "GET", Values.Of("id", "A2"));
@@ -127,7 +121,7 @@ namespace MvcApplication.Tests
         site.Invoke(new AdminController(), "DeptUpdate", "Admin", "POST", Values.Of("Controls[0].Code", "1", "Controls[0].Name", "Sales", "Controls[1].Code", "5", "Controls[1].Name", "Stock"));
 
         Assert.Equal(3, Stored.dbDepts.Count());
-        var read = Rows(site.Invoke(new AdminController(), "GetDeptRead", "Admin")).Cast<KendoUIViewModel.DeptViewModel>();
+        var read = TestSite.Rows(site.Invoke(new AdminController(), "GetDeptRead", "Admin")).Cast<KendoUIViewModel.DeptViewModel>();
         Assert.Equal(new[] { "1 Sales", "5 Stock" }, read.Select(d => d.Code + " " + d.Name).OrderBy(n => n));
       }
     }
@@ -149,8 +143,8 @@ namespace MvcApplication.Tests
         Assert.Equal("E1", added.RouteValues["id"]);
         Assert.Equal("late", Stored.dbTimeLists.Single(t => t.DateIn == new DateTime(2024, 3, 1, 8, 0, 0)).ReasonIn);
 
-        Assert.Equal(2, Rows(site.Invoke(new AdminController(), "GetAllAcountingTimeByEmployee", "Admin", "GET", Values.Of("Employee", "E1"))).Length);
-        var march = Rows(site.Invoke(new AdminController(), "FilterAccountingTimeByDate", "Admin", "GET", Values.Of("Employee", "E1", "startDate", "2024-03-01", "endDate", "2024-03-31")));
+        Assert.Equal(2, TestSite.Rows(site.Invoke(new AdminController(), "GetAllAcountingTimeByEmployee", "Admin", "GET", Values.Of("Employee", "E1"))).Length);
+        var march = TestSite.Rows(site.Invoke(new AdminController(), "FilterAccountingTimeByDate", "Admin", "GET", Values.Of("Employee", "E1", "startDate", "2024-03-01", "endDate", "2024-03-31")));
         Assert.Equal("late", ((KendoUIViewModel.AccountingTimesViewModel)march.Single()).ReasonIn);
       }
     }
@@ -186,7 +180,7 @@ namespace MvcApplication.Tests
         site.Data.Add(middle);
         site.Data.SaveChanges();
 
-        var read = Rows(site.Invoke(new AdminController(), "Logs_read", "Admin")).Cast<KendoUIViewModel.LogViewModel>();
+        var read = TestSite.Rows(site.Invoke(new AdminController(), "Logs_read", "Admin")).Cast<KendoUIViewModel.LogViewModel>();
         Assert.Equal(new[] { "new", "middle", "old" }, read.Select(l => l.Action));
 
         site.Invoke(new AdminController(), "RemoveLog", "Admin", "GET", Values.Of("logCode", middle.Id.ToString()));
@@ -260,11 +254,11 @@ namespace MvcApplication.Tests
         site.Data.SaveChanges();
         Func<object, object> code = row => row.GetType().GetProperty("SCode").GetValue(row);
 
-        Assert.Equal(new object[] { "E1", "E2" }, Rows(site.Invoke(new AdminController(), "EmployeeRead", "Admin")).Select(code));
-        Assert.Equal(new object[] { "E1", "E2" }, Rows(site.Invoke(new AdminController(), "GetEmployeeRead", "Admin")).Select(code).OrderBy(c => c));
+        Assert.Equal(new object[] { "E1", "E2" }, TestSite.Rows(site.Invoke(new AdminController(), "EmployeeRead", "Admin")).Select(code));
+        Assert.Equal(new object[] { "E1", "E2" }, TestSite.Rows(site.Invoke(new AdminController(), "GetEmployeeRead", "Admin")).Select(code).OrderBy(c => c));
         Assert.Equal(2, Field(site.Invoke(new AdminController(), "EmployeesTotalRead", "Admin"), "count"));
         Assert.Equal(1, Field(site.Invoke(new AdminController(), "EmailsTotalRead", "Admin"), "count"));
-        var depts = Rows(site.Invoke(new AdminController(), "GetDeptEmployeeRead", "Admin", "GET", Values.Of("id", "E1"))).Cast<KendoUIViewModel.DeptViewModel>();
+        var depts = TestSite.Rows(site.Invoke(new AdminController(), "GetDeptEmployeeRead", "Admin", "GET", Values.Of("id", "E1"))).Cast<KendoUIViewModel.DeptViewModel>();
         Assert.Equal(new[] { 1, 2 }, depts.Select(d => d.Code).OrderBy(c => c));
       }
     }

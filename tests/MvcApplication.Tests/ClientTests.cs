@@ -62,8 +62,8 @@ namespace MvcApplication.Tests
         TimeLists.CreateTimeList("E1", day.AddDays(20), null, "", "", 1, false, false);
         TimeLists.CreateTimeList("E2", day, day.AddHours(1), "", "", 1, false, false);
 
-        var times = Rows<AccountingTimesViewModel>(site.Invoke(new ClientController(), "FilterAccountingTimeByDate", "E1", "GET",
-          Values.Of("startDate", "2024-03-01", "endDate", "2024-03-31")));
+        var times = TestSite.Rows(site.Invoke(new ClientController(), "FilterAccountingTimeByDate", "E1", "GET",
+          Values.Of("startDate", "2024-03-01", "endDate", "2024-03-31"))).Cast<AccountingTimesViewModel>().ToList();
 
         Assert.Equal(new[] { "2024/03/25 08:00", "2024/03/05 08:00" }, times.Select(t => t.DateIn1));
         Assert.Equal(new[] { "", "26:5:0" }, times.Select(t => t.Time));
@@ -83,7 +83,7 @@ namespace MvcApplication.Tests
         site.Data.Add(new dbMail { Subject = "other", EmployeeFrom = "E1", EmployeeTo = "E2", SendDate = DateTime.Now });
         site.Data.SaveChanges();
 
-        var mails = Rows<MailViewModel>(site.Invoke(new ClientController(), "GetMails", "E1"));
+        var mails = TestSite.Rows(site.Invoke(new ClientController(), "GetMails", "E1")).Cast<MailViewModel>().ToList();
         Assert.Equal(new[] { "new", "old" }, mails.Select(m => m.Subject));
         Assert.Equal("", mails[0].FromName);
         Assert.EndsWith("E2  Doe  - E2", mails[1].FromName);
@@ -144,11 +144,6 @@ namespace MvcApplication.Tests
     {
       return (List<EmployeeViewModel>)((JsonResult)site.Invoke(new ClientController(), "IndexEmployeeRead", "E1", "GET",
         Values.Of("CardSort", sort, "SearchType", searchType, "Search", search))).Data;
-    }
-
-    private static List<T> Rows<T>(ActionResult result)
-    {
-      return ((DataSourceResult)((JsonResult)result).Data).Data.Cast<T>().ToList();
     }
 
     // Posts a punch form of employee E1 and gives the redirect's action and message.

@@ -59,7 +59,7 @@ namespace MvcApplication.Tests
     /// <summary>Adds an employee of the basic role with a department, signed in with the password it is given.</summary>
     public dbEmployee AddEmployee(string code, string password, int dept = 1)
     {
-      var employee = new dbEmployee { SCode = code, FirstName = code, Pass = CryptographyManager.Encrypt(password, "RENRIRA"), Active = true, Dep0 = dept };
+      var employee = new dbEmployee { SCode = code, FirstName = code, Pass = CryptographyManager.Encrypt(password, MvcApplication.CustomizeMembership.WelralioMembershipProvider.PasswordKey), Active = true, Dep0 = dept };
       employee.EmployeeRoleId = Data.dbRoles.First(r => r.SCode == "basic").RoleId;
       Data.Add(employee);
       if (!Data.dbDepts.Any(d => d.Code == dept))
@@ -87,6 +87,13 @@ namespace MvcApplication.Tests
         throw new InvalidOperationException("no action " + action);
       }
       return invoker.Result;
+    }
+
+    /// <summary>The rows of a JSON action's answer: a grid's page or a plain list.</summary>
+    public static object[] Rows(ActionResult result)
+    {
+      object data = ((JsonResult)result).Data;
+      return ((System.Collections.IEnumerable)(data is Kendo.Mvc.UI.DataSourceResult ? ((Kendo.Mvc.UI.DataSourceResult)data).Data : data)).Cast<object>().ToArray();
     }
 
     public void Dispose()
