@@ -65,7 +65,10 @@ namespace MvcApplication.Tests
         site.Data.SaveChanges();
         Logs.Create("E1", "in", "E1", "", new TestRequest("GET", null));
 
-        Assert.IsType<RedirectToRouteResult>(site.Invoke(new AdminController(), "EmployeeRemove", "Admin", "GET", Values.Of("id", "E1")));
+        // A link (a plain GET) removes nobody: the page posts the removal with its anti-forgery token.
+        Assert.Throws<InvalidOperationException>(() => site.Invoke(new AdminController(), "EmployeeRemove", "Admin", "GET", Values.Of("id", "E1")));
+        Assert.Equal(3, Stored.dbEmployees.Count());
+        Assert.IsType<RedirectToRouteResult>(site.Invoke(new AdminController(), "EmployeeRemove", "Admin", "POST", site.Posted("Admin", "id", "E1")));
 
         var stored = Stored;
         Assert.Equal(new[] { "Admin", "E2" }, stored.dbEmployees.Select(e => e.SCode).OrderBy(c => c));
@@ -86,10 +89,17 @@ namespace MvcApplication.Tests
         site.Data.SaveChanges();
         Assert.Equal(new object[] { "A2", "Admin" }, TestSite.Rows(site.Invoke(new AdminController(), "SysAdminRead", "Admin")).Select(r => r.GetType().GetProperty("SCode").GetValue(r)));
 
-        site.Invoke(new AdminController(), "SysAdminRemove", "Admin", "GET", Values.Of("id", "Admin"));
-        site.Invoke(new AdminController(), "SysAdminRemove", "Admin", "GET", Values.Of("id", "A2"));
+        // An account of the admin role without the administrator flag removes nobody.
+        var roleOnly = site.AddEmployee("R1", "pw");
+        roleOnly.EmployeeRoleId = site.Data.dbRoles.First(r => r.SCode == "admin").RoleId;
+        site.Data.SaveChanges();
+        site.Invoke(new AdminController(), "SysAdminRemove", "R1", "POST", site.Posted("R1", "id", "A2"));
+        Assert.Equal(4, Stored.dbEmployees.Count());
 
-        Assert.Equal(new[] { "Admin", "E1" }, Stored.dbEmployees.Select(e => e.SCode).OrderBy(c => c));
+        site.Invoke(new AdminController(), "SysAdminRemove", "Admin", "POST", site.Posted("Admin", "id", "Admin"));
+        site.Invoke(new AdminController(), "SysAdminRemove", "Admin", "POST", site.Posted("Admin", "id", "A2"));
+
+        Assert.Equal(new[] { "Admin", "E1", "R1" }, Stored.dbEmployees.Select(e => e.SCode).OrderBy(c => c));
       }
     }
 
@@ -135,17 +145,20 @@ namespace MvcApplication.Tests
         site.AddEmployee("E2", "pw");
         AddTime(site, "E1", "2024-02-10 08:00", "2024-02-10 17:00");
         AddTime(site, "E2", "2024-03-02 08:00", "2024-03-02 17:00");
+        AddTime(site, "E1", "2024-04-02 08:00", null);
 
         var late = (ViewResult)site.Invoke(new AdminController(), "TimeListCreatePost", "Admin", "POST", Values.Of("Employee", "E1", "DateIn1", "2024-03-01 17:00", "DateOut1", "2024-03-01 08:00", "DeptCode", "1"));
         Assert.Equal("TimeListCreate", late.ViewName);
-        Assert.Equal(2, Stored.dbTimeLists.Count());
+        Assert.Equal(3, Stored.dbTimeLists.Count());
         var added = (RedirectToRouteResult)site.Invoke(new AdminController(), "TimeListCreatePost", "Admin", "POST", Values.Of("Employee", "E1", "DateIn1", "2024-03-01 08:00", "DateOut1", "2024-03-01 17:00", "DeptCode", "1", "ReasonIn", "late"));
         Assert.Equal("E1", added.RouteValues["id"]);
         Assert.Equal("late", Stored.dbTimeLists.Single(t => t.DateIn == new DateTime(2024, 3, 1, 8, 0, 0)).ReasonIn);
 
-        Assert.Equal(2, TestSite.Rows(site.Invoke(new AdminController(), "GetAllAcountingTimeByEmployee", "Admin", "GET", Values.Of("Employee", "E1"))).Length);
+        Assert.Equal(3, TestSite.Rows(site.Invoke(new AdminController(), "GetAllAcountingTimeByEmployee", "Admin", "GET", Values.Of("Employee", "E1"))).Length);
+        // The open record of April lies after the dates and is left out; a row keeps its clock-in for the grid's sorting.
         var march = TestSite.Rows(site.Invoke(new AdminController(), "FilterAccountingTimeByDate", "Admin", "GET", Values.Of("Employee", "E1", "startDate", "2024-03-01", "endDate", "2024-03-31")));
         Assert.Equal("late", ((KendoUIViewModel.AccountingTimesViewModel)march.Single()).ReasonIn);
+        Assert.Equal(new DateTime(2024, 3, 1, 8, 0, 0), ((KendoUIViewModel.AccountingTimesViewModel)march.Single()).DateIn);
       }
     }
 
@@ -156,10 +169,12 @@ namespace MvcApplication.Tests
       {
         site.AddEmployee("E1", "pw");
         site.AddEmployee("E2", "pw");
-        Assert.IsType<JsonResult>(site.Invoke(new AdminController(), "ApplyOverTimeCalForAllEmployees", "Admin", "POST", Values.Of("OvertimeCalc", "1", "BPayDailyOvertime1", "True", "PayDailyOvertime1", "8", "OvertimeDay7", "3")));
-        site.Invoke(new AdminController(), "ApplyDesignateForAllEmployees", "Admin", "POST", Values.Of("OvertimeDay1", "1", "OvertimeDay7", "2"));
-        site.Invoke(new AdminController(), "ApplyTimeBreakForAllEmployees", "Admin", "POST", Values.Of("BDLunch", "True", "DLunch", "30"));
-        site.Invoke(new AdminController(), "ApplyTimeRoundingBreakForAllEmployees", "Admin", "POST", Values.Of("BClockInSpot", "True", "RoundingInTrim", "up", "ClockInSpot", "15"));
+        Assert.IsType<JsonResult>(site.Invoke(new AdminController(), "ApplyOverTimeCalForAllEmployees", "Admin", "POST", site.Posted("Admin", "OvertimeCalc", "1", "BPayDailyOvertime1", "True", "PayDailyOvertime1", "8", "OvertimeDay7", "3")));
+        site.Invoke(new AdminController(), "ApplyDesignateForAllEmployees", "Admin", "POST", site.Posted("Admin", "OvertimeDay1", "1", "OvertimeDay7", "2"));
+        site.Invoke(new AdminController(), "ApplyTimeBreakForAllEmployees", "Admin", "POST", site.Posted("Admin", "BDLunch", "True", "DLunch", "30"));
+        site.Invoke(new AdminController(), "ApplyTimeRoundingBreakForAllEmployees", "Admin", "POST", site.Posted("Admin", "BClockInSpot", "True", "RoundingInTrim", "up", "ClockInSpot", "15"));
+        // A link (a plain GET) changes no setting.
+        Assert.Throws<InvalidOperationException>(() => site.Invoke(new AdminController(), "ApplyDesignateForAllEmployees", "Admin", "GET", Values.Of("OvertimeDay1", "5")));
 
         foreach (var e in Stored.dbEmployees.Where(e => e.SCode != "Admin"))
         {
@@ -183,10 +198,10 @@ namespace MvcApplication.Tests
         var read = TestSite.Rows(site.Invoke(new AdminController(), "Logs_read", "Admin")).Cast<KendoUIViewModel.LogViewModel>();
         Assert.Equal(new[] { "new", "middle", "old" }, read.Select(l => l.Action));
 
-        site.Invoke(new AdminController(), "RemoveLog", "Admin", "GET", Values.Of("logCode", middle.Id.ToString()));
+        site.Invoke(new AdminController(), "RemoveLog", "Admin", "POST", site.Posted("Admin", "logCode", middle.Id.ToString()));
         Assert.Equal(new[] { "new", "old" }, Stored.dbLogs.Select(l => l.Action).OrderBy(a => a));
 
-        site.Invoke(new AdminController(), "RemoveAllLog", "Admin");
+        site.Invoke(new AdminController(), "RemoveAllLog", "Admin", "POST", site.Posted("Admin"));
         Assert.Equal("Admin", Stored.dbLogs.Single().ObjEmployee);
       }
     }
@@ -200,6 +215,11 @@ namespace MvcApplication.Tests
         {
           Assert.Equal("2024-03-01", ((JsonResult)site.Invoke(new AdminController(), "StartDate_read", "Admin", "GET", Values.Of("date", "2024-03-01"))).Data);
           Assert.Equal("2024-03-01", ((JsonResult)site.Invoke(new AdminController(), "EndDate_read", "Admin")).Data);
+          // Each date is set on its own: the other one stays.
+          Assert.Equal("2024-03-31", ((JsonResult)site.Invoke(new AdminController(), "EndDate_read", "Admin", "GET", Values.Of("date", "2024-03-31"))).Data);
+          Assert.Equal("2024-03-01", ((JsonResult)site.Invoke(new AdminController(), "StartDate_read", "Admin")).Data);
+          Assert.Equal("2024-03-02", ((JsonResult)site.Invoke(new AdminController(), "StartDate_read", "Admin", "GET", Values.Of("date", "2024-03-02"))).Data);
+          Assert.Equal("2024-03-31", ((JsonResult)site.Invoke(new AdminController(), "EndDate_read", "Admin")).Data);
         }
         finally
         {

@@ -77,6 +77,31 @@ namespace MvcApplication.Tests
       }
     }
 
+    [Fact]
+    public void TheControllersRestoreKeepsTheDataWithoutAZipAndTakesBlankEmployeeCells()
+    {
+      using (var site = new TestSite())
+      {
+        Fill(site);
+        // A request of the host, which maps the restore's folder.
+        HttpContext.Current = new HttpContext(new SimpleWorkerRequest("", "", new StringWriter()));
+        var controller = new AdminController();
+        controller.ControllerContext = new ControllerContext(new TestHttpContext("POST", new System.Collections.Specialized.NameValueCollection(), null), new RouteData(), controller);
+        Assert.Throws<ArgumentException>(() => controller.RestoreDbFromFile(null, HttpContext.Current));
+        var data = RENRIRA.Web45.MvcApplication.LightSpeedContext.CreateUnitOfWork();
+        Assert.Equal(new object[] { 1, 1, 1, 1 }, new object[] { data.dbDepts.Count(), data.dbCompanies.Count(), data.dbTimeLists.Count(), data.dbMails.Count() });
+        Assert.True(data.dbEmployees.Any(e => e.SCode == "E1"));
+
+        // An employee row of the restore's CSV with nothing but its code.
+        var columns = typeof(Entity.ExportEntity.ExportEmployee).GetProperties().Select(p => p.Name).ToList();
+        File.WriteAllText(Path.Combine(TestSite.AppData, "blank.csv"), string.Join(",", columns) + "\n" + string.Join(",", columns.Select(c => c == "EmployeeCode" ? "E9" : "")) + "\n");
+        controller.ImportEmployeeCSV("~/App_Data/blank.csv");
+        File.Delete(Path.Combine(TestSite.AppData, "blank.csv"));
+        var blank = RENRIRA.Web45.MvcApplication.LightSpeedContext.CreateUnitOfWork().dbEmployees.Single(e => e.SCode == "E9");
+        Assert.Equal(new object[] { 1, 60 }, new object[] { blank.Dep0, blank.DLunch });
+      }
+    }
+
     [Theory]
     [InlineData("Employee", "Employee_List.csv", "\"E1\",")]
     [InlineData("Department", "Department_List.csv", "\"2\",\"Dept 2\"")]

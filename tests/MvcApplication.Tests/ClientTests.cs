@@ -134,6 +134,7 @@ namespace MvcApplication.Tests
         Assert.Equal(new[] { "E2", "E1" }, all.Select(e => e.SCode));
         Assert.Equal(TimeLists.TimeStatus.Working, all[0].EmployeeCurrentStatus);
         Assert.Equal(new[] { "E1" }, List(site, "1", "1", "Ze").Select(e => e.SCode));
+        Assert.Equal(new[] { "E1", "E2" }, List(site, "1", "1", null).Select(e => e.SCode));
 
         object total = ((JsonResult)site.Invoke(new ClientController(), "EmployeesTotalRead", "E1")).Data;
         Assert.Equal(2, total.GetType().GetProperty("sum").GetValue(total));

@@ -62,6 +62,11 @@ namespace MvcApplication.Tests
         Assert.True(roles.IsUserInRole("E1", "basic"));
         Assert.False(roles.IsUserInRole("nobody", "admin"));
         Assert.Equal(new[] { "Admin" }, roles.GetUsersInRole("admin"));
+        site.AddEmployee("E2", "pw");
+        Assert.Equal(new[] { "E2" }, roles.FindUsersInRole("basic", "2"));
+        // A role that users hold is not deleted when the caller asks to be stopped.
+        Assert.Throws<System.Configuration.Provider.ProviderException>(() => roles.DeleteRole("basic", true));
+        Assert.True(roles.RoleExists("basic"));
       }
     }
 

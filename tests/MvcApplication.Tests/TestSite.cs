@@ -89,6 +89,24 @@ namespace MvcApplication.Tests
       return invoker.Result;
     }
 
+    /// <summary>
+    /// The values of a form that a page of the program posts for the user: its anti-forgery token goes on the request
+    /// as the browser sends it, in the cookie and in the form, where [ValidateAntiForgeryToken] reads them.
+    /// </summary>
+    public NameValueCollection Posted(string user, params string[] pairs)
+    {
+      HttpContext.Current.User = new RolesOfProvider(user);
+      string cookie, token;
+      System.Web.Helpers.AntiForgery.GetTokens(null, out cookie, out token);
+      HttpContext.Current.Request.Cookies.Set(new HttpCookie(System.Web.Helpers.AntiForgeryConfig.CookieName, cookie));
+      // The request's form is read-only, and once read by the validation, a lazy wrapper of the form it had.
+      object form = HttpContext.Current.Request.Form;
+      form = form.GetType().GetField("wrapped", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) ?? form;
+      typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, false);
+      ((NameValueCollection)form)["__RequestVerificationToken"] = token;
+      return Values.Of(pairs);
+    }
+
     /// <summary>The rows of a JSON action's answer: a grid's page or a plain list.</summary>
     public static object[] Rows(ActionResult result)
     {

@@ -166,6 +166,7 @@ namespace MvcApplication.Controllers
                         Id = model.Id.ToString(),
                         DateIn1 = model.DateIn.Value.ToString(CultureInfo.InvariantCulture),
                         DateOut1 = model.DateOut.HasValue ? model.DateOut.Value.ToString(CultureInfo.InvariantCulture) : "",
+                        DateIn = model.DateIn.Value,
                         Time = (!ts.HasValue) ? "" : (ts.Value.Hours + (ts.Value.Days > 0 ? ts.Value.Days * 24 : 0)) + ":" + ts.Value.Minutes + ":" + ts.Value.Seconds,
                         ReasonIn = model.ReasonIn,
                         ReasonOut = model.ReasonOut,
@@ -175,8 +176,7 @@ namespace MvcApplication.Controllers
                         Pause = model.Pause
                     };
                     // A closed record must lie entirely inside the range, checking both its DateIn
-                    // and its DateOut. An open record only needs to start on or after startDate,
-                    // so it is kept however late it began.
+                    // and its DateOut. An open record only needs to start inside the range.
                     if (model.DateOut != null)
                     {
                         // DateTime.Parse runs again for every record. An unparsable date throws on
@@ -188,7 +188,7 @@ namespace MvcApplication.Controllers
                     else
                     {
 
-                        if (model.DateIn.Value >= DateTime.Parse(startdate))
+                        if (model.DateIn.Value >= DateTime.Parse(startdate) && model.DateIn.Value <= DateTime.Parse(enddate))
                             list.Add(d);
                     }
                 }

@@ -25,8 +25,12 @@ namespace MvcApplication.Controllers
 
         public ActionResult GetDeptEmployeeRead([DataSourceRequest]DataSourceRequest request,string id)
         {
-            // FirstOrDefault gives null for an unknown id, and reading Dep0 below then throws.
+            // FirstOrDefault gives null for an unknown id, which has no departments.
             var employee =UnitOfWork.dbEmployees.Where(p=>p.SCode==id).FirstOrDefault();
+            if (employee == null)
+            {
+                return Json(new List<DeptViewModel>(), JsonRequestBehavior.AllowGet);
+            }
             // An employee holds up to five department codes; only departments whose Code matches
             // one of them are returned.
             int[] DepCodes = new int[]
@@ -114,6 +118,8 @@ namespace MvcApplication.Controllers
         /// Sets the seven OvertimeDay fields on every employee except the "SystemAdmin" code;
         /// unlike the read endpoints, PermAdmin users are not excluded.
         /// </summary>
+        [ValidateAntiForgeryToken]
+        [HttpPost]
         public ActionResult ApplyDesignateForAllEmployees(Designate _Designate)
         {
            var employees= UnitOfWork.dbEmployees.Where(p => p.SCode != "SystemAdmin");
@@ -143,6 +149,8 @@ namespace MvcApplication.Controllers
         /// Applies the break and lunch settings to all employees except "SystemAdmin", with the
         /// same per-employee save as the overtime endpoint.
         /// </summary>
+        [ValidateAntiForgeryToken]
+        [HttpPost]
         public ActionResult ApplyTimeBreakForAllEmployees(TimeBreak _TimeBreak)
         {
             var employees = UnitOfWork.dbEmployees.Where(p => p.SCode != "SystemAdmin");
@@ -171,6 +179,8 @@ namespace MvcApplication.Controllers
         /// Applies clock-in and clock-out rounding to all employees except "SystemAdmin"; the trim
         /// values are copied without conversion.
         /// </summary>
+        [ValidateAntiForgeryToken]
+        [HttpPost]
         public ActionResult ApplyTimeRoundingBreakForAllEmployees(TimeRounding _TimeBreak)
         {
             var employees = UnitOfWork.dbEmployees.Where(p => p.SCode != "SystemAdmin");

@@ -30,6 +30,8 @@ namespace MvcApplication.Controllers
     public partial class AdminController : MyController
     {
 
+        [ValidateAntiForgeryToken]
+        [HttpPost]
         public ActionResult ApplyOverTimeCalForAllEmployees(OverTimeCal _OverTimeCal)
         {
             // Membership in the admin role is not enough; the matching employee record must also
@@ -103,8 +105,8 @@ namespace MvcApplication.Controllers
 
 
         /// <summary>
-        /// Doubles as a setter: a non-empty date overwrites settings.config with both date1 and
-        /// date2 set to that value, then date1 is read back.
+        /// Doubles as a setter: a non-empty date is stored in settings.config as date1, keeping the
+        /// stored date2 (or setting it to the same value when there is none), then date1 is read back.
         /// </summary>
         public ActionResult StartDate_read([DataSourceRequest] DataSourceRequest request, string date)
         {
@@ -112,14 +114,15 @@ namespace MvcApplication.Controllers
             string dt = "";
             if (!string.IsNullOrEmpty(date))
             {
-                // XmlWriter.Create replaces the whole file, so the other stored date is lost
-                // rather than kept.
+                // XmlWriter.Create replaces the whole file, so the other stored date is read first
+                // and written again.
+                string date2 = System.IO.File.Exists(path) ? (string)System.Xml.Linq.XElement.Load(path).Attribute("date2") : null;
                 XmlWriter writer = XmlWriter.Create(path);
                 writer.WriteStartDocument();
                 writer.WriteComment("Set some values");
                 writer.WriteStartElement("Dates");
                 writer.WriteAttributeString("date1", date);
-                writer.WriteAttributeString("date2", date);
+                writer.WriteAttributeString("date2", date2 ?? date);
                 writer.WriteEndElement();
                 writer.WriteEndDocument();
                 writer.Flush();
@@ -152,7 +155,7 @@ namespace MvcApplication.Controllers
 
 
         /// <summary>
-        /// Same file and behaviour as StartDate_read, except date2 is returned.
+        /// Same file and behaviour as StartDate_read, except date2 is set and returned.
         /// </summary>
         public ActionResult EndDate_read([DataSourceRequest] DataSourceRequest request, string date)
         {
@@ -160,11 +163,12 @@ namespace MvcApplication.Controllers
             string dt = "";
             if (!string.IsNullOrEmpty(date))
             {
+                string date1 = System.IO.File.Exists(path) ? (string)System.Xml.Linq.XElement.Load(path).Attribute("date1") : null;
                 XmlWriter writer = XmlWriter.Create(path);
                 writer.WriteStartDocument();
                 writer.WriteComment("Set some values");
                 writer.WriteStartElement("Dates");
-                writer.WriteAttributeString("date1", date);
+                writer.WriteAttributeString("date1", date1 ?? date);
                 writer.WriteAttributeString("date2", date);
                 writer.WriteEndElement();
                 writer.WriteEndDocument();
@@ -210,8 +214,8 @@ namespace MvcApplication.Controllers
 
             string fileStr = "";
 
-            // With no file or an empty one, fileStr stays empty, so ZipFile.Read below fails after
-            // the tables have already been cleared.
+            // With no file or an empty one, fileStr stays empty, so ZipFile.Read below fails before
+            // any table is cleared.
             if (file!=null)
             {
                if  (file.ContentLength > 0)
@@ -223,8 +227,9 @@ namespace MvcApplication.Controllers
                 }
             }
 
-            // Existing rows are removed and saved before the zip is even opened, so an unreadable
-            // or missing upload leaves these tables empty.
+            // Existing rows are removed only once the zip has been read, so an unreadable or
+            // missing upload leaves these tables as they were.
+            Ionic.Zip.ZipFile.Read(fileStr).Dispose();
             foreach (var entry in UnitOfWork.dbDepts)
             {
                 UnitOfWork.Remove(entry);

@@ -17,6 +17,8 @@ namespace MvcApplication.Controllers
 {
     public partial class AdminController : MyController
     {
+        [ValidateAntiForgeryToken]
+        [HttpPost]
         [Authorize(Roles = "admin")]
         public ActionResult EmployeeRemove(string id)
         {
@@ -25,7 +27,10 @@ namespace MvcApplication.Controllers
             // remove timeHiostory
 
             dbEmployee employee = UnitOfWork.dbEmployees.FirstOrDefault(m => m.SCode == id);
-
+            if (employee == null)
+            {
+                return RedirectToAction(StaticVariable.AdministratorAction);
+            }
 
             var timeLists = from z in UnitOfWork.dbTimeLists
                             where z.EmployeeId == employee.SCode

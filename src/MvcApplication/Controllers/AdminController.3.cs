@@ -47,20 +47,30 @@ namespace MvcApplication.Controllers
             sysAdminViewModel.MiddleName = dbemployee2.MiddleName;
             sysAdminViewModel.LastName = dbemployee2.LastName;
             sysAdminViewModel.Suffix = dbemployee2.Suffix;
-            sysAdminViewModel.Pass = CryptographyManager.Decrypt(dbemployee2.Pass, "RENRIRA");
+            sysAdminViewModel.Pass = string.Empty;
             sysAdminViewModel.Active = dbemployee2.Active;
             sysAdminViewModel.PermAdmin = dbemployee2.PermAdmin;
             SysAdminViewModel model = sysAdminViewModel;
             return View("SysAdminUpdateTableAjaxEditing", model);
         }
 
+        [ValidateAntiForgeryToken]
+        [HttpPost]
         [Authorize(Roles = "admin")]
         public ActionResult SysAdminRemove(string id)
         {
             dbEmployee dbemployee = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
+            if (dbemployee == null || !dbemployee.PermAdmin)
+            {
+                return RedirectToAction("Login", "Account");
+            }
             if (id != base.User.Identity.Name)
             {
                 dbEmployee dbemployee2 = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == id);
+                if (dbemployee2 == null)
+                {
+                    return RedirectToAction("SysAdmin");
+                }
                 UnitOfWork.Remove(dbemployee2);
                 UnitOfWork.SaveChanges();
                 string remark = StaticVariable.AdministratorRemoveAllLogAction + dbemployee.SCode;

@@ -172,6 +172,8 @@ namespace MvcApplication.Controllers
             return View(StringTable.Get(10872));
         }
 
+        [ValidateAntiForgeryToken]
+        [HttpPost]
         public ActionResult RemoveAllLog()
         {
             RENRIRA.Web45.Code.Entity.Logs.DeleteAllLog();
@@ -185,6 +187,8 @@ namespace MvcApplication.Controllers
             return RedirectToAction(StringTable.Get(10872));
         }
 
+        [ValidateAntiForgeryToken]
+        [HttpPost]
         public ActionResult RemoveLog(string logCode)
         {
             Boolean result = RENRIRA.Web45.Code.Entity.Logs.DeleteLog(logCode);

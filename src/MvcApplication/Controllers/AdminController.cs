@@ -181,7 +181,6 @@ namespace MvcApplication.Controllers
                 }
                 catch (Exception)
                 {
-                    changePasswordSucceeded = false;
                 }
 
                 if (changePasswordSucceeded)

@@ -434,6 +434,8 @@ namespace MvcApplication.Controllers
                 string employeefrom = loggedemp.SCode;
                 if (mailViewModel.To == "INFORMATION")
                 {
+                    // Only a mail administrator is offered the broadcast (GetAllSenderTo).
+                    if (!loggedemp.PermEmailAdmin) return RedirectToAction("ReadMailBoxList");
                     List<dbEmployee> listemployee =
                         UnitOfWork.dbEmployees.Where(x => x.PermAdmin != true).Where(x => x.DisableMail != true).ToList();
                     foreach (dbEmployee otmailbox in listemployee)
@@ -806,7 +808,7 @@ namespace MvcApplication.Controllers
             {
                 listemployees = UnitOfWork.dbEmployees;
 
-                if (Search.Length > 0)
+                if (!string.IsNullOrEmpty(Search))
                 {
                     switch (SearchType)
                     {
@@ -867,7 +869,7 @@ namespace MvcApplication.Controllers
             {
                 listemployees = UnitOfWork.dbEmployees.Where(x => x.SCode != "INFORMATION")
                     .Where(x => x.PermAdmin != true);
-                if (Search.Length > 0)
+                if (!string.IsNullOrEmpty(Search))
                 {
                     switch (SearchType)
                     {

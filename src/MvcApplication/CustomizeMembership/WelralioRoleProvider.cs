@@ -47,6 +47,8 @@ namespace MvcApplication.CustomizeMembership
             if (string.IsNullOrEmpty(roleName)) return false;
             var r = MvcApplication._unitOfWorkScope.Current.dbRoles.FirstOrDefault(a => a.SCode == roleName);
             if (r == null) return false;
+            if (throwOnPopulatedRole && MvcApplication._unitOfWorkScope.Current.dbEmployees.Any(a => a.EmployeeRoleId == r.RoleId))
+                throw new System.Configuration.Provider.ProviderException("The role " + roleName + " has users.");
             MvcApplication._unitOfWorkScope.Current.Remove(r);
             MvcApplication._unitOfWorkScope.Current.SaveChanges();
             return true;
@@ -70,7 +72,7 @@ namespace MvcApplication.CustomizeMembership
                     i++;
                 }
             }
-            return username;
+            return username.Take(i).ToArray();
         }
 
         public override void CreateRole(string roleName)
