@@ -50,12 +50,15 @@ namespace MvcApplication.Tests
         }
       }
 
+      // blank numbers and flags of Emp.csv and Sysadmin.csv read as no value: the defaults of a new account
+      zip = Blank(Blank(Blank(zip, "Emp.csv", "iDLunch"), "Emp.csv", "bDLunch"), "Sysadmin.csv", "Active");
       using (var site = new TestSite())
       {
         Assert.Equal("[]", Upload("backup.zip", zip));
         var data = RENRIRA.Web45.MvcApplication.LightSpeedContext.CreateUnitOfWork();
         var employee = data.dbEmployees.Single(e => e.SCode == "E1");
         Assert.Equal(new object[] { "E1", 2, "pw" }, new object[] { employee.FirstName, employee.Dep0, RENRIRA.Utils.CryptographyManager.Decrypt(employee.Pass, "RENRIRA") });
+        Assert.Equal(new object[] { MvcApplication.Component.StaticVariable.DLunch, MvcApplication.Component.StaticVariable.BDLunch }, new object[] { employee.DLunch, employee.BDLunch });
         Assert.Equal("Dept 2", data.dbDepts.Single(d => d.Code == 2).Name);
         Assert.Equal(new[] { "Firm, \"One\"", "Town" }, data.dbCompanies.Select(c => new[] { c.CompanyName, c.City }).Single());
         var time = data.dbTimeLists.Single();
@@ -64,16 +67,20 @@ namespace MvcApplication.Tests
         Assert.Equal(new object[] { "Hello", "Hi", In, "Admin", "E1" }, new object[] { mail.Subject, mail.Body, mail.SendDate, mail.EmployeeFrom, mail.EmployeeTo });
         var log = data.dbLogs.Single();
         Assert.Equal(new object[] { In, "Saved", "Admin", "Window", "pc" }, new object[] { log.DDateTime, log.Action, log.UserName, log.TitleOfWindow, log.MachineName });
-        Assert.True(data.dbEmployees.Single(e => e.SCode == "Admin").PermAdmin);
+        Assert.Equal(new[] { true, true }, data.dbEmployees.Where(e => e.SCode == "Admin").Select(e => new[] { e.PermAdmin, e.Active }).Single());
       }
     }
 
     [Fact]
-    public void AnUploadThatIsNotAZipGetsAnEmptyAnswer()
+    public void AnUploadThatIsNotAZipFailsAndLeavesTheDataAlone()
     {
-      using (new TestSite())
+      using (var site = new TestSite())
       {
-        Assert.Equal("[]", Upload("backup.zip", Encoding.ASCII.GetBytes("not a zip")));
+        Fill(site);
+        Assert.Throws<Ionic.Zip.ZipException>(() => Upload("backup.zip", Encoding.ASCII.GetBytes("not a zip")));
+        var data = RENRIRA.Web45.MvcApplication.LightSpeedContext.CreateUnitOfWork();
+        Assert.Equal(new[] { "E1", "Hello" }, new[] { data.dbEmployees.Single(e => e.SCode == "E1").SCode, data.dbMails.Single().Subject });
+        Assert.False(File.Exists(HttpContext.Current.Server.MapPath("~/files/backup.zip")));
       }
     }
 
@@ -106,6 +113,21 @@ namespace MvcApplication.Tests
       var response = new Response();
       result.ExecuteResult(new ControllerContext(new Context(response), new RouteData(), new AdminController()));
       return response.Written.ToArray();
+    }
+
+    /// <summary>The backup with one column of one of its CSV files blank on every row (the files' values hold no commas).</summary>
+    private static byte[] Blank(byte[] zip, string file, string column)
+    {
+      using (var backup = Ionic.Zip.ZipFile.Read(new MemoryStream(zip)))
+      {
+        var rows = new StreamReader(backup[file].OpenReader()).ReadToEnd().Split('\n').Select(r => r.Split(',')).ToList();
+        var at = Array.FindIndex(rows[0], c => c.Trim('"') == column);
+        rows.Skip(1).Where(r => r.Length > at).ToList().ForEach(r => r[at] = "");
+        backup.UpdateEntry(file, Encoding.UTF8.GetBytes(string.Join("\n", rows.Select(r => string.Join(",", r)))));
+        var result = new MemoryStream();
+        backup.Save(result);
+        return result.ToArray();
+      }
     }
 
     /// <summary>Posts one file to the upload handler as the upload widget does (a multipart form); returns the answer.</summary>

@@ -84,7 +84,7 @@ namespace jQuery_File_Upload.MVC3.Upload
         private void DeleteFile(HttpContext context)
         {
             // delete file
-            var filePath = StorageRoot + context.Request["f"];
+            var filePath = StorageRoot + Path.GetFileName(context.Request["f"]);
             if (File.Exists(filePath))
             {
                 File.Delete(filePath);
@@ -166,7 +166,7 @@ namespace jQuery_File_Upload.MVC3.Upload
 
         private void DeliverFile(HttpContext context)
         {
-            var filename = context.Request["f"];
+            var filename = Path.GetFileName(context.Request["f"]);
             var filePath = StorageRoot + filename;
 
             if (File.Exists(filePath))
@@ -215,6 +215,9 @@ namespace jQuery_File_Upload.MVC3.Upload
 
             try
             {
+                // read the zip first, so that an upload that is not one leaves the data alone
+                Ionic.Zip.ZipFile.Read(filePath).Dispose();
+
                 // clear the current data
                 _unitOfWork.dbDepts.Remove();
                 _unitOfWork.dbTimeLists.Remove();
@@ -314,7 +317,13 @@ namespace jQuery_File_Upload.MVC3.Upload
                 if (Directory.Exists(path)) { Directory.Delete(path, true); }
                 if (System.IO.File.Exists(filePath)) { System.IO.File.Delete(filePath); }
             }
-            catch (Exception) { }
+            catch (Exception)
+            {
+                // a failed restore leaves no files behind and is answered as an error, not as success
+                if (Directory.Exists(path)) { Directory.Delete(path, true); }
+                if (System.IO.File.Exists(filePath)) { System.IO.File.Delete(filePath); }
+                throw;
+            }
         }
 
         [NonAction]
@@ -362,7 +371,7 @@ namespace jQuery_File_Upload.MVC3.Upload
             var path = System.Web.HttpContext.Current.Server.MapPath(filePath);
             if (!File.Exists(path)) return;
 
-            var reader = new StreamReader(path);
+            using var reader = new StreamReader(path);
             var csvHelper = new CsvHelper.CsvReader(reader);
             var employees = csvHelper.GetRecords<Entity.ExportEntity.ExportEmployee>();
 
@@ -399,77 +408,77 @@ namespace jQuery_File_Upload.MVC3.Upload
                     AutoClockinBreak1 = MvcApplication.Component.StaticVariable.AutoClockinBreak1,
                     AutoClockinLunch = MvcApplication.Component.StaticVariable.AutoClockinLunch,
 
-                    MaritalFederal = employee.MaritialFederal.Value,
-                    MaritalState = employee.MaritalState.Value,
+                    MaritalFederal = employee.MaritialFederal ?? MvcApplication.Component.StaticVariable.MaritalFederal,
+                    MaritalState = employee.MaritalState ?? MvcApplication.Component.StaticVariable.MaritalState,
 
                     Memo = employee.Memo,
                     MaritialName = employee.MaritialName,
 
-                    Dep0 = employee.Dept1.Value,
-                    Dep1 = employee.Dept2.Value,
-                    Dep2 = employee.Dept3.Value,
-                    Dep3 = employee.Dept4.Value,
-                    Dep4 = employee.Dept5.Value,
-                    OvertimeCalc = (decimal)employee.OverTime1.Value,
+                    Dep0 = employee.Dept1 ?? MvcApplication.Component.StaticVariable.Dep0,
+                    Dep1 = employee.Dept2 ?? MvcApplication.Component.StaticVariable.Dep1,
+                    Dep2 = employee.Dept3 ?? MvcApplication.Component.StaticVariable.Dep2,
+                    Dep3 = employee.Dept4 ?? MvcApplication.Component.StaticVariable.Dep3,
+                    Dep4 = employee.Dept5 ?? MvcApplication.Component.StaticVariable.Dep4,
+                    OvertimeCalc = (decimal)(employee.OverTime1 ?? MvcApplication.Component.StaticVariable.OvertimeCalc),
                     AutoClockinBreak2 = MvcApplication.Component.StaticVariable.AutoClockinBreak2,
                     AutoClockintime = MvcApplication.Component.StaticVariable.AutoClockinTime,
                     AutoClockoutBreak1 = MvcApplication.Component.StaticVariable.AutoClockoutBreak1,
                     AutoClockoutBreak2 = MvcApplication.Component.StaticVariable.AutoClockoutBreak2,
                     AutoClockoutLunch = MvcApplication.Component.StaticVariable.AutoClockoutLunch,
                     AutoClockoutTime = MvcApplication.Component.StaticVariable.AutoClockoutTime,
-                    BreakA = employee.iBreakA.Value,
-                    BClockInSpot = employee.bRoundingClockIn.Value,
-                    BClockOutSpot = employee.bRoundingClockOut.Value,
+                    BreakA = employee.iBreakA ?? MvcApplication.Component.StaticVariable.BreakA,
+                    BClockInSpot = employee.bRoundingClockIn ?? MvcApplication.Component.StaticVariable.BClockInSpot,
+                    BClockOutSpot = employee.bRoundingClockOut ?? MvcApplication.Component.StaticVariable.BClockOutSpot,
 
-                    BDBreak2 = employee.bDBreak2.Value,
-                    BDLunch = employee.bDLunch.Value,
+                    BDBreak2 = employee.bDBreak2 ?? MvcApplication.Component.StaticVariable.BDBreak2,
+                    BDLunch = employee.bDLunch ?? MvcApplication.Component.StaticVariable.BDLunch,
 
-                    BDbreak = employee.bDbreak.Value,
-                    BPayDailyOvertime1 = employee.bPayDailyOvertime1.Value,
+                    BDbreak = employee.bDbreak ?? MvcApplication.Component.StaticVariable.BDbreak,
+                    BPayDailyOvertime1 = employee.bPayDailyOvertime1 ?? MvcApplication.Component.StaticVariable.BPayDailyOvertime1,
 
-                    BPayDailyOvertime2 = employee.bPayDailyOvertime2.Value,
-                    BPayPeriodOvertime1 = employee.bPayPeriodOvertime1.Value,
-                    BPayPeriodOvertime2 = employee.bPayPeriodOvertime2.Value,
-                    DBreak = employee.iDbreak.Value,
-                    DBreak2 = employee.iDBreak2.Value,
-                    DBreak2A = employee.iDBreak2A.Value,
-                    DLunchA = employee.iDLunchA.Value,
+                    BPayDailyOvertime2 = employee.bPayDailyOvertime2 ?? MvcApplication.Component.StaticVariable.BPayDailyOvertime2,
+                    BPayPeriodOvertime1 = employee.bPayPeriodOvertime1 ?? MvcApplication.Component.StaticVariable.BPayPeriodOvertime1,
+                    BPayPeriodOvertime2 = employee.bPayPeriodOvertime2 ?? MvcApplication.Component.StaticVariable.BPayPeriodOvertime2,
+                    DBreak = employee.iDbreak ?? MvcApplication.Component.StaticVariable.DBreak,
+                    DBreak2 = employee.iDBreak2 ?? MvcApplication.Component.StaticVariable.DBreak2,
+                    DBreak2A = employee.iDBreak2A ?? MvcApplication.Component.StaticVariable.DBreak2A,
+                    DLunchA = employee.iDLunchA ?? MvcApplication.Component.StaticVariable.DLunchA,
 
-                    DLunch = employee.iDLunch.Value,
+                    DLunch = employee.iDLunch ?? MvcApplication.Component.StaticVariable.DLunch,
                     NeedToWorkMinHoursDaily = (decimal)MvcApplication.Component.StaticVariable.NeedToWorkMinHoursDaily,
                     NeedToWorkOtHoursDaily = (decimal)MvcApplication.Component.StaticVariable.NeedToWorkOtHoursDaily,
-                    OvertimeDay1 = (decimal)employee.fOvertimeDay1.Value,
-                    OvertimeDay2 = (decimal)employee.fOvertimeDay2.Value,
-                    OvertimeDay3 = (decimal)employee.fOvertimeDay3.Value,
-                    OvertimeDay4 = (decimal)employee.fOvertimeDay4.Value,
-                    OvertimeDay5 = (decimal)employee.fOvertimeDay5.Value,
-                    OvertimeDay6 = (decimal)employee.fOvertimeDay6.Value,
-                    OvertimeDay7 = (decimal)employee.fOvertimeDay7.Value,
+                    OvertimeDay1 = (decimal)(employee.fOvertimeDay1 ?? MvcApplication.Component.StaticVariable.OvertimeDay1),
+                    OvertimeDay2 = (decimal)(employee.fOvertimeDay2 ?? MvcApplication.Component.StaticVariable.OvertimeDay2),
+                    OvertimeDay3 = (decimal)(employee.fOvertimeDay3 ?? MvcApplication.Component.StaticVariable.OvertimeDay3),
+                    OvertimeDay4 = (decimal)(employee.fOvertimeDay4 ?? MvcApplication.Component.StaticVariable.OvertimeDay4),
+                    OvertimeDay5 = (decimal)(employee.fOvertimeDay5 ?? MvcApplication.Component.StaticVariable.OvertimeDay5),
+                    OvertimeDay6 = (decimal)(employee.fOvertimeDay6 ?? MvcApplication.Component.StaticVariable.OvertimeDay6),
+                    OvertimeDay7 = (decimal)(employee.fOvertimeDay7 ?? MvcApplication.Component.StaticVariable.OvertimeDay7),
 
                     City = employee.City,
-                    ClockInSpot = employee.dtRoundingInGrace.Value,
-                    ClockOutSpot = employee.dtRoundingOutGrace.Value,
+                    ClockInSpot = employee.dtRoundingInGrace ?? MvcApplication.Component.StaticVariable.ClockInSpot,
+                    ClockOutSpot = employee.dtRoundingOutGrace ?? MvcApplication.Component.StaticVariable.ClockOutSpot,
 
-                    ClockSend = employee.bClockSend.Value,
+                    ClockSend = employee.bClockSend ?? MvcApplication.Component.StaticVariable.ClockSend,
                     NeedClockInBy = (decimal)MvcApplication.Component.StaticVariable.NeedClockInBy,
                     NeedClockOutBy = (decimal)MvcApplication.Component.StaticVariable.NeedClockOutBy,
-                    RoundingClockIn = employee.bRoundingClockIn.Value,
-                    RoundingClockOut = employee.bRoundingClockOut.Value,
+                    RoundingClockIn = employee.bRoundingClockIn ?? MvcApplication.Component.StaticVariable.RoundingClockIn,
+                    RoundingClockOut = employee.bRoundingClockOut ?? MvcApplication.Component.StaticVariable.RoundingClockOut,
                     RoundingOutTrim = employee.dtRoundingOutTrim,
                     RoundingStart = DateTime.Now,
                     RoundingStop = DateTime.Now,
                     Roundingintrim = employee.dtRoundingInTrim,
-                    PayDailyOvertime1 = (int)employee.iPayDailyOvertime1.Value,
-                    PayDailyOvertime2 = (int)employee.iPayDailyOvertime2.Value,
-                    PayPeriodOvertime1 = (int)employee.iPayPeriodOvertime1.Value,
-                    PayPeriodOvertime2 = (int)employee.iPayPeriodOvertime2.Value,
-                    Sex = employee.Sex.Value,
+                    PayDailyOvertime1 = (int)(employee.iPayDailyOvertime1 ?? MvcApplication.Component.StaticVariable.PayDailyOvertime1),
+                    PayDailyOvertime2 = (int)(employee.iPayDailyOvertime2 ?? MvcApplication.Component.StaticVariable.PayDailyOvertime2),
+                    PayPeriodOvertime1 = (int)(employee.iPayPeriodOvertime1 ?? MvcApplication.Component.StaticVariable.PayPeriodOvertime1),
+                    PayPeriodOvertime2 = (int)(employee.iPayPeriodOvertime2 ?? MvcApplication.Component.StaticVariable.PayPeriodOvertime2),
+                    Sex = employee.Sex ?? MvcApplication.Component.StaticVariable.Sex,
 
                     State = employee.State,
                     Suffix = employee.Suffix,
                     TaxId = employee.TaxID,
                     ZipCode = employee.ZipCode,
-                    DisableMail = employee.bMailAllow.Value
+                    DisableMail = employee.bMailAllow ?? MvcApplication.Component.StaticVariable.DisableMail
                 };
 
                 _unitOfWork.Add(dbEmployee);
@@ -489,7 +498,7 @@ namespace jQuery_File_Upload.MVC3.Upload
             var path = System.Web.HttpContext.Current.Server.MapPath(filePath);
             if (!File.Exists(path)) return;
 
-            var reader = new StreamReader(path);
+            using var reader = new StreamReader(path);
             var csvHelper = new CsvHelper.CsvReader(reader);
             var accountingTimes = csvHelper.GetRecords<Entity.ExportEntity.ExportAccountingTime>();
 
@@ -532,7 +541,7 @@ namespace jQuery_File_Upload.MVC3.Upload
             var path = System.Web.HttpContext.Current.Server.MapPath(filePath);
             if (!File.Exists(path)) return;
 
-            var reader = new StreamReader(path);
+            using var reader = new StreamReader(path);
             var csvHelper = new CsvHelper.CsvReader(reader);
             var depts = csvHelper.GetRecords<Entity.ExportEntity.ExportDept>();
 
@@ -577,7 +586,7 @@ namespace jQuery_File_Upload.MVC3.Upload
             var path = System.Web.HttpContext.Current.Server.MapPath(filePath);
             if (!File.Exists(path)) return;
 
-            var reader = new StreamReader(path);
+            using var reader = new StreamReader(path);
             var csvHelper = new CsvHelper.CsvReader(reader);
             var companies = csvHelper.GetRecords<Entity.ExportEntity.ExportCompany>();
             foreach (var company in companies)
@@ -632,7 +641,7 @@ namespace jQuery_File_Upload.MVC3.Upload
             var path = System.Web.HttpContext.Current.Server.MapPath(filePath);
             if (!File.Exists(path)) return;
 
-            var reader = new StreamReader(path);
+            using var reader = new StreamReader(path);
             var csvHelper = new CsvHelper.CsvReader(reader);
             var dbMail = csvHelper.GetRecords<Entity.ExportEntity.ExportEmail>();
             try
@@ -653,7 +662,7 @@ namespace jQuery_File_Upload.MVC3.Upload
                 }
                 _unitOfWork.SaveChanges();
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             reader.Close();
         }
 
@@ -667,7 +676,7 @@ namespace jQuery_File_Upload.MVC3.Upload
             var path = System.Web.HttpContext.Current.Server.MapPath(filePath);
             if (!File.Exists(path)) return;
 
-            var reader = new StreamReader(path);
+            using var reader = new StreamReader(path);
             var csvHelper = new CsvHelper.CsvReader(reader);
             var sysAdmins = csvHelper.GetRecords<Entity.ExportEntity.ExportSysAdmin>();
 
@@ -679,7 +688,7 @@ namespace jQuery_File_Upload.MVC3.Upload
                     var employee = dbEmployee;
                     employee.Title = sysAdmin.Title;
                     employee.Suffix =  "";
-                    employee.Active = (bool)sysAdmin.Active;
+                    employee.Active = sysAdmin.Active ?? MvcApplication.Component.StaticVariable.Active;
                     employee.FirstName = sysAdmin.FirstName;
                     employee.LastName = sysAdmin.LastName;
                     employee.MiddleName = sysAdmin.MiddleName;
@@ -692,7 +701,7 @@ namespace jQuery_File_Upload.MVC3.Upload
                     {
                         Title = sysAdmin.Title,
                         Suffix = "",
-                        Active = sysAdmin.Active.Value,
+                        Active = sysAdmin.Active ?? MvcApplication.Component.StaticVariable.Active,
                         FirstName = sysAdmin.FirstName,
                         LastName = sysAdmin.LastName,
                         MiddleName = sysAdmin.MiddleName,
@@ -804,7 +813,7 @@ namespace jQuery_File_Upload.MVC3.Upload
             var path = System.Web.HttpContext.Current.Server.MapPath(filePath);
             if (!File.Exists(path)) return;
 
-            var reader = new StreamReader(path);
+            using var reader = new StreamReader(path);
             var csvHelper = new CsvHelper.CsvReader(reader);
             var logs = csvHelper.GetRecords<Entity.ExportEntity.ExportLog>();
 
