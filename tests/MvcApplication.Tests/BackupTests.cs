@@ -136,6 +136,7 @@ namespace MvcApplication.Tests
       public override void AddHeader(string name, string value) { }
       public override void Clear() { }
       public override void Close() { }
+      public override void Flush() { }
     }
 
     private class FilePost : SimpleWorkerRequest

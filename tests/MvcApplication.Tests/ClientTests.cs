@@ -71,6 +71,22 @@ namespace MvcApplication.Tests
     }
 
     [Fact]
+    public void AllOwnTimesListARecordWithoutATimeIn()
+    {
+      using (var site = new TestSite())
+      {
+        site.AddEmployee("E1", "pass1");
+        var day = new DateTime(2024, 3, 5, 8, 0, 0);
+        TimeLists.CreateTimeList("E1", day, day.AddHours(9), "", "", 1, false, false);
+        TimeLists.CreateTimeList("E1", null, day.AddDays(1), "", "", 1, false, false);
+
+        object answer = ((JsonResult)site.Invoke(new ClientController(), "GetAllAcountingTime", "E1")).Data;
+        var model = (EmployeeViewModel)answer.GetType().GetProperty("Emploooi").GetValue(answer);
+        Assert.Equal(new[] { "05/03/2024 08:00:00", "" }, model.AccountingTimes.Select(t => t.DateIn1));
+      }
+    }
+
+    [Fact]
     public void TheMailBoxListsOwnMailsWithTheirSendersAndTheAddressees()
     {
       using (var site = new TestSite())

@@ -95,5 +95,44 @@ namespace MvcApplication.Tests
         Assert.Equal("out", site.Data.dbTimeLists.Single().ReasonOut);
       }
     }
+
+    [Fact]
+    public void PunchInAndPunchOutSnapToTheRoundingSettingsInACultureWithDotsInItsDates()
+    {
+      var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+      try
+      {
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        using (var site = new TestSite())
+        {
+          dbEmployee employee = site.AddEmployee("E1", "pw");
+          employee.Roundingintrim = "08:00";
+          employee.BClockInSpot = true;
+          employee.ClockInSpot = 10;
+          employee.RoundingOutTrim = "17:00";
+          employee.BClockOutSpot = true;
+          employee.ClockOutSpot = 5;
+          site.Data.SaveChanges();
+          var day = new System.DateTime(2024, 5, 6);
+          TimeLists.PunchIn("E1", day.AddHours(7).AddMinutes(53), "in", 1);
+          TimeLists.PunchOut("E1", day.AddHours(17).AddMinutes(3), "out");
+          dbTimeList time = site.Data.dbTimeLists.Single();
+          Assert.Equal(new System.DateTime?[] { day.AddHours(8), day.AddHours(17) }, new[] { time.DateIn, time.DateOut });
+        }
+      }
+      finally
+      {
+        System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+      }
+    }
+
+    [Fact]
+    public void RoundingADateKeepsItsKind()
+    {
+      var date = new System.DateTime(2024, 5, 6, 7, 8, 0, System.DateTimeKind.Utc);
+      var span = System.TimeSpan.FromMinutes(15);
+      Assert.All(new[] { date.Round(span), date.Round(span, System.TimeSpan.FromMinutes(5)), date.Floor(span), date.Ceil(span) },
+        rounded => Assert.Equal(System.DateTimeKind.Utc, rounded.Kind));
+    }
   }
 }

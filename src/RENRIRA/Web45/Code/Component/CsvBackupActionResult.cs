@@ -43,7 +43,7 @@ namespace RENRIRA.Web45.Code.Component
                 {
                     StreamWriter streamWriter;
                     zip.CompressionLevel = CompressionLevel.None;
-                    using (streamWriter = new StreamWriter(memoryStream, System.Text.Encoding.UTF8))
+                    using (streamWriter = new StreamWriter(memoryStream, new System.Text.UTF8Encoding(false)))
                     {
                         WriteHeader(streamWriter, 1);
                         streamWriter.WriteLine();
@@ -109,12 +109,14 @@ namespace RENRIRA.Web45.Code.Component
                     outputStream.Write(memoryStream2.GetBuffer(), 0, (int)memoryStream2.Length);
                 }
             }
-            response.Close();
+            response.Flush();
         }
 
         private void WriteHeader(StreamWriter w, int iIndex)
         {
             int num = 0;
+            // Every file starts with the UTF-8 byte-order mark, as the writer is reused for all of them.
+            w.Write('\uFEFF');
             switch (iIndex)
             {
                 case 1:

@@ -14,7 +14,7 @@ namespace RENRIRA.Web45.Code.Entity
              long spanTicks = span.Ticks;
              // Rounds half up. With a 15-minute span, 07:07 becomes 07:00 and 07:08 becomes 07:15,
              // because 7.5 minutes rounds up.
-             long result = (dateTicks + spanTicks / 2) / spanTicks;
+             long result = (long)Math.Floor((decimal)(dateTicks + spanTicks / 2) / spanTicks);
              return result * spanTicks;
          }
          public static long Round(this long dateTicks, TimeSpan span, TimeSpan grace)
@@ -23,41 +23,40 @@ namespace RENRIRA.Web45.Code.Entity
              // Rounds up once the remainder reaches the grace period. With a 15-minute span and 5
              // minutes of grace, 07:04 becomes 07:00 and 07:05 becomes 07:15.
              long gracecalc = spanTicks - grace.Ticks;
-             long result = (dateTicks + gracecalc) / spanTicks;
+             long result = (long)Math.Floor((decimal)(dateTicks + gracecalc) / spanTicks);
              return result * spanTicks;
          }
          public static long Floor(this long dateTicks, TimeSpan span)
          {
              long spanTicks = span.Ticks;
-             // Integer division truncates toward zero, so negative tick counts move up rather than
-             // down.
-             long result = (dateTicks / spanTicks);
+             // Negative tick counts move down as well, to the multiple below.
+             long result = (long)Math.Floor((decimal)dateTicks / spanTicks);
              return result * spanTicks;
          }
          public static long Ceil(this long dateTicks, TimeSpan span)
          {
              long spanTicks = span.Ticks;
              // Exact multiples stay unchanged, and any other value moves up to the next multiple.
-             long result = (dateTicks + spanTicks - 1) / spanTicks;
+             long result = (long)Math.Ceiling((decimal)dateTicks / spanTicks);
              return result * spanTicks;
          }
 
          // DateTime overloads -----------------
          public static DateTime Round(this DateTime date, TimeSpan span)
          {
-             return new DateTime(date.Ticks.Round(span));
+             return new DateTime(date.Ticks.Round(span), date.Kind);
          }
          public static DateTime Round(this DateTime date, TimeSpan span, TimeSpan grace)
          {
-             return new DateTime(date.Ticks.Round(span, grace));
+             return new DateTime(date.Ticks.Round(span, grace), date.Kind);
          }
          public static DateTime Floor(this DateTime date, TimeSpan span)
          {
-             return new DateTime(date.Ticks.Floor(span));
+             return new DateTime(date.Ticks.Floor(span), date.Kind);
          }
          public static DateTime Ceil(this DateTime date, TimeSpan span)
          {
-             return new DateTime(date.Ticks.Ceil(span));
+             return new DateTime(date.Ticks.Ceil(span), date.Kind);
          }
 
          // DateTimeOffset overloads -----------

@@ -111,7 +111,7 @@ namespace RENRIRA.Web45.Code.Entity
                     if (IPAddress.IndexOf(",") > 0)
                     {
                         string[] IPArray = IPAddress.Split(',');
-                        IPAddress = IPArray[IPArray.Length - 1];
+                        IPAddress = IPArray[IPArray.Length - 1].Trim();
                     }
                 }
                 else

@@ -85,7 +85,7 @@ namespace RENRIRA.Web45.Code.Entity
                 
                 // Keeps only the calendar date of loginTime, at midnight, so the configured hour
                 // and minute can be added to it.
-                DateTime dateLogin = DateTime.ParseExact(loginTime.ToString("dd/MM/yyyy"), @"dd/MM/yyyy", CultureInfo.InvariantCulture);
+                DateTime dateLogin = DateTime.ParseExact(loginTime.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture), @"dd/MM/yyyy", CultureInfo.InvariantCulture);
                 
                 // The snap window is the configured start time plus or minus ClockInSpot minutes
                 // on the login date. For example, a start of 08:00 with ClockInSpot 10 gives 07:50
@@ -154,12 +154,14 @@ namespace RENRIRA.Web45.Code.Entity
 
             // Get Current Active Time List Of Employee
             var dbT = GetCurrentTimeListOfEmployee(employee.SCode);
+            if (dbT == null)
+                return;
 
              if (isValid)
              {
                  DateTime timeStartAtRoundingCalculated = dtDateConfig.AddMinutes(employee.ClockOutSpot);
                  
-                 DateTime dateLogout = DateTime.ParseExact(logoutTime.ToString("dd/MM/yyyy"), @"dd/MM/yyyy", CultureInfo.InvariantCulture);
+                 DateTime dateLogout = DateTime.ParseExact(logoutTime.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture), @"dd/MM/yyyy", CultureInfo.InvariantCulture);
                 
                  // For example, an end of 17:00 with ClockOutSpot 5 gives a window of 16:55 to
                  // 17:05, so 17:03 is stored as 17:00.
@@ -216,12 +218,14 @@ namespace RENRIRA.Web45.Code.Entity
 
             // Get Current Active Time List Of Employee
             var dbT = GetCurrentTimeListOfEmployee(employee.SCode);
+            if (dbT == null)
+                return;
 
              if (isValid)
              {
                  DateTime timeStartAtRoundingCalculated = dtDateConfig.AddMinutes(employee.ClockOutSpot);
 
-                 DateTime dateLogout = DateTime.ParseExact(resumeTime.ToString("dd/MM/yyyy"), @"dd/MM/yyyy", CultureInfo.InvariantCulture);
+                 DateTime dateLogout = DateTime.ParseExact(resumeTime.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture), @"dd/MM/yyyy", CultureInfo.InvariantCulture);
                  
                  DateTime dateInconfig = dateLogout.AddHours(dtDateConfig.Hour).AddMinutes(dtDateConfig.Minute).AddMinutes(-employee.ClockOutSpot);
                  DateTime dateOutconfig = dateLogout.AddHours(dtDateConfig.Hour).AddMinutes(dtDateConfig.Minute).AddMinutes(employee.ClockOutSpot);
@@ -260,6 +264,8 @@ namespace RENRIRA.Web45.Code.Entity
         public static void Pause(string employeedCode, DateTime pauseTime, string reasonout)
         {
             var dbT = GetCurrentTimeListOfEmployee(employeedCode);
+            if (dbT == null)
+                return;
 
             // Save Change
             dbT.DateOut = pauseTime;

@@ -15,7 +15,7 @@ using Mindscape.LightSpeed.Linq;
 		using System.CodeDom.Compiler;
 
 		[Serializable]
-		[GeneratedCode("LightSpeedModelGenerator", "1.0.0.0")]		[DataObject]		[Table("dbLogs", IdentityMethod = IdentityMethod.GuidComb)]	public class dbLog : Entity<int>
+		[GeneratedCode("LightSpeedModelGenerator", "1.0.0.0")]		[DataObject]		[Table("dbLogs", IdentityMethod = IdentityMethod.IdentityColumn)]	public class dbLog : Entity<int>
 	{
 			#region Properties
 

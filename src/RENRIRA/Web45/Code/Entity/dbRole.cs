@@ -18,7 +18,7 @@ using Entity;
 		using System.CodeDom.Compiler;
 
 		[Serializable]
-		[GeneratedCode("LightSpeedModelGenerator", "1.0.0.0")]		[DataObject]		[Table("dbRoles", IdentityMethod = IdentityMethod.GuidComb)]	public class dbRole : Entity<int>
+		[GeneratedCode("LightSpeedModelGenerator", "1.0.0.0")]		[DataObject]		[Table("dbRoles", IdentityMethod = IdentityMethod.IdentityColumn)]	public class dbRole : Entity<int>
 	{
 			#region Properties
 
