@@ -26,7 +26,7 @@ namespace MvcApplication.Controllers
         [NonAction]
         public void ImportEmployeeCSV(string filePath)
         {
-            StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
+            using StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
             CsvReader cscv = new CsvReader(streamReader);
             var employeeList = cscv.GetRecords<ExportEmployee>();
             foreach (var item in employeeList)
@@ -129,7 +129,7 @@ namespace MvcApplication.Controllers
         {
             DateTime calcDate = new DateTime(1900, 1, 1, 0, 0, 0);
 
-            StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
+            using StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
             CsvReader cscv = new CsvReader(streamReader);
             var timelists = cscv.GetRecords<ExportAccountingTime>();
 
@@ -168,7 +168,7 @@ namespace MvcApplication.Controllers
         [NonAction]
         public void ImportDepartmentCSV(string filePath)
         {
-            StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
+            using StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
             CsvReader cscv = new CsvReader(streamReader);
             var deptList = cscv.GetRecords<ExportDept>();
 
@@ -205,7 +205,7 @@ namespace MvcApplication.Controllers
         [NonAction]
         public void ImportCompanyCSV(string filePath)
         {
-            StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
+            using StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
             CsvReader cscv = new CsvReader(streamReader);
             var companyies = cscv.GetRecords<ExportCompany>();
 
@@ -248,7 +248,7 @@ namespace MvcApplication.Controllers
         [NonAction]
         public void ImportMailsCSV(string filePath)
         {
-            StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
+            using StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
             CsvReader cscv = new CsvReader(streamReader);
             var mails = cscv.GetRecords<ExportEmail>();
 

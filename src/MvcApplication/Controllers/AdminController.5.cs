@@ -120,16 +120,18 @@ namespace MvcApplication.Controllers
 
             DateTime? _dateIn;
             DateTime? _dateOut;
+            DateTime dateIn;
+            // A clock-in that does not parse returns the form with an error.
+            if (!DateTime.TryParse(model.DateIn1, out dateIn))
+                ModelState.AddModelError("", "ตรวจสอบเวลาเข้า-ออกงานใหม่");
 
             if (ModelState.IsValid)
             {
-                // DateIn1 must parse here; a value that does not throws instead of returning the
-                // form with an error.
+                // DateIn1 parses here, as checked above.
                 _dateIn = DateTime.Parse(model.DateIn1);
 
                 DateTime date;
-                // A non-empty value that fails to parse is treated as no clock-out, so the entry
-                // is saved open instead of rejected.
+                // No value leaves the entry open; a value that fails to parse is rejected below.
                 var hasDateOut = DateTime.TryParse(model.DateOut1, out date);
                 if (hasDateOut)
                 {
@@ -152,12 +154,11 @@ namespace MvcApplication.Controllers
                 if (hasDateOut)
                     dbtimelist.DateOut = _dateOut.Value;
 
-                // Compares against the raw string, not hasDateOut; when parsing failed _dateOut is
-                // null and the lifted comparison is false, so the check passes.
+                // Checks the raw string, so a clock-out that was given but does not parse is rejected.
                 if (model.DateOut1 != null)
                 {
                     // Rejects a clock-out earlier than the clock-in; equal times are accepted.
-                    if (_dateOut < _dateIn)
+                    if (_dateOut < _dateIn || !hasDateOut)
                     {
                         ModelState.AddModelError("", "ตรวจสอบเวลาเข้า-ออกงานใหม่");
 

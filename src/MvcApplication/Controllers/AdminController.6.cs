@@ -193,7 +193,7 @@ namespace MvcApplication.Controllers
         {
             Boolean result = RENRIRA.Web45.Code.Entity.Logs.DeleteLog(logCode);
 
-            return Json(new { status = 1 },
+            return Json(new { status = result ? 1 : 0 },
                 JsonRequestBehavior.AllowGet);
         }
 

@@ -402,7 +402,8 @@ namespace MvcApplication.Controllers
                         accountingModel.Add(otmodel);
                     }
                 }
-                else if (current.DateIn >= DateTime.Parse(startDate + " 00:00"))
+                else if (current.DateIn >= DateTime.Parse(startDate + " 00:00")
+                         && current.DateIn <= DateTime.Parse(endDate + " 23:59"))
                 {
                     accountingModel.Add(otmodel);
                 }
