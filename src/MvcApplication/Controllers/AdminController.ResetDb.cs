@@ -28,14 +28,14 @@ namespace MvcApplication.Controllers {
       // stay cleared, because there is no surrounding transaction.
       UnitOfWork.SaveChanges();
 
-      var t = UnitOfWork.dbTimeLists;
-      foreach (dbTimeList timelist in t) {
+      var timeLists = UnitOfWork.dbTimeLists;
+      foreach (dbTimeList timelist in timeLists) {
         UnitOfWork.Remove(timelist);
       }
       UnitOfWork.SaveChanges();
 
-      var m = UnitOfWork.dbMails;
-      foreach (dbMail mail in m) {
+      var mails = UnitOfWork.dbMails;
+      foreach (dbMail mail in mails) {
         UnitOfWork.Remove(mail);
       }
       UnitOfWork.SaveChanges();
@@ -43,14 +43,14 @@ namespace MvcApplication.Controllers {
       // An employee is kept if either filter fails: its SCode is the reserved administrator code,
       // or PermAdmin is true. Only rows that match neither are removed, so the administrators who
       // can run this action survive the reset.
-      var e = UnitOfWork.dbEmployees.Where(emp => emp.SCode != "could_not_be_removed_administrator").Where(emp => emp.PermAdmin == false);
-      foreach (dbEmployee emp in e) {
+      var employees = UnitOfWork.dbEmployees.Where(emp => emp.SCode != "could_not_be_removed_administrator").Where(emp => emp.PermAdmin == false);
+      foreach (dbEmployee emp in employees) {
         UnitOfWork.Remove(emp);
       }
       UnitOfWork.SaveChanges();
 
-      var l = UnitOfWork.dbLogs;
-      foreach (dbLog log in l) {
+      var logs = UnitOfWork.dbLogs;
+      foreach (dbLog log in logs) {
         UnitOfWork.Remove(log);
       }
       UnitOfWork.SaveChanges();
@@ -490,8 +490,8 @@ namespace MvcApplication.Controllers {
 
         // All company rows are removed and committed before the single blank profile is added,
         // leaving at most one company with Code 1.
-        var c = UnitOfWork.dbCompanies;
-        foreach (dbCompany com in c) {
+        var companies = UnitOfWork.dbCompanies;
+        foreach (dbCompany com in companies) {
           UnitOfWork.Remove(com);
         }
         UnitOfWork.SaveChanges();
