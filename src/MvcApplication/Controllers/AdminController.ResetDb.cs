@@ -281,7 +281,7 @@ namespace MvcApplication.Controllers {
           // The role lookup expects a role whose SCode is "10001". If none exists, FirstOrDefault
           // returns null and reading RoleId throws, which aborts the seeding after the departments
           // are already saved.
-          var sys1 = new dbEmployee {
+          var sample1 = new dbEmployee {
             SCode = "10001",
             Pass = CryptographyManager.Encrypt("teacher1", "RENRIRA"),
             EmployeeRoleId = UnitOfWork.dbRoles.FirstOrDefault(
@@ -373,14 +373,14 @@ namespace MvcApplication.Controllers {
             ZipCode = "",
             DisableMail = StaticVariable.DisableMail,
           };
-          UnitOfWork.Add(sys1);
+          UnitOfWork.Add(sample1);
           // The employee is committed before the role provider is called, so the role is granted
           // to an account that already exists. If AddUserToRole throws, the employee stays saved
           // without the role.
           UnitOfWork.SaveChanges();
           // The user name given to the role provider is the employee's SCode, and the role name is
           // the same "10001" used for EmployeeRoleId. The two must stay in step.
-          Roles.AddUserToRole(sys1.SCode, "10001");
+          Roles.AddUserToRole(sample1.SCode, "10001");
         }
 
         // The same existence check applies as for the first sample account. This one differs only
@@ -389,7 +389,7 @@ namespace MvcApplication.Controllers {
             null) {
           // The role lookup again uses SCode "10001", so both sample accounts share one role. A
           // missing role throws here just as for the first account.
-          var sys2 = new dbEmployee {
+          var sample2 = new dbEmployee {
             SCode = "10002",
             Pass = CryptographyManager.Encrypt("teacher1", "RENRIRA"),
             EmployeeRoleId = UnitOfWork.dbRoles.FirstOrDefault(
@@ -481,11 +481,11 @@ namespace MvcApplication.Controllers {
             ZipCode = "",
             DisableMail = StaticVariable.DisableMail,
           };
-          UnitOfWork.Add(sys2);
+          UnitOfWork.Add(sample2);
           UnitOfWork.SaveChanges();
           // The role is granted only after the employee row is saved, in the same way as for the
           // first account.
-          Roles.AddUserToRole(sys2.SCode, "10001");
+          Roles.AddUserToRole(sample2.SCode, "10001");
         }
 
         // All company rows are removed and committed before the single blank profile is added,
@@ -498,7 +498,7 @@ namespace MvcApplication.Controllers {
 
         // The company profile starts with every text field empty, for the administrator to fill in
         // later.
-        var com1 = new dbCompany {
+        var blankCompany = new dbCompany {
           Code = 1,
           CompanyName = "",
           TradeName = "",
@@ -519,7 +519,7 @@ namespace MvcApplication.Controllers {
           ClientCaption = ""
         };
 
-        UnitOfWork.Add(com1);
+        UnitOfWork.Add(blankCompany);
         UnitOfWork.SaveChanges();
       }
       // The same view is returned whether or not sample data was requested.
