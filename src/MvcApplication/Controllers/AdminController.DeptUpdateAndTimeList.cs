@@ -116,7 +116,7 @@ namespace MvcApplication.Controllers
         {
             // Looks up the employee the entry is for, not the signed-in admin, and every path
             // below dereferences it.
-            var user = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == model.Employee);
+            var employee = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == model.Employee);
 
             DateTime? _dateIn;
             DateTime? _dateOut;
@@ -146,7 +146,7 @@ namespace MvcApplication.Controllers
                     Otor2 = model.Otor2,
                     ReasonIn = model.ReasonIn,
                     ReasonOut = model.ReasonOut,
-                    EmployeeId = user.SCode,
+                    EmployeeId = employee.SCode,
                     DeptId = model.DeptCode,
                     Pause = false
                 };
@@ -162,8 +162,8 @@ namespace MvcApplication.Controllers
                     {
                         ModelState.AddModelError("", "ตรวจสอบเวลาเข้า-ออกงานใหม่");
 
-                        model.EmployeeName = user.Title + " " + user.FirstName + " " + user.LastName;
-                        model.EmployeeSCode = user.SCode;
+                        model.EmployeeName = employee.Title + " " + employee.FirstName + " " + employee.LastName;
+                        model.EmployeeSCode = employee.SCode;
 
                         // Name and code are not posted back, so they are refilled before showing
                         // the form again.
@@ -180,28 +180,27 @@ namespace MvcApplication.Controllers
 
                 // The audit entry is attributed to the signed-in admin, while the record belongs
                 // to the employee.
-                var user2 = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
+                var currentUser = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
 
-                var product = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == dbtimelist.EmployeeId);
+                var owner = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == dbtimelist.EmployeeId);
 
-                string _sdate = string.Empty;
+                string dateOutText = string.Empty;
                 // A missing clock-out leaves the "out" part of the log message empty.
                 if (dbtimelist.DateOut != null)
                 {
-                    var datetime1 = dbtimelist.DateOut.Value;
-                    _sdate = datetime1.ToString("dd/MM/yyyy HH:mm");
+                    dateOutText = dbtimelist.DateOut.Value.ToString("dd/MM/yyyy HH:mm");
                 }
 
-                var log = RENRIRA.Web45.Code.Entity.Logs.Create(user2.SCode, "เพิ่มบันทึกเวลา " + dbtimelist.Id + " ขึ้น " + dbtimelist.EmployeeId +
-                    " " + product.FirstName + " " + product.MiddleName + " " + product.LastName + " เข้างาน " + dbtimelist.DateIn.Value.ToString("dd/MM/yyyy HH:mm") + " ออกงาน " + _sdate +
+                var log = RENRIRA.Web45.Code.Entity.Logs.Create(currentUser.SCode, "เพิ่มบันทึกเวลา " + dbtimelist.Id + " ขึ้น " + dbtimelist.EmployeeId +
+                    " " + owner.FirstName + " " + owner.MiddleName + " " + owner.LastName + " เข้างาน " + dbtimelist.DateIn.Value.ToString("dd/MM/yyyy HH:mm") + " ออกงาน " + dateOutText +
                     ", เหตุผลเข้า [" + dbtimelist.ReasonIn + "] เหตุผลออก [" + dbtimelist.ReasonOut + "], โอที1 " + dbtimelist.Otor1 + ", โอที2 " + dbtimelist.Otor2 + ", แผนก " + dbtimelist.DeptId,
-                    user2.SCode, "", Request);
+                    currentUser.SCode, "", Request);
 
-                return RedirectToAction("TimeList", new { id = user.SCode });
+                return RedirectToAction("TimeList", new { id = employee.SCode });
             }
 
-            model.EmployeeName = user.Title + " " + user.FirstName + " " + user.LastName;
-            model.EmployeeSCode = user.SCode;
+            model.EmployeeName = employee.Title + " " + employee.FirstName + " " + employee.LastName;
+            model.EmployeeSCode = employee.SCode;
 
             return View("TimeListCreate", model);
         }
