@@ -97,17 +97,17 @@ namespace MvcApplication.Controllers
 
             ViewBag.EmployeeName = user.FirstName + " " + user.MiddleName + " " + user.LastName;
 
-            var oo = new MvcApplication.KendoUIViewModel.AccountingTimesViewModel();
-            var p = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == id);
+            var viewModel = new MvcApplication.KendoUIViewModel.AccountingTimesViewModel();
+            var employee = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == id);
             // An unknown employee code goes back to the list instead of showing an empty form.
-            if (p == null)
+            if (employee == null)
                 return RedirectToAction("TimeList");
 
-            oo.Employee = p.SCode;
-            oo.EmployeeName = p.Title + " " + p.FirstName + " " + p.LastName;
-            oo.EmployeeSCode = p.SCode;
+            viewModel.Employee = employee.SCode;
+            viewModel.EmployeeName = employee.Title + " " + employee.FirstName + " " + employee.LastName;
+            viewModel.EmployeeSCode = employee.SCode;
 
-            return View("TimeListCreate", oo);
+            return View("TimeListCreate", viewModel);
         }
 
         [Authorize(Roles = "admin")]
