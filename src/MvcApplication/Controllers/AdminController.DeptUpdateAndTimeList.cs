@@ -20,26 +20,26 @@ namespace MvcApplication.Controllers
         {
             if (ModelState.IsValid)
             {
-                    foreach (var p in deptViewModels.Controls)
+                    foreach (var control in deptViewModels.Controls)
                     {
-                        if (p != null)
+                        if (control != null)
                         {
-                            var prod = new dbDept
+                            var newDept = new dbDept
                             {
-                                Code = p.Code,
-                                Name = p.Name,
+                                Code = control.Code,
+                                Name = control.Name,
                                 HourOT1 = 0,
                                 HourOT2 = 0,
                                 HourNormal = 0,
-                                IsReadOnly = p.IsReadOnly
+                                IsReadOnly = control.IsReadOnly
                             };
 
                             // Matches departments by Code: an existing one only gets its Name
                             // replaced, keeping its hours and IsReadOnly; a new one starts with
                             // zero hours.
-                            var item = UnitOfWork.dbDepts.FirstOrDefault(x => x.Code == p.Code);
-                            if (item != null) { item.Name = p.Name; }
-                            else UnitOfWork.Add(prod);
+                            var existing = UnitOfWork.dbDepts.FirstOrDefault(x => x.Code == control.Code);
+                            if (existing != null) { existing.Name = control.Name; }
+                            else UnitOfWork.Add(newDept);
 
                             // Saves once per row, so rows already saved stay stored if a later row
                             // fails.
