@@ -50,8 +50,7 @@ namespace MvcApplication.Controllers
             sysAdminViewModel.Pass = string.Empty;
             sysAdminViewModel.Active = dbemployee2.Active;
             sysAdminViewModel.PermAdmin = dbemployee2.PermAdmin;
-            SysAdminViewModel model = sysAdminViewModel;
-            return View("SysAdminUpdateTableAjaxEditing", model);
+            return View("SysAdminUpdateTableAjaxEditing", sysAdminViewModel);
         }
 
         [ValidateAntiForgeryToken]
