@@ -20,8 +20,8 @@ namespace MvcApplication.Controllers
         [Authorize(Roles = "admin")]
         public ActionResult SysAdminUpdate(string id)
         {
-            dbEmployee dbemployee = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
-            if (dbemployee == null || !dbemployee.PermAdmin)
+            dbEmployee currentUser = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
+            if (currentUser == null || !currentUser.PermAdmin)
             {
                 return RedirectToAction("Login", "Account");
             }
@@ -33,23 +33,23 @@ namespace MvcApplication.Controllers
                     return RedirectToAction("Login", "Account");
                 }
             }
-            ViewBag.Header = dbemployee.FirstName + " " + dbemployee.MiddleName + " " + dbemployee.LastName;
-            dbEmployee dbemployee2 = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == id);
-            if (dbemployee2 == null)
+            ViewBag.Header = currentUser.FirstName + " " + currentUser.MiddleName + " " + currentUser.LastName;
+            dbEmployee sysAdmin = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == id);
+            if (sysAdmin == null)
             {
                 return RedirectToAction("SysAdmin");
             }
             SysAdminViewModel sysAdminViewModel = new SysAdminViewModel();
-            sysAdminViewModel.Code = dbemployee2.Id;
-            sysAdminViewModel.SCode = dbemployee2.SCode;
-            sysAdminViewModel.Title = dbemployee2.Title;
-            sysAdminViewModel.FirstName = dbemployee2.FirstName;
-            sysAdminViewModel.MiddleName = dbemployee2.MiddleName;
-            sysAdminViewModel.LastName = dbemployee2.LastName;
-            sysAdminViewModel.Suffix = dbemployee2.Suffix;
+            sysAdminViewModel.Code = sysAdmin.Id;
+            sysAdminViewModel.SCode = sysAdmin.SCode;
+            sysAdminViewModel.Title = sysAdmin.Title;
+            sysAdminViewModel.FirstName = sysAdmin.FirstName;
+            sysAdminViewModel.MiddleName = sysAdmin.MiddleName;
+            sysAdminViewModel.LastName = sysAdmin.LastName;
+            sysAdminViewModel.Suffix = sysAdmin.Suffix;
             sysAdminViewModel.Pass = string.Empty;
-            sysAdminViewModel.Active = dbemployee2.Active;
-            sysAdminViewModel.PermAdmin = dbemployee2.PermAdmin;
+            sysAdminViewModel.Active = sysAdmin.Active;
+            sysAdminViewModel.PermAdmin = sysAdmin.PermAdmin;
             return View("SysAdminUpdateTableAjaxEditing", sysAdminViewModel);
         }
 
@@ -58,22 +58,22 @@ namespace MvcApplication.Controllers
         [Authorize(Roles = "admin")]
         public ActionResult SysAdminRemove(string id)
         {
-            dbEmployee dbemployee = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
-            if (dbemployee == null || !dbemployee.PermAdmin)
+            dbEmployee currentUser = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
+            if (currentUser == null || !currentUser.PermAdmin)
             {
                 return RedirectToAction("Login", "Account");
             }
             if (id != base.User.Identity.Name)
             {
-                dbEmployee dbemployee2 = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == id);
-                if (dbemployee2 == null)
+                dbEmployee sysAdmin = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == id);
+                if (sysAdmin == null)
                 {
                     return RedirectToAction("SysAdmin");
                 }
-                UnitOfWork.Remove(dbemployee2);
+                UnitOfWork.Remove(sysAdmin);
                 UnitOfWork.SaveChanges();
-                string remark = StaticVariable.AdministratorRemoveAllLogAction + dbemployee.SCode;
-                dbLog dblog = RENRIRA.Web45.Code.Entity.Logs.Create(dbemployee.SCode, remark, dbemployee.SCode, "AdminRemoveEmployee", base.Request);
+                string remark = StaticVariable.AdministratorRemoveAllLogAction + currentUser.SCode;
+                dbLog dblog = RENRIRA.Web45.Code.Entity.Logs.Create(currentUser.SCode, remark, currentUser.SCode, "AdminRemoveEmployee", base.Request);
             }
             return RedirectToAction("SysAdmin");
         }
