@@ -26,11 +26,11 @@ namespace MvcApplication.Controllers
         {
             // The signed-in name is matched against SCode. The admin role alone is not enough; the
             // employee row must also exist and carry PermAdmin.
-            var Admin = UnitOfWork.dbEmployees.FirstOrDefault(X => X.SCode == User.Identity.Name);
+            var admin = UnitOfWork.dbEmployees.FirstOrDefault(X => X.SCode == User.Identity.Name);
 
             // A missing employee record or one without admin rights is sent to log off instead of
             // getting an error page.
-            if (Admin == null || !Admin.PermAdmin)
+            if (admin == null || !admin.PermAdmin)
             {
                 return RedirectToAction("LogOff", "Account");
             }
@@ -49,7 +49,7 @@ namespace MvcApplication.Controllers
 
             // MiddleName is joined unconditionally. An empty or null middle name leaves two spaces
             // between the first and last names.
-            ViewBag.Username = Admin.FirstName + " " + Admin.MiddleName + " " + Admin.LastName;
+            ViewBag.Username = admin.FirstName + " " + admin.MiddleName + " " + admin.LastName;
 
             DepartViewModel dv = new DepartViewModel();
             dv.Controls = new List<ControlViewModel>();
