@@ -32,9 +32,9 @@ namespace MvcApplication.Controllers
             
             ViewBag.Name = l_employee.FirstName + StringTable.Get(5169) + l_employee.MiddleName + StringTable.Get(5169) + l_employee.LastName;
 
-            var l_model = this.UnitOfWork.dbCompanies.FirstOrDefault(w => w.Code == 1);
+            var l_company = this.UnitOfWork.dbCompanies.FirstOrDefault(w => w.Code == 1);
             var viewModel = new CompanyViewModel();
-            if(l_model == null){
+            if(l_company == null){
                 viewModel.Code = 1;
                 viewModel.Name = "";
                 viewModel.TradeName = "";
@@ -57,23 +57,23 @@ namespace MvcApplication.Controllers
             else
             {
                 viewModel.Code = 1;
-                viewModel.Name = l_model.CompanyName;
-                viewModel.TradeName = l_model.TradeName;
-                viewModel.Address1 = l_model.Address1;
-                viewModel.Address2 = l_model.Address2;
-                viewModel.State = l_model.State;
-                viewModel.City = l_model.City;
-                viewModel.ClientCaption = l_model.ClientCaption;
-                viewModel.FederalTax = l_model.FederalTax;
-                viewModel.LocalTax = l_model.LocalTax;
-                viewModel.StateTax = l_model.StateTax;
-                viewModel.Fax1 = l_model.Fax1;
-                viewModel.Tax2 = l_model.Fax2;
-                viewModel.Tel1 = l_model.Tel1;
-                viewModel.Tel2 = l_model.Tel2;
-                viewModel.Website = l_model.Website;
-                viewModel.Zip = l_model.Zip;
-                viewModel.Email = l_model.Email;
+                viewModel.Name = l_company.CompanyName;
+                viewModel.TradeName = l_company.TradeName;
+                viewModel.Address1 = l_company.Address1;
+                viewModel.Address2 = l_company.Address2;
+                viewModel.State = l_company.State;
+                viewModel.City = l_company.City;
+                viewModel.ClientCaption = l_company.ClientCaption;
+                viewModel.FederalTax = l_company.FederalTax;
+                viewModel.LocalTax = l_company.LocalTax;
+                viewModel.StateTax = l_company.StateTax;
+                viewModel.Fax1 = l_company.Fax1;
+                viewModel.Tax2 = l_company.Fax2;
+                viewModel.Tel1 = l_company.Tel1;
+                viewModel.Tel2 = l_company.Tel2;
+                viewModel.Website = l_company.Website;
+                viewModel.Zip = l_company.Zip;
+                viewModel.Email = l_company.Email;
             }
 
             ViewBag.Result = TempData[StringTable.Get(9739)];
