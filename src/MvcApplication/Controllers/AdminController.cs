@@ -79,21 +79,21 @@ namespace MvcApplication.Controllers
             ViewBag.profile = employee.FirstName + " " + employee.MiddleName + " " + employee.LastName;
 
             #region Получить список сотрудников
-            IQueryable<dbEmployee> entry1 = UnitOfWork.dbEmployees;
+            IQueryable<dbEmployee> employees = UnitOfWork.dbEmployees;
             if (Convert.ToBoolean(ConfigurationManager.AppSettings["ClientDiscount"]) == false)
             {
-                entry1 = UnitOfWork.dbEmployees.Where(x => x.SCode != "3").Where(p => p.PermAdmin == false).OrderBy(x => x.SCode);
+                employees = UnitOfWork.dbEmployees.Where(x => x.SCode != "3").Where(p => p.PermAdmin == false).OrderBy(x => x.SCode);
             }
             else
             {
-                entry1 = UnitOfWork.dbEmployees.Where(p => p.PermAdmin == false);
+                employees = UnitOfWork.dbEmployees.Where(p => p.PermAdmin == false);
             }
             List<EmployeeViewModel> list = new List<EmployeeViewModel>();
-            foreach (dbEmployee employeeDb in entry1)
+            foreach (dbEmployee employeeDb in employees)
             {
                 var counterMail = UnitOfWork.dbMails.Where(p => p.Readed == false).Where(p => p.EmployeeTo == employeeDb.SCode);
 
-                var employeVM = new EmployeeViewModel
+                var employeeVM = new EmployeeViewModel
                 {
                     Title = employeeDb.Title,
                     SCode = employeeDb.SCode,
@@ -107,10 +107,10 @@ namespace MvcApplication.Controllers
 
                 #region Получить статус сотрудника
                 RENRIRA.Web45.Code.Entity.TimeLists.TimeStatus employeeCurrentStatus = CheckLastTimeStatusPause(employeeDb.SCode);
-                employeVM.EmployeeCurrentStatus = employeeCurrentStatus;
+                employeeVM.EmployeeCurrentStatus = employeeCurrentStatus;
                 #endregion
 
-                list.Add(employeVM);
+                list.Add(employeeVM);
             }
             #endregion
 
