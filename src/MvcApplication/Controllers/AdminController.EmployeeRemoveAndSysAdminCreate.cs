@@ -24,7 +24,7 @@ namespace MvcApplication.Controllers
         {
 
 
-            // remove timeHiostory
+            // remove time history
 
             dbEmployee employee = UnitOfWork.dbEmployees.FirstOrDefault(m => m.SCode == id);
             if (employee == null)
