@@ -20,26 +20,26 @@ namespace MvcApplication.Controllers
         {
             if (ModelState.IsValid)
             {
-                    foreach (var p in deptViewModels.Controls)
+                    foreach (var control in deptViewModels.Controls)
                     {
-                        if (p != null)
+                        if (control != null)
                         {
-                            var prod = new dbDept
+                            var newDept = new dbDept
                             {
-                                Code = p.Code,
-                                Name = p.Name,
+                                Code = control.Code,
+                                Name = control.Name,
                                 HourOT1 = 0,
                                 HourOT2 = 0,
                                 HourNormal = 0,
-                                IsReadOnly = p.IsReadOnly
+                                IsReadOnly = control.IsReadOnly
                             };
 
                             // Matches departments by Code: an existing one only gets its Name
                             // replaced, keeping its hours and IsReadOnly; a new one starts with
                             // zero hours.
-                            var item = UnitOfWork.dbDepts.FirstOrDefault(x => x.Code == p.Code);
-                            if (item != null) { item.Name = p.Name; }
-                            else UnitOfWork.Add(prod);
+                            var existing = UnitOfWork.dbDepts.FirstOrDefault(x => x.Code == control.Code);
+                            if (existing != null) { existing.Name = control.Name; }
+                            else UnitOfWork.Add(newDept);
 
                             // Saves once per row, so rows already saved stay stored if a later row
                             // fails.
@@ -97,17 +97,17 @@ namespace MvcApplication.Controllers
 
             ViewBag.EmployeeName = user.FirstName + " " + user.MiddleName + " " + user.LastName;
 
-            var oo = new MvcApplication.KendoUIViewModel.AccountingTimesViewModel();
-            var p = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == id);
+            var viewModel = new MvcApplication.KendoUIViewModel.AccountingTimesViewModel();
+            var employee = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == id);
             // An unknown employee code goes back to the list instead of showing an empty form.
-            if (p == null)
+            if (employee == null)
                 return RedirectToAction("TimeList");
 
-            oo.Employee = p.SCode;
-            oo.EmployeeName = p.Title + " " + p.FirstName + " " + p.LastName;
-            oo.EmployeeSCode = p.SCode;
+            viewModel.Employee = employee.SCode;
+            viewModel.EmployeeName = employee.Title + " " + employee.FirstName + " " + employee.LastName;
+            viewModel.EmployeeSCode = employee.SCode;
 
-            return View("TimeListCreate", oo);
+            return View("TimeListCreate", viewModel);
         }
 
         [Authorize(Roles = "admin")]
@@ -116,7 +116,7 @@ namespace MvcApplication.Controllers
         {
             // Looks up the employee the entry is for, not the signed-in admin, and every path
             // below dereferences it.
-            var user = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == model.Employee);
+            var employee = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == model.Employee);
 
             DateTime? _dateIn;
             DateTime? _dateOut;
@@ -146,7 +146,7 @@ namespace MvcApplication.Controllers
                     Otor2 = model.Otor2,
                     ReasonIn = model.ReasonIn,
                     ReasonOut = model.ReasonOut,
-                    EmployeeId = user.SCode,
+                    EmployeeId = employee.SCode,
                     DeptId = model.DeptCode,
                     Pause = false
                 };
@@ -162,8 +162,8 @@ namespace MvcApplication.Controllers
                     {
                         ModelState.AddModelError("", "ตรวจสอบเวลาเข้า-ออกงานใหม่");
 
-                        model.EmployeeName = user.Title + " " + user.FirstName + " " + user.LastName;
-                        model.EmployeeSCode = user.SCode;
+                        model.EmployeeName = employee.Title + " " + employee.FirstName + " " + employee.LastName;
+                        model.EmployeeSCode = employee.SCode;
 
                         // Name and code are not posted back, so they are refilled before showing
                         // the form again.
@@ -180,28 +180,27 @@ namespace MvcApplication.Controllers
 
                 // The audit entry is attributed to the signed-in admin, while the record belongs
                 // to the employee.
-                var user2 = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
+                var currentUser = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
 
-                var product = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == dbtimelist.EmployeeId);
+                var owner = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == dbtimelist.EmployeeId);
 
-                string _sdate = string.Empty;
+                string dateOutText = string.Empty;
                 // A missing clock-out leaves the "out" part of the log message empty.
                 if (dbtimelist.DateOut != null)
                 {
-                    var datetime1 = dbtimelist.DateOut.Value;
-                    _sdate = datetime1.ToString("dd/MM/yyyy HH:mm");
+                    dateOutText = dbtimelist.DateOut.Value.ToString("dd/MM/yyyy HH:mm");
                 }
 
-                var log = RENRIRA.Web45.Code.Entity.Logs.Create(user2.SCode, "เพิ่มบันทึกเวลา " + dbtimelist.Id + " ขึ้น " + dbtimelist.EmployeeId +
-                    " " + product.FirstName + " " + product.MiddleName + " " + product.LastName + " เข้างาน " + dbtimelist.DateIn.Value.ToString("dd/MM/yyyy HH:mm") + " ออกงาน " + _sdate +
+                var log = RENRIRA.Web45.Code.Entity.Logs.Create(currentUser.SCode, "เพิ่มบันทึกเวลา " + dbtimelist.Id + " ขึ้น " + dbtimelist.EmployeeId +
+                    " " + owner.FirstName + " " + owner.MiddleName + " " + owner.LastName + " เข้างาน " + dbtimelist.DateIn.Value.ToString("dd/MM/yyyy HH:mm") + " ออกงาน " + dateOutText +
                     ", เหตุผลเข้า [" + dbtimelist.ReasonIn + "] เหตุผลออก [" + dbtimelist.ReasonOut + "], โอที1 " + dbtimelist.Otor1 + ", โอที2 " + dbtimelist.Otor2 + ", แผนก " + dbtimelist.DeptId,
-                    user2.SCode, "", Request);
+                    currentUser.SCode, "", Request);
 
-                return RedirectToAction("TimeList", new { id = user.SCode });
+                return RedirectToAction("TimeList", new { id = employee.SCode });
             }
 
-            model.EmployeeName = user.Title + " " + user.FirstName + " " + user.LastName;
-            model.EmployeeSCode = user.SCode;
+            model.EmployeeName = employee.Title + " " + employee.FirstName + " " + employee.LastName;
+            model.EmployeeSCode = employee.SCode;
 
             return View("TimeListCreate", model);
         }

@@ -28,14 +28,14 @@ namespace MvcApplication.Controllers {
       // stay cleared, because there is no surrounding transaction.
       UnitOfWork.SaveChanges();
 
-      var t = UnitOfWork.dbTimeLists;
-      foreach (dbTimeList timelist in t) {
+      var timeLists = UnitOfWork.dbTimeLists;
+      foreach (dbTimeList timelist in timeLists) {
         UnitOfWork.Remove(timelist);
       }
       UnitOfWork.SaveChanges();
 
-      var m = UnitOfWork.dbMails;
-      foreach (dbMail mail in m) {
+      var mails = UnitOfWork.dbMails;
+      foreach (dbMail mail in mails) {
         UnitOfWork.Remove(mail);
       }
       UnitOfWork.SaveChanges();
@@ -43,14 +43,14 @@ namespace MvcApplication.Controllers {
       // An employee is kept if either filter fails: its SCode is the reserved administrator code,
       // or PermAdmin is true. Only rows that match neither are removed, so the administrators who
       // can run this action survive the reset.
-      var e = UnitOfWork.dbEmployees.Where(emp => emp.SCode != "could_not_be_removed_administrator").Where(emp => emp.PermAdmin == false);
-      foreach (dbEmployee emp in e) {
+      var employees = UnitOfWork.dbEmployees.Where(emp => emp.SCode != "could_not_be_removed_administrator").Where(emp => emp.PermAdmin == false);
+      foreach (dbEmployee emp in employees) {
         UnitOfWork.Remove(emp);
       }
       UnitOfWork.SaveChanges();
 
-      var l = UnitOfWork.dbLogs;
-      foreach (dbLog log in l) {
+      var logs = UnitOfWork.dbLogs;
+      foreach (dbLog log in logs) {
         UnitOfWork.Remove(log);
       }
       UnitOfWork.SaveChanges();
@@ -281,7 +281,7 @@ namespace MvcApplication.Controllers {
           // The role lookup expects a role whose SCode is "10001". If none exists, FirstOrDefault
           // returns null and reading RoleId throws, which aborts the seeding after the departments
           // are already saved.
-          var sys1 = new dbEmployee {
+          var sample1 = new dbEmployee {
             SCode = "10001",
             Pass = CryptographyManager.Encrypt("teacher1", "RENRIRA"),
             EmployeeRoleId = UnitOfWork.dbRoles.FirstOrDefault(
@@ -314,7 +314,7 @@ namespace MvcApplication.Controllers {
             Dep2 = 0,
             Dep3 = 0,
             Dep4 = 0,
-            OvertimeCalc = (decimal) StaticVariable.OvertimeCalc,
+            OvertimeCalc = StaticVariable.OvertimeCalc,
             AutoClockinBreak2 = DateTime.Now,
             AutoClockintime = DateTime.Now,
             AutoClockoutBreak1 = DateTime.Now,
@@ -336,26 +336,26 @@ namespace MvcApplication.Controllers {
             DBreak2A = StaticVariable.DBreak2A,
             DLunchA = StaticVariable.DLunchA,
             NeedToWorkMinHoursDaily =
-              (decimal) StaticVariable.NeedToWorkMinHoursDaily,
+              StaticVariable.NeedToWorkMinHoursDaily,
             NeedToWorkOtHoursDaily =
-              (decimal) StaticVariable.NeedToWorkOtHoursDaily,
-            OvertimeDay1 = (decimal) StaticVariable.OvertimeDay1,
-            OvertimeDay2 = (decimal) StaticVariable.OvertimeDay2,
-            OvertimeDay3 = (decimal) StaticVariable.OvertimeDay3,
-            OvertimeDay4 = (decimal) StaticVariable.OvertimeDay4,
-            OvertimeDay5 = (decimal) StaticVariable.OvertimeDay5,
-            OvertimeDay6 = (decimal) StaticVariable.OvertimeDay6,
-            OvertimeDay7 = (decimal) StaticVariable.OvertimeDay7,
+              StaticVariable.NeedToWorkOtHoursDaily,
+            OvertimeDay1 = StaticVariable.OvertimeDay1,
+            OvertimeDay2 = StaticVariable.OvertimeDay2,
+            OvertimeDay3 = StaticVariable.OvertimeDay3,
+            OvertimeDay4 = StaticVariable.OvertimeDay4,
+            OvertimeDay5 = StaticVariable.OvertimeDay5,
+            OvertimeDay6 = StaticVariable.OvertimeDay6,
+            OvertimeDay7 = StaticVariable.OvertimeDay7,
             ClockOutSpot = StaticVariable.ClockOutSpot,
             City = "",
             ClockInSpot = StaticVariable.ClockInSpot,
             ClockSend = StaticVariable.ClockSend,
-            NeedClockInBy = (decimal) StaticVariable.NeedClockInBy,
-            NeedClockOutBy = (decimal) StaticVariable.NeedClockOutBy,
+            NeedClockInBy = StaticVariable.NeedClockInBy,
+            NeedClockOutBy = StaticVariable.NeedClockOutBy,
             NeedToWorkMinHoursWeekly =
-              (decimal) StaticVariable.NeedToWorkMinHoursWeekly,
+              StaticVariable.NeedToWorkMinHoursWeekly,
             NeedToWorkOtHoursWeekly =
-              (decimal) StaticVariable.NeedToWorkOtHoursWeekly,
+              StaticVariable.NeedToWorkOtHoursWeekly,
             RoundingClockIn = StaticVariable.RoundingClockIn,
             RoundingClockOut = StaticVariable.RoundingClockOut,
             RoundingOutTrim = "",
@@ -373,14 +373,14 @@ namespace MvcApplication.Controllers {
             ZipCode = "",
             DisableMail = StaticVariable.DisableMail,
           };
-          UnitOfWork.Add(sys1);
+          UnitOfWork.Add(sample1);
           // The employee is committed before the role provider is called, so the role is granted
           // to an account that already exists. If AddUserToRole throws, the employee stays saved
           // without the role.
           UnitOfWork.SaveChanges();
           // The user name given to the role provider is the employee's SCode, and the role name is
           // the same "10001" used for EmployeeRoleId. The two must stay in step.
-          Roles.AddUserToRole(sys1.SCode, "10001");
+          Roles.AddUserToRole(sample1.SCode, "10001");
         }
 
         // The same existence check applies as for the first sample account. This one differs only
@@ -389,7 +389,7 @@ namespace MvcApplication.Controllers {
             null) {
           // The role lookup again uses SCode "10001", so both sample accounts share one role. A
           // missing role throws here just as for the first account.
-          var sys2 = new dbEmployee {
+          var sample2 = new dbEmployee {
             SCode = "10002",
             Pass = CryptographyManager.Encrypt("teacher1", "RENRIRA"),
             EmployeeRoleId = UnitOfWork.dbRoles.FirstOrDefault(
@@ -422,7 +422,7 @@ namespace MvcApplication.Controllers {
             Dep2 = 0,
             Dep3 = 0,
             Dep4 = 0,
-            OvertimeCalc = (decimal) StaticVariable.OvertimeCalc,
+            OvertimeCalc = StaticVariable.OvertimeCalc,
             AutoClockinBreak2 = DateTime.Now,
             AutoClockintime = DateTime.Now,
             AutoClockoutBreak1 = DateTime.Now,
@@ -444,26 +444,26 @@ namespace MvcApplication.Controllers {
             DBreak2A = StaticVariable.DBreak2A,
             DLunchA = StaticVariable.DLunchA,
             NeedToWorkMinHoursDaily =
-              (decimal) StaticVariable.NeedToWorkMinHoursDaily,
+              StaticVariable.NeedToWorkMinHoursDaily,
             NeedToWorkOtHoursDaily =
-              (decimal) StaticVariable.NeedToWorkOtHoursDaily,
-            OvertimeDay1 = (decimal) StaticVariable.OvertimeDay1,
-            OvertimeDay2 = (decimal) StaticVariable.OvertimeDay2,
-            OvertimeDay3 = (decimal) StaticVariable.OvertimeDay3,
-            OvertimeDay4 = (decimal) StaticVariable.OvertimeDay4,
-            OvertimeDay5 = (decimal) StaticVariable.OvertimeDay5,
-            OvertimeDay6 = (decimal) StaticVariable.OvertimeDay6,
-            OvertimeDay7 = (decimal) StaticVariable.OvertimeDay7,
+              StaticVariable.NeedToWorkOtHoursDaily,
+            OvertimeDay1 = StaticVariable.OvertimeDay1,
+            OvertimeDay2 = StaticVariable.OvertimeDay2,
+            OvertimeDay3 = StaticVariable.OvertimeDay3,
+            OvertimeDay4 = StaticVariable.OvertimeDay4,
+            OvertimeDay5 = StaticVariable.OvertimeDay5,
+            OvertimeDay6 = StaticVariable.OvertimeDay6,
+            OvertimeDay7 = StaticVariable.OvertimeDay7,
             ClockOutSpot = StaticVariable.ClockOutSpot,
             City = "",
             ClockInSpot = StaticVariable.ClockInSpot,
             ClockSend = StaticVariable.ClockSend,
-            NeedClockInBy = (decimal) StaticVariable.NeedClockInBy,
-            NeedClockOutBy = (decimal) StaticVariable.NeedClockOutBy,
+            NeedClockInBy = StaticVariable.NeedClockInBy,
+            NeedClockOutBy = StaticVariable.NeedClockOutBy,
             NeedToWorkMinHoursWeekly =
-              (decimal) StaticVariable.NeedToWorkMinHoursWeekly,
+              StaticVariable.NeedToWorkMinHoursWeekly,
             NeedToWorkOtHoursWeekly =
-              (decimal) StaticVariable.NeedToWorkOtHoursWeekly,
+              StaticVariable.NeedToWorkOtHoursWeekly,
             RoundingClockIn = StaticVariable.RoundingClockIn,
             RoundingClockOut = StaticVariable.RoundingClockOut,
             RoundingOutTrim = "",
@@ -481,24 +481,24 @@ namespace MvcApplication.Controllers {
             ZipCode = "",
             DisableMail = StaticVariable.DisableMail,
           };
-          UnitOfWork.Add(sys2);
+          UnitOfWork.Add(sample2);
           UnitOfWork.SaveChanges();
           // The role is granted only after the employee row is saved, in the same way as for the
           // first account.
-          Roles.AddUserToRole(sys2.SCode, "10001");
+          Roles.AddUserToRole(sample2.SCode, "10001");
         }
 
         // All company rows are removed and committed before the single blank profile is added,
         // leaving at most one company with Code 1.
-        var c = UnitOfWork.dbCompanies;
-        foreach (dbCompany com in c) {
+        var companies = UnitOfWork.dbCompanies;
+        foreach (dbCompany com in companies) {
           UnitOfWork.Remove(com);
         }
         UnitOfWork.SaveChanges();
 
         // The company profile starts with every text field empty, for the administrator to fill in
         // later.
-        var com1 = new dbCompany {
+        var blankCompany = new dbCompany {
           Code = 1,
           CompanyName = "",
           TradeName = "",
@@ -519,7 +519,7 @@ namespace MvcApplication.Controllers {
           ClientCaption = ""
         };
 
-        UnitOfWork.Add(com1);
+        UnitOfWork.Add(blankCompany);
         UnitOfWork.SaveChanges();
       }
       // The same view is returned whether or not sample data was requested.
