@@ -25,8 +25,8 @@ namespace MvcApplication.Controllers
 
         public ClientController()
         {
-            int co = UnitOfWork.dbCompanies.Count();
-            if (co > 0)
+            int companyCount = UnitOfWork.dbCompanies.Count();
+            if (companyCount > 0)
             {
                 _company = UnitOfWork.dbCompanies.FirstOrDefault();
             }
@@ -39,20 +39,20 @@ namespace MvcApplication.Controllers
         {
             get
             {
-                string cnam = Messages.CompanyTitle;
-                var cn =
+                string name = Messages.CompanyTitle;
+                var company =
                     UnitOfWork.dbCompanies.FirstOrDefault();
-                if (cn != null)
+                if (company != null)
                 {
-                    if (cn.ClientCaption != null)
+                    if (company.ClientCaption != null)
                     {
-                        if (cn.ClientCaption.Trim() != "")
+                        if (company.ClientCaption.Trim() != "")
                         {
-                            cnam = cn.ClientCaption;
+                            name = company.ClientCaption;
                         }
                     }
                 }
-                return cnam;
+                return name;
             }
         }
 
