@@ -101,11 +101,11 @@ namespace MvcApplication.Controllers
 #pragma warning disable CS0618 // Type or member is obsolete
                 item.Title = employee.Title;
 #pragma warning restore CS0618 // Type or member is obsolete
-                item.SCode = (employee.SCode);
-                item.FirstName = (employee.FirstName);
-                item.LastName = (employee.LastName);
-                item.MiddleName = (employee.MiddleName);
-                item.Active = (employee.Active);
+                item.SCode = employee.SCode;
+                item.FirstName = employee.FirstName;
+                item.LastName = employee.LastName;
+                item.MiddleName = employee.MiddleName;
+                item.Active = employee.Active;
                 item.DisableMail = employee.DisableMail;
                 item.CounterMail = countmail;
                 TimeLists.TimeStatus currentstatus = TimeLists.CheckLastTimeStatusPause(employee.SCode);
@@ -123,10 +123,10 @@ namespace MvcApplication.Controllers
             else if (msg == 2) ViewData["Message"] = "خروج در ساعت کاری شما ثبت گردید";
             ViewData["CompanyName"] = CompanyName;
 
-            ClientIndexModel modeltoemtree = new ClientIndexModel();
-            modeltoemtree.EmployeeViewModels = employees;
-            modeltoemtree.EmployeeCode = loggedemp != null ? loggedemp.SCode : "";
-            return View(modeltoemtree);
+            ClientIndexModel model = new ClientIndexModel();
+            model.EmployeeViewModels = employees;
+            model.EmployeeCode = loggedemp != null ? loggedemp.SCode : "";
+            return View(model);
 
         }
 
