@@ -220,11 +220,11 @@ namespace MvcApplication.Controllers
 
             foreach (var item in pagedmails)
             {
-                var t = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == item.From);
-                if (t != null)
+                var sender = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == item.From);
+                if (sender != null)
                 {
                     item.FromName = String.Format("{0} {1} {2} {3} {4} - {5}" ,
-                        t.Title,t.FirstName,t.MiddleName,t.LastName,t.Suffix,t.SCode);
+                        sender.Title,sender.FirstName,sender.MiddleName,sender.LastName,sender.Suffix,sender.SCode);
                 }
                 else
                 {
@@ -439,7 +439,7 @@ namespace MvcApplication.Controllers
                     if (!loggedemp.PermEmailAdmin) return RedirectToAction("ReadMailBoxList");
                     List<dbEmployee> listemployee =
                         UnitOfWork.dbEmployees.Where(x => x.PermAdmin != true).Where(x => x.DisableMail != true).ToList();
-                    foreach (dbEmployee otmailbox in listemployee)
+                    foreach (dbEmployee recipient in listemployee)
                     {
                         dbMail mail = new dbMail
                         {
@@ -448,7 +448,7 @@ namespace MvcApplication.Controllers
                             SendDate = DateTime.Now,
                             Readed = false,
                             EmployeeFrom = employeefrom,
-                            EmployeeTo = otmailbox.SCode
+                            EmployeeTo = recipient.SCode
                         };
 
                         UnitOfWork.Add(mail);
