@@ -288,7 +288,7 @@ namespace MvcApplication.Controllers
             if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("Login", "Account");
             var tlist = UnitOfWork.dbTimeLists.Where(x => x.EmployeeId == loggedemp.SCode);
 
-            var emploooi = new EmployeeViewModel
+            EmployeeViewModel model = new EmployeeViewModel
             {
                 SCode = loggedemp.SCode,
                 Active = loggedemp.Active,
@@ -297,12 +297,11 @@ namespace MvcApplication.Controllers
                 MiddleName = loggedemp.MiddleName,
                 Suffix = loggedemp.Suffix
             };
-            EmployeeViewModel model = emploooi;
-            var accomutinglist = tlist
+            var accountingTimes = tlist
                 .OrderByDescending(x => x.DateIn)
                 .Select(x => x.CopyToAccountingTimesViewModel())
                 .ToList();
-            model.AccountingTimes = accomutinglist;
+            model.AccountingTimes = accountingTimes;
 
             int counter =
                 UnitOfWork.dbMails.Where(x => x.Readed == false).Where(x => x.EmployeeTo == loggedemp.SCode).Count();
@@ -320,7 +319,7 @@ namespace MvcApplication.Controllers
 
             if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("Login", "Account");
             var tlist = UnitOfWork.dbTimeLists.Where(x => x.EmployeeId == loggedemp.SCode);
-            var emploooi = new EmployeeViewModel
+            EmployeeViewModel model = new EmployeeViewModel
             {
                 SCode = loggedemp.SCode,
                 Active = loggedemp.Active,
@@ -329,13 +328,12 @@ namespace MvcApplication.Controllers
                 MiddleName = loggedemp.MiddleName,
                 Suffix = loggedemp.Suffix
             };
-            EmployeeViewModel model = emploooi;
-            var accomutinglist = tlist
+            var accountingTimes = tlist
 
                 .OrderByDescending(x => x.DateIn)
                 .Select(x => x.CopyToAccountingTimesViewModel())
                 .ToList();
-            model.AccountingTimes = accomutinglist;
+            model.AccountingTimes = accountingTimes;
             ViewData["CompanyName"] = CompanyName;
             return Json(new { sukces = "true", Emploooi = model }, JsonRequestBehavior.AllowGet);
         }
@@ -702,11 +700,10 @@ namespace MvcApplication.Controllers
         //changing the password
         public ActionResult ChangePassword()
         {
-            ChangePasswordModel newmodel = new ChangePasswordModel
+            ChangePasswordModel model = new ChangePasswordModel
             {
                 employee = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name)
             };
-            ChangePasswordModel model = newmodel;
                 var loggedemp =
                 UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
             IQueryable<dbMail> mails =
@@ -750,8 +747,7 @@ namespace MvcApplication.Controllers
                 }
                 ModelState.AddModelError("", "رمز عبور قبلی نادرست است");
             }
-            ChangePasswordModel neemodel = model;
-            neemodel.employee =
+            model.employee =
                 UnitOfWork.dbEmployees.FirstOrDefault(
                     x => x.SCode == User.Identity.Name);
             var emp =
@@ -768,12 +764,11 @@ namespace MvcApplication.Controllers
         //after sucessfull password cahnge, this view is showed
         public ActionResult ChangePasswordSuccess()
         {
-            ChangePasswordModel newmodel = new ChangePasswordModel
+            ChangePasswordModel model = new ChangePasswordModel
             {
                 employee = UnitOfWork.dbEmployees.FirstOrDefault(
                         x => x.SCode == User.Identity.Name)
             };
-            ChangePasswordModel model = newmodel;
                 var emp =
                 UnitOfWork.dbEmployees.FirstOrDefault(
                     x => x.SCode == User.Identity.Name);
