@@ -347,7 +347,7 @@ namespace MvcApplication.Controllers
 
             //start collecting the data
 
-            EmployeeViewModel emploooi = new EmployeeViewModel
+            EmployeeViewModel employeeModel = new EmployeeViewModel
             {
                 SCode = loggedemp.SCode,
                 Active = loggedemp.Active,
@@ -357,15 +357,14 @@ namespace MvcApplication.Controllers
                 Suffix = loggedemp.Suffix
             };
             // /get the accounting times base on this time period
-            List<AccountingTimesViewModel> accountingModel = new List<AccountingTimesViewModel>();
+            List<AccountingTimesViewModel> accountingTimes = new List<AccountingTimesViewModel>();
 
             var times = UnitOfWork.dbTimeLists.Where(x => x.EmployeeId == loggedemp.SCode)
                   .OrderByDescending(x => x.DateIn);
 
 
-            foreach (var item in times)
+            foreach (var current in times)
             {
-                var current = item;
                 TimeSpan? time = null;
 
                 if (current.DateOut != null)
@@ -374,7 +373,7 @@ namespace MvcApplication.Controllers
 
                 }
 
-                AccountingTimesViewModel otmodel = new AccountingTimesViewModel
+                AccountingTimesViewModel accountingTime = new AccountingTimesViewModel
                 {
                     Code = current.Code,
                     DateIn1 = current.DateIn.Value.ToString("yyyy/MM/dd HH:mm"),
@@ -397,19 +396,19 @@ namespace MvcApplication.Controllers
                     if (current.DateIn >= DateTime.Parse(startDate + " 00:00")
                         && current.DateOut <= DateTime.Parse(endDate + " 23:59"))
                     {
-                        accountingModel.Add(otmodel);
+                        accountingTimes.Add(accountingTime);
                     }
                 }
                 else if (current.DateIn >= DateTime.Parse(startDate + " 00:00")
                          && current.DateIn <= DateTime.Parse(endDate + " 23:59"))
                 {
-                    accountingModel.Add(otmodel);
+                    accountingTimes.Add(accountingTime);
                 }
 
             }
 
 
-            return Json(accountingModel.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
+            return Json(accountingTimes.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
         }
 
 
