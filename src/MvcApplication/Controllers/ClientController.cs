@@ -482,8 +482,8 @@ namespace MvcApplication.Controllers
             var loggedemp =
             UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
             if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("Login", "Account");
-            var brooky = UnitOfWork.dbMails.Where(x => x.Readed == false).Where(x => x.EmployeeTo == loggedemp.SCode);
-            ViewData["CounterMail"] = brooky.Count();
+            var mails = UnitOfWork.dbMails.Where(x => x.Readed == false).Where(x => x.EmployeeTo == loggedemp.SCode);
+            ViewData["CounterMail"] = mails.Count();
             ViewData["DisableMail"] = loggedemp.DisableMail;
             ViewData["CompanyName"] = CompanyName;
             return View();
@@ -569,22 +569,22 @@ namespace MvcApplication.Controllers
             }
 
 
-            int[] myids1 = { loggedemp.Dep0, loggedemp.Dep1, loggedemp.Dep2, loggedemp.Dep3, loggedemp.Dep4 };
+            int[] deptIds = { loggedemp.Dep0, loggedemp.Dep1, loggedemp.Dep2, loggedemp.Dep3, loggedemp.Dep4 };
            
-            IQueryable<dbDept> queryletter1 = UnitOfWork.dbDepts.Where(x => x.Name != "");
-            IQueryable<dbDept> query1 = queryletter1.Where(x => myids1.Contains(x.Code));
-            var q = query1.OrderBy(x => x.Name);
+            IQueryable<dbDept> namedDepts = UnitOfWork.dbDepts.Where(x => x.Name != "");
+            IQueryable<dbDept> employeeDepts = namedDepts.Where(x => deptIds.Contains(x.Code));
+            var orderedDepts = employeeDepts.OrderBy(x => x.Name);
 
-            List<dbDept> deparmentslit = q.ToList();
+            List<dbDept> departments = orderedDepts.ToList();
 
-            List<SelectListItem> listdetails =
-                deparmentslit.Select(x => new SelectListItem
+            List<SelectListItem> deptItems =
+                departments.Select(x => new SelectListItem
                 {
                     Text = x.Name,
                     Value = x.Code.ToString(CultureInfo.InvariantCulture),
                     Selected = false
                 }).ToList();
-            model.ListDeptCode = listdetails;
+            model.ListDeptCode = deptItems;
 
             //Mailbox query
             IQueryable<dbMail> mails =
