@@ -604,29 +604,28 @@ namespace MvcApplication.Controllers
             DateTime time = DateTime.Parse(newmodel.datetime);
             DateTime correcttime = new DateTime();
             DateTime parsedatetime;
-            bool parganee = DateTime.TryParse(newmodel.datetime, out parsedatetime);
-            if (parganee)
+            bool parsed = DateTime.TryParse(newmodel.datetime, out parsedatetime);
+            if (parsed)
             {
                 correcttime = DateTime.Parse(newmodel.datetime);
             }
 
-            var brooky = Membership.ValidateUser(newmodel.ClientModel.SCode, newmodel.ClientModel.Pass);
+            var passwordCorrect = Membership.ValidateUser(newmodel.ClientModel.SCode, newmodel.ClientModel.Pass);
             //if the password for the logged device is correct then
-            if (brooky)
+            if (passwordCorrect)
             {
                 if (newmodel.DeptCode > 0)
                 {
                     //time punchin
                     TimeLists.PunchIn(newmodel.ClientModel.SCode, correcttime, newmodel.ReasonIn, newmodel.DeptCode);
-                    var logedemp =
+                    var loggedemp =
                         UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
-                    string bastan = logedemp.SCode;
 
-                    dbLog otlog = Logs.Create(bastan, "کارکرد    " + logedemp.SCode + " "
-                                                   + logedemp.FirstName + " "
-                                                   + logedemp.MiddleName + " "
-                                                            + logedemp.LastName
-                                                   + " با بخش    " + newmodel.DeptCode, logedemp.SCode, "فرم کارکرد", Request);
+                    dbLog log = Logs.Create(loggedemp.SCode, "کارکرد    " + loggedemp.SCode + " "
+                                                   + loggedemp.FirstName + " "
+                                                   + loggedemp.MiddleName + " "
+                                                            + loggedemp.LastName
+                                                   + " با بخش    " + newmodel.DeptCode, loggedemp.SCode, "فرم کارکرد", Request);
                     return RedirectToAction("Index", new { @msg = 1 });
                 }
             }
@@ -642,13 +641,13 @@ namespace MvcApplication.Controllers
             DateTime time = DateTime.Parse(ctm.datetime);
             DateTime correcttime = new DateTime();
             DateTime parsedatetime;
-            bool parganee = DateTime.TryParse(ctm.datetime, out parsedatetime);
-            if (parganee)
+            bool parsed = DateTime.TryParse(ctm.datetime, out parsedatetime);
+            if (parsed)
             {
                 correcttime = DateTime.Parse(ctm.datetime);
             }
 
-            bool Index = false;
+            bool punchedOut = false;
 
             //the logged device checking for the password
             var isloggedindevice = Membership.ValidateUser(ctm.ClientModel.SCode, ctm.ClientModel.Pass);
@@ -665,21 +664,20 @@ namespace MvcApplication.Controllers
                 //exit
                 if (command == "out")
                 {
-                    Index = true;
+                    punchedOut = true;
                     TimeLists.PunchOut(ctm.ClientModel.SCode, correcttime, ctm.ReasonOut);
                 }
 
-                var logedemp =
+                var loggedemp =
                     UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
-                string bastan = logedemp.SCode;
 
 
-                dbLog otlog = Logs.Create(bastan, "" + (command == "Pause" ? "استراحت" : "ترک کار") + "    " + logedemp.SCode + " "
-                                               + logedemp.FirstName + " "
-                                               + logedemp.MiddleName + " "
-                                                        + logedemp.LastName
-                                               + " با بخش    " + ctm.DeptCode, logedemp.SCode, "فرم کارکرد", Request);
-                if (Index)
+                dbLog log = Logs.Create(loggedemp.SCode, "" + (command == "Pause" ? "استراحت" : "ترک کار") + "    " + loggedemp.SCode + " "
+                                               + loggedemp.FirstName + " "
+                                               + loggedemp.MiddleName + " "
+                                                        + loggedemp.LastName
+                                               + " با بخش    " + ctm.DeptCode, loggedemp.SCode, "فرم کارکرد", Request);
+                if (punchedOut)
                 {
                     return RedirectToAction("Index", new { @msg = 2 });
                 }
