@@ -733,12 +733,12 @@ namespace MvcApplication.Controllers
 
                 if (changepasswordsucceeded)
                 {
-                    var oturki =
+                    var employee =
                         UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
                     //write log
                     string action = StaticVariable.AdministratorChangePasswordAction;
 
-                    dbLog otlog = Logs.Create(oturki.SCode, action, oturki.SCode, "تغییر رمز عبور", Request);
+                    dbLog log = Logs.Create(employee.SCode, action, employee.SCode, "تغییر رمز عبور", Request);
 
                     return RedirectToAction("ChangePasswordSuccess");
                 }
@@ -781,11 +781,11 @@ namespace MvcApplication.Controllers
         //in overview section.
         public ActionResult EmployeesTotalRead()
         {
-            var allemplooyees = UnitOfWork.dbEmployees.Where(x => x.SCode != "INFORMATION")
+            var allEmployees = UnitOfWork.dbEmployees.Where(x => x.SCode != "INFORMATION")
                 .Where(x => x.PermAdmin == false);
 
 
-            return Json(new { sum = allemplooyees.Count() }, JsonRequestBehavior.AllowGet);
+            return Json(new { sum = allEmployees.Count() }, JsonRequestBehavior.AllowGet);
         }
        
         #region Generat list of EmployeeIndexModel
@@ -838,7 +838,7 @@ namespace MvcApplication.Controllers
                         break;
                 }
 
-                List<EmployeeViewModel> myeemployees = new List<EmployeeViewModel>();
+                List<EmployeeViewModel> employees = new List<EmployeeViewModel>();
                 foreach (var employee in listemployees)
                 {
                     int countmail =
@@ -854,9 +854,9 @@ namespace MvcApplication.Controllers
                     item.CounterMail = countmail;
                     TimeLists.TimeStatus currentstatus = TimeLists.CheckLastTimeStatusPause(employee.SCode);
                     item.EmployeeCurrentStatus = currentstatus;
-                    myeemployees.Add(item);
+                    employees.Add(item);
                 }
-                return Json(myeemployees, JsonRequestBehavior.AllowGet);
+                return Json(employees, JsonRequestBehavior.AllowGet);
             }
             else
             {
@@ -901,7 +901,7 @@ namespace MvcApplication.Controllers
                         listemployees = listemployees.OrderBy(x => x.LastName).ThenBy(x => x.FirstName).ThenBy(x => x.SCode);
                         break;
                 }
-                List<EmployeeViewModel> myeemployees = new List<EmployeeViewModel>();
+                List<EmployeeViewModel> employees = new List<EmployeeViewModel>();
                 foreach (var employee in listemployees)
                 {
                     int countmail =
@@ -917,10 +917,10 @@ namespace MvcApplication.Controllers
                     item.CounterMail = countmail;
                     TimeLists.TimeStatus currentstatus = TimeLists.CheckLastTimeStatusPause(employee.SCode);
                     item.EmployeeCurrentStatus = currentstatus;
-                    myeemployees.Add(item);
+                    employees.Add(item);
                 }
 
-                return Json(myeemployees, JsonRequestBehavior.AllowGet);
+                return Json(employees, JsonRequestBehavior.AllowGet);
             }
 #pragma warning restore CS0618 // Type or member is obsolete
         }
