@@ -192,9 +192,9 @@ namespace MvcApplication.Controllers
         public ActionResult Accoutingtime_Update([DataSourceRequest]DataSourceRequest request,
             AccountingTimesViewModel model)
         {
-            var products = new[] { model };
+            var models = new[] { model };
 
-            return Json(products.ToDataSourceResult(request, ModelState), JsonRequestBehavior.AllowGet);
+            return Json(models.ToDataSourceResult(request, ModelState), JsonRequestBehavior.AllowGet);
         }
         public ActionResult Accoutingtime_Destroy([DataSourceRequest]DataSourceRequest request,
             AccountingTimesViewModel model)
