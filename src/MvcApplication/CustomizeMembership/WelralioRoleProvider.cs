@@ -27,15 +27,15 @@ namespace MvcApplication.CustomizeMembership
 
         public override void AddUsersToRoles(string[] usernames, string[] roleNames)
         {
-            var user = MvcApplication._unitOfWorkScope.Current.dbEmployees.Where(a => usernames.Contains(a.SCode)).ToList();
+            var users = MvcApplication._unitOfWorkScope.Current.dbEmployees.Where(a => usernames.Contains(a.SCode)).ToList();
 
-            var role = MvcApplication._unitOfWorkScope.Current.dbRoles.Where(a => roleNames.Contains(a.SCode)).ToList();
+            var roles = MvcApplication._unitOfWorkScope.Current.dbRoles.Where(a => roleNames.Contains(a.SCode)).ToList();
 
-            foreach (var i in role)
+            foreach (var role in roles)
             {
-                foreach (var v in user)
+                foreach (var user in users)
                 {
-                    v.EmployeeRoleId = i.RoleId.ToString();
+                    user.EmployeeRoleId = role.RoleId.ToString();
                     MvcApplication._unitOfWorkScope.Current.SaveChanges();
                 }
                 
