@@ -45,11 +45,11 @@ namespace MvcApplication.CustomizeMembership
         public override bool DeleteRole(string roleName, bool throwOnPopulatedRole)
         {
             if (string.IsNullOrEmpty(roleName)) return false;
-            var r = MvcApplication._unitOfWorkScope.Current.dbRoles.FirstOrDefault(a => a.SCode == roleName);
-            if (r == null) return false;
-            if (throwOnPopulatedRole && MvcApplication._unitOfWorkScope.Current.dbEmployees.Any(a => a.EmployeeRoleId == r.RoleId))
+            var role = MvcApplication._unitOfWorkScope.Current.dbRoles.FirstOrDefault(a => a.SCode == roleName);
+            if (role == null) return false;
+            if (throwOnPopulatedRole && MvcApplication._unitOfWorkScope.Current.dbEmployees.Any(a => a.EmployeeRoleId == role.RoleId))
                 throw new System.Configuration.Provider.ProviderException("The role " + roleName + " has users.");
-            MvcApplication._unitOfWorkScope.Current.Remove(r);
+            MvcApplication._unitOfWorkScope.Current.Remove(role);
             MvcApplication._unitOfWorkScope.Current.SaveChanges();
             return true;
         }
@@ -62,17 +62,17 @@ namespace MvcApplication.CustomizeMembership
             if (role == null) return null;
             var users = MvcApplication._unitOfWorkScope.Current.dbEmployees
                 .Where(a => a.EmployeeRoleId == role.RoleId.ToString());
-            var username = new string[users.Count()];
+            var usernames = new string[users.Count()];
             var i = 0;
             foreach (var user in users)
             {
                 if (user.SCode.Contains(usernameToMatch))
                 {
-                    username[i] = user.SCode;
+                    usernames[i] = user.SCode;
                     i++;
                 }
             }
-            return username.Take(i).ToArray();
+            return usernames.Take(i).ToArray();
         }
 
         public override void CreateRole(string roleName)
@@ -115,14 +115,14 @@ namespace MvcApplication.CustomizeMembership
             if (role == null) return null;
             var users = MvcApplication._unitOfWorkScope.Current.dbEmployees
                 .Where(a => a.EmployeeRoleId == role.RoleId.ToString());
-            var username = new string[users.Count()];
+            var usernames = new string[users.Count()];
             var i = 0;
             foreach (var user in users)
             {
-                username[i] = user.SCode;
+                usernames[i] = user.SCode;
                 i++;
             }
-            return username;
+            return usernames;
         }
 
         public override bool IsUserInRole(string username, string roleName)
