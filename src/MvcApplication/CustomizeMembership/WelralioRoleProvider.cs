@@ -101,7 +101,6 @@ namespace MvcApplication.CustomizeMembership
                 .FirstOrDefault(a => a.SCode == username);
             if (user != null)
             {
-                if (user == null) return null;
                 if (user.EmployeeRoleId == null) return null;
                 return MvcApplication._unitOfWorkScope.Current.dbRoles.Where(a => a.RoleId == user.EmployeeRoleId).Select(a => a.SCode).ToArray();
             }
