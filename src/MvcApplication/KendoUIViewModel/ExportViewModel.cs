@@ -56,10 +56,10 @@ namespace MvcApplication.KendoUIViewModel
                 return false;
 
             // Lower-casing first lets the comparison match the extension in any letter case.
-            var ext = ((HttpPostedFileBase)value).FileName.ToLower();
+            var fileName = file.FileName.ToLower();
             // With no dot, LastIndexOf returns -1 and the whole name is compared; "data.tar.zip"
             // yields "zip".
-            var extension = ext.Substring(ext.LastIndexOf('.') + 1);
+            var extension = fileName.Substring(fileName.LastIndexOf('.') + 1);
 
             if (extension == StringTable.je(14561))
             {
@@ -80,8 +80,8 @@ namespace MvcApplication.KendoUIViewModel
             if (file == null)
                 return false;
 
-            var ext = ((HttpPostedFileBase)value).FileName.ToLower();
-            var extension = ext.Substring(ext.LastIndexOf('.') + 1);
+            var fileName = file.FileName.ToLower();
+            var extension = fileName.Substring(fileName.LastIndexOf('.') + 1);
 
             if (extension == StringTable.je(14568))
             {
