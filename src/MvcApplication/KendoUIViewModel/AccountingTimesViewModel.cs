@@ -12,8 +12,8 @@ namespace MvcApplication.KendoUIViewModel
     {
         private int code;
         private string id;
-        private DateTime din;
-        private DateTime dout;
+        private DateTime dateIn;
+        private DateTime dateOut;
         private string dateIn1;
         private string dateOut1;
         private string time;
@@ -50,16 +50,16 @@ namespace MvcApplication.KendoUIViewModel
          Display(Name = "Date/Time In")]
         public DateTime DateIn
         {
-            get { return din; }
-            set { din = value; }
+            get { return dateIn; }
+            set { dateIn = value; }
 
         }
         [DataType(DataType.DateTime),
          Display(Name = "Date/Time Out")]
         public DateTime DateOut
         {
-            get { return dout; }
-            set { dout = value; }
+            get { return dateOut; }
+            set { dateOut = value; }
         }
         /// <summary>
         /// The text copy of the clock-in time is the one the form must supply. An empty or missing

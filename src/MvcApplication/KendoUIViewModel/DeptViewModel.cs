@@ -11,7 +11,7 @@ namespace MvcApplication.KendoUIViewModel
     {
         private int code;
         private string name;
-        private bool readonly1;
+        private bool isReadOnly;
         /// <summary>
         /// The hour fields are float, so fractional hours such as 7.5 are accepted. An unposted
         /// value binds as 0.
@@ -38,8 +38,8 @@ namespace MvcApplication.KendoUIViewModel
         }
         public bool IsReadOnly
         {
-            get { return readonly1; }
-            set { readonly1 = value; }
+            get { return isReadOnly; }
+            set { isReadOnly = value; }
         }
         [Display(Name = "Hours OT1")]
         public float HourOT1
