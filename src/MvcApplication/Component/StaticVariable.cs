@@ -117,17 +117,17 @@ namespace MvcApplication.Component
         {
             Type elementType = typeof(T);
             DataSet ds = new DataSet();
-            DataTable t = new DataTable();
-            ds.Tables.Add(t);
+            DataTable table = new DataTable();
+            ds.Tables.Add(table);
 
             foreach (var propInfo in elementType.GetProperties())
             {
-                t.Columns.Add(propInfo.Name, propInfo.PropertyType);
+                table.Columns.Add(propInfo.Name, propInfo.PropertyType);
             }
 
             foreach (T item in list)
             {
-                DataRow row = t.NewRow();
+                DataRow row = table.NewRow();
 
                 foreach (var propInfo in elementType.GetProperties())
                 {
@@ -136,7 +136,7 @@ namespace MvcApplication.Component
                     row[propInfo.Name] = propInfo.GetValue(item, null);
                 }
 
-                t.Rows.Add(row);
+                table.Rows.Add(row);
             }
 
             return ds;
