@@ -151,15 +151,15 @@ namespace MvcApplication.Component
         {
             get
             {
-                Dictionary<string, int> lStaff = new Dictionary<string, int>();
-                lStaff.Add("U1", 0);
-                lStaff.Add("U2", 1);
-                lStaff.Add("M2", 2);
-                lStaff.Add("M3", 3);
-                lStaff.Add("B0", 4);
-                lStaff.Add("B1", 5);
-                lStaff.Add("B2", 6);
-                return new SelectList(lStaff, "Value", "Key");
+                Dictionary<string, int> maritalCodes = new Dictionary<string, int>();
+                maritalCodes.Add("U1", 0);
+                maritalCodes.Add("U2", 1);
+                maritalCodes.Add("M2", 2);
+                maritalCodes.Add("M3", 3);
+                maritalCodes.Add("B0", 4);
+                maritalCodes.Add("B1", 5);
+                maritalCodes.Add("B2", 6);
+                return new SelectList(maritalCodes, "Value", "Key");
             }
         }
         /// <summary>
@@ -170,14 +170,14 @@ namespace MvcApplication.Component
         {
             get
             {
-                Dictionary<string, int> lStaff = new Dictionary<string, int>();
-                lStaff.Add("U1", 0);
-                lStaff.Add("U2", 1);
-                lStaff.Add("M2", 2);
-                lStaff.Add("B0", 3);
-                lStaff.Add("B1", 4);
-                lStaff.Add("C1", 5);
-                return new SelectList(lStaff, "Value", "Key");
+                Dictionary<string, int> maritalCodes = new Dictionary<string, int>();
+                maritalCodes.Add("U1", 0);
+                maritalCodes.Add("U2", 1);
+                maritalCodes.Add("M2", 2);
+                maritalCodes.Add("B0", 3);
+                maritalCodes.Add("B1", 4);
+                maritalCodes.Add("C1", 5);
+                return new SelectList(maritalCodes, "Value", "Key");
             }
         }
         /// <summary>
@@ -187,11 +187,11 @@ namespace MvcApplication.Component
         {
             get
             {
-                SelectListItem DefaultDeptItem = new SelectListItem();
-                DefaultDeptItem.Value = "Default";
-                DefaultDeptItem.Text = "Default";
+                SelectListItem defaultDeptItem = new SelectListItem();
+                defaultDeptItem.Value = "Default";
+                defaultDeptItem.Text = "Default";
 
-                return DefaultDeptItem;
+                return defaultDeptItem;
             }
         }
         /// <summary>
@@ -241,30 +241,30 @@ namespace MvcApplication.Component
         {
             get
             {
-                Dictionary<DailyOvertime, int> lOvertimeCalcType = new Dictionary<DailyOvertime, int>();
-                lOvertimeCalcType.Add(DailyOvertime.Mon, 1);
-                lOvertimeCalcType.Add(DailyOvertime.Tue, 2);
-                lOvertimeCalcType.Add(DailyOvertime.Wed, 3);
-                lOvertimeCalcType.Add(DailyOvertime.Thr, 4);
-                lOvertimeCalcType.Add(DailyOvertime.Fri, 5);
-                lOvertimeCalcType.Add(DailyOvertime.Sat, 6);
-                lOvertimeCalcType.Add(DailyOvertime.Sun, 7);
-                return lOvertimeCalcType;
+                Dictionary<DailyOvertime, int> dayNumbers = new Dictionary<DailyOvertime, int>();
+                dayNumbers.Add(DailyOvertime.Mon, 1);
+                dayNumbers.Add(DailyOvertime.Tue, 2);
+                dayNumbers.Add(DailyOvertime.Wed, 3);
+                dayNumbers.Add(DailyOvertime.Thr, 4);
+                dayNumbers.Add(DailyOvertime.Fri, 5);
+                dayNumbers.Add(DailyOvertime.Sat, 6);
+                dayNumbers.Add(DailyOvertime.Sun, 7);
+                return dayNumbers;
             }
         }
         public static IDictionary<DailyOvertime, String> StrDailyOvertimes
         {
             get
             {
-                Dictionary<DailyOvertime, String> lOvertimeCalcType = new Dictionary<DailyOvertime, String>();
-                lOvertimeCalcType.Add(DailyOvertime.Mon, "Mon.");
-                lOvertimeCalcType.Add(DailyOvertime.Tue, "Tue.");
-                lOvertimeCalcType.Add(DailyOvertime.Wed, "Wed.");
-                lOvertimeCalcType.Add(DailyOvertime.Thr, "Thr.");
-                lOvertimeCalcType.Add(DailyOvertime.Fri, "Fri.");
-                lOvertimeCalcType.Add(DailyOvertime.Sat, "Sat.");
-                lOvertimeCalcType.Add(DailyOvertime.Sun, "Sun.");
-                return lOvertimeCalcType;
+                Dictionary<DailyOvertime, String> dayNames = new Dictionary<DailyOvertime, String>();
+                dayNames.Add(DailyOvertime.Mon, "Mon.");
+                dayNames.Add(DailyOvertime.Tue, "Tue.");
+                dayNames.Add(DailyOvertime.Wed, "Wed.");
+                dayNames.Add(DailyOvertime.Thr, "Thr.");
+                dayNames.Add(DailyOvertime.Fri, "Fri.");
+                dayNames.Add(DailyOvertime.Sat, "Sat.");
+                dayNames.Add(DailyOvertime.Sun, "Sun.");
+                return dayNames;
             }
         }
         /// <summary>
@@ -275,16 +275,16 @@ namespace MvcApplication.Component
         {
             get
             {
-                Dictionary<string, string> TitleList = new Dictionary<string, string>();
-                TitleList.Add("Mr.", "Mr.");
-                TitleList.Add("Mrs.", "Mrs.");
-                TitleList.Add("Ms.", "Ms.");
-                TitleList.Add("Dr.", "Dr.");
-                TitleList.Add("Miss.", "Miss.");
-                TitleList.Add("Prof.", "Prof.");
-                TitleList.Add("", "");
+                Dictionary<string, string> titles = new Dictionary<string, string>();
+                titles.Add("Mr.", "Mr.");
+                titles.Add("Mrs.", "Mrs.");
+                titles.Add("Ms.", "Ms.");
+                titles.Add("Dr.", "Dr.");
+                titles.Add("Miss.", "Miss.");
+                titles.Add("Prof.", "Prof.");
+                titles.Add("", "");
 
-                return new SelectList(TitleList, "Value", "Key");
+                return new SelectList(titles, "Value", "Key");
             }
         }
     }
