@@ -25,8 +25,8 @@ namespace MvcApplication.Controllers
 
         public ClientController()
         {
-            int co = UnitOfWork.dbCompanies.Count();
-            if (co > 0)
+            int companyCount = UnitOfWork.dbCompanies.Count();
+            if (companyCount > 0)
             {
                 _company = UnitOfWork.dbCompanies.FirstOrDefault();
             }
@@ -39,20 +39,20 @@ namespace MvcApplication.Controllers
         {
             get
             {
-                string cnam = Messages.CompanyTitle;
-                var cn =
+                string name = Messages.CompanyTitle;
+                var company =
                     UnitOfWork.dbCompanies.FirstOrDefault();
-                if (cn != null)
+                if (company != null)
                 {
-                    if (cn.ClientCaption != null)
+                    if (company.ClientCaption != null)
                     {
-                        if (cn.ClientCaption.Trim() != "")
+                        if (company.ClientCaption.Trim() != "")
                         {
-                            cnam = cn.ClientCaption;
+                            name = company.ClientCaption;
                         }
                     }
                 }
-                return cnam;
+                return name;
             }
         }
 
@@ -101,11 +101,11 @@ namespace MvcApplication.Controllers
 #pragma warning disable CS0618 // Type or member is obsolete
                 item.Title = employee.Title;
 #pragma warning restore CS0618 // Type or member is obsolete
-                item.SCode = (employee.SCode);
-                item.FirstName = (employee.FirstName);
-                item.LastName = (employee.LastName);
-                item.MiddleName = (employee.MiddleName);
-                item.Active = (employee.Active);
+                item.SCode = employee.SCode;
+                item.FirstName = employee.FirstName;
+                item.LastName = employee.LastName;
+                item.MiddleName = employee.MiddleName;
+                item.Active = employee.Active;
                 item.DisableMail = employee.DisableMail;
                 item.CounterMail = countmail;
                 TimeLists.TimeStatus currentstatus = TimeLists.CheckLastTimeStatusPause(employee.SCode);
@@ -123,10 +123,10 @@ namespace MvcApplication.Controllers
             else if (msg == 2) ViewData["Message"] = "خروج در ساعت کاری شما ثبت گردید";
             ViewData["CompanyName"] = CompanyName;
 
-            ClientIndexModel modeltoemtree = new ClientIndexModel();
-            modeltoemtree.EmployeeViewModels = employees;
-            modeltoemtree.EmployeeCode = loggedemp != null ? loggedemp.SCode : "";
-            return View(modeltoemtree);
+            ClientIndexModel model = new ClientIndexModel();
+            model.EmployeeViewModels = employees;
+            model.EmployeeCode = loggedemp != null ? loggedemp.SCode : "";
+            return View(model);
 
         }
 
@@ -192,9 +192,9 @@ namespace MvcApplication.Controllers
         public ActionResult Accoutingtime_Update([DataSourceRequest]DataSourceRequest request,
             AccountingTimesViewModel model)
         {
-            var products = new[] { model };
+            var models = new[] { model };
 
-            return Json(products.ToDataSourceResult(request, ModelState), JsonRequestBehavior.AllowGet);
+            return Json(models.ToDataSourceResult(request, ModelState), JsonRequestBehavior.AllowGet);
         }
         public ActionResult Accoutingtime_Destroy([DataSourceRequest]DataSourceRequest request,
             AccountingTimesViewModel model)
@@ -220,11 +220,11 @@ namespace MvcApplication.Controllers
 
             foreach (var item in pagedmails)
             {
-                var t = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == item.From);
-                if (t != null)
+                var sender = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == item.From);
+                if (sender != null)
                 {
                     item.FromName = String.Format("{0} {1} {2} {3} {4} - {5}" ,
-                        t.Title,t.FirstName,t.MiddleName,t.LastName,t.Suffix,t.SCode);
+                        sender.Title,sender.FirstName,sender.MiddleName,sender.LastName,sender.Suffix,sender.SCode);
                 }
                 else
                 {
@@ -288,7 +288,7 @@ namespace MvcApplication.Controllers
             if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("Login", "Account");
             var tlist = UnitOfWork.dbTimeLists.Where(x => x.EmployeeId == loggedemp.SCode);
 
-            var emploooi = new EmployeeViewModel
+            EmployeeViewModel model = new EmployeeViewModel
             {
                 SCode = loggedemp.SCode,
                 Active = loggedemp.Active,
@@ -297,12 +297,11 @@ namespace MvcApplication.Controllers
                 MiddleName = loggedemp.MiddleName,
                 Suffix = loggedemp.Suffix
             };
-            EmployeeViewModel model = emploooi;
-            var accomutinglist = tlist
+            var accountingTimes = tlist
                 .OrderByDescending(x => x.DateIn)
                 .Select(x => x.CopyToAccountingTimesViewModel())
                 .ToList();
-            model.AccountingTimes = accomutinglist;
+            model.AccountingTimes = accountingTimes;
 
             int counter =
                 UnitOfWork.dbMails.Where(x => x.Readed == false).Where(x => x.EmployeeTo == loggedemp.SCode).Count();
@@ -320,7 +319,7 @@ namespace MvcApplication.Controllers
 
             if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("Login", "Account");
             var tlist = UnitOfWork.dbTimeLists.Where(x => x.EmployeeId == loggedemp.SCode);
-            var emploooi = new EmployeeViewModel
+            EmployeeViewModel model = new EmployeeViewModel
             {
                 SCode = loggedemp.SCode,
                 Active = loggedemp.Active,
@@ -329,13 +328,12 @@ namespace MvcApplication.Controllers
                 MiddleName = loggedemp.MiddleName,
                 Suffix = loggedemp.Suffix
             };
-            EmployeeViewModel model = emploooi;
-            var accomutinglist = tlist
+            var accountingTimes = tlist
 
                 .OrderByDescending(x => x.DateIn)
                 .Select(x => x.CopyToAccountingTimesViewModel())
                 .ToList();
-            model.AccountingTimes = accomutinglist;
+            model.AccountingTimes = accountingTimes;
             ViewData["CompanyName"] = CompanyName;
             return Json(new { sukces = "true", Emploooi = model }, JsonRequestBehavior.AllowGet);
         }
@@ -349,7 +347,7 @@ namespace MvcApplication.Controllers
 
             //start collecting the data
 
-            EmployeeViewModel emploooi = new EmployeeViewModel
+            EmployeeViewModel employeeModel = new EmployeeViewModel
             {
                 SCode = loggedemp.SCode,
                 Active = loggedemp.Active,
@@ -359,15 +357,14 @@ namespace MvcApplication.Controllers
                 Suffix = loggedemp.Suffix
             };
             // /get the accounting times base on this time period
-            List<AccountingTimesViewModel> accountingModel = new List<AccountingTimesViewModel>();
+            List<AccountingTimesViewModel> accountingTimes = new List<AccountingTimesViewModel>();
 
             var times = UnitOfWork.dbTimeLists.Where(x => x.EmployeeId == loggedemp.SCode)
                   .OrderByDescending(x => x.DateIn);
 
 
-            foreach (var item in times)
+            foreach (var current in times)
             {
-                var current = item;
                 TimeSpan? time = null;
 
                 if (current.DateOut != null)
@@ -376,7 +373,7 @@ namespace MvcApplication.Controllers
 
                 }
 
-                AccountingTimesViewModel otmodel = new AccountingTimesViewModel
+                AccountingTimesViewModel accountingTime = new AccountingTimesViewModel
                 {
                     Code = current.Code,
                     DateIn1 = current.DateIn.Value.ToString("yyyy/MM/dd HH:mm"),
@@ -399,19 +396,19 @@ namespace MvcApplication.Controllers
                     if (current.DateIn >= DateTime.Parse(startDate + " 00:00")
                         && current.DateOut <= DateTime.Parse(endDate + " 23:59"))
                     {
-                        accountingModel.Add(otmodel);
+                        accountingTimes.Add(accountingTime);
                     }
                 }
                 else if (current.DateIn >= DateTime.Parse(startDate + " 00:00")
                          && current.DateIn <= DateTime.Parse(endDate + " 23:59"))
                 {
-                    accountingModel.Add(otmodel);
+                    accountingTimes.Add(accountingTime);
                 }
 
             }
 
 
-            return Json(accountingModel.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
+            return Json(accountingTimes.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
         }
 
 
@@ -439,7 +436,7 @@ namespace MvcApplication.Controllers
                     if (!loggedemp.PermEmailAdmin) return RedirectToAction("ReadMailBoxList");
                     List<dbEmployee> listemployee =
                         UnitOfWork.dbEmployees.Where(x => x.PermAdmin != true).Where(x => x.DisableMail != true).ToList();
-                    foreach (dbEmployee otmailbox in listemployee)
+                    foreach (dbEmployee recipient in listemployee)
                     {
                         dbMail mail = new dbMail
                         {
@@ -448,7 +445,7 @@ namespace MvcApplication.Controllers
                             SendDate = DateTime.Now,
                             Readed = false,
                             EmployeeFrom = employeefrom,
-                            EmployeeTo = otmailbox.SCode
+                            EmployeeTo = recipient.SCode
                         };
 
                         UnitOfWork.Add(mail);
@@ -485,8 +482,8 @@ namespace MvcApplication.Controllers
             var loggedemp =
             UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
             if (loggedemp == null || loggedemp.PermAdmin) return RedirectToAction("Login", "Account");
-            var brooky = UnitOfWork.dbMails.Where(x => x.Readed == false).Where(x => x.EmployeeTo == loggedemp.SCode);
-            ViewData["CounterMail"] = brooky.Count();
+            var mails = UnitOfWork.dbMails.Where(x => x.Readed == false).Where(x => x.EmployeeTo == loggedemp.SCode);
+            ViewData["CounterMail"] = mails.Count();
             ViewData["DisableMail"] = loggedemp.DisableMail;
             ViewData["CompanyName"] = CompanyName;
             return View();
@@ -572,22 +569,22 @@ namespace MvcApplication.Controllers
             }
 
 
-            int[] myids1 = { loggedemp.Dep0, loggedemp.Dep1, loggedemp.Dep2, loggedemp.Dep3, loggedemp.Dep4 };
+            int[] deptIds = { loggedemp.Dep0, loggedemp.Dep1, loggedemp.Dep2, loggedemp.Dep3, loggedemp.Dep4 };
            
-            IQueryable<dbDept> queryletter1 = UnitOfWork.dbDepts.Where(x => x.Name != "");
-            IQueryable<dbDept> query1 = queryletter1.Where(x => myids1.Contains(x.Code));
-            var q = query1.OrderBy(x => x.Name);
+            IQueryable<dbDept> namedDepts = UnitOfWork.dbDepts.Where(x => x.Name != "");
+            IQueryable<dbDept> employeeDepts = namedDepts.Where(x => deptIds.Contains(x.Code));
+            var orderedDepts = employeeDepts.OrderBy(x => x.Name);
 
-            List<dbDept> deparmentslit = q.ToList();
+            List<dbDept> departments = orderedDepts.ToList();
 
-            List<SelectListItem> listdetails =
-                deparmentslit.Select(x => new SelectListItem
+            List<SelectListItem> deptItems =
+                departments.Select(x => new SelectListItem
                 {
                     Text = x.Name,
                     Value = x.Code.ToString(CultureInfo.InvariantCulture),
                     Selected = false
                 }).ToList();
-            model.ListDeptCode = listdetails;
+            model.ListDeptCode = deptItems;
 
             //Mailbox query
             IQueryable<dbMail> mails =
@@ -607,29 +604,28 @@ namespace MvcApplication.Controllers
             DateTime time = DateTime.Parse(newmodel.datetime);
             DateTime correcttime = new DateTime();
             DateTime parsedatetime;
-            bool parganee = DateTime.TryParse(newmodel.datetime, out parsedatetime);
-            if (parganee)
+            bool parsed = DateTime.TryParse(newmodel.datetime, out parsedatetime);
+            if (parsed)
             {
                 correcttime = DateTime.Parse(newmodel.datetime);
             }
 
-            var brooky = Membership.ValidateUser(newmodel.ClientModel.SCode, newmodel.ClientModel.Pass);
+            var passwordCorrect = Membership.ValidateUser(newmodel.ClientModel.SCode, newmodel.ClientModel.Pass);
             //if the password for the logged device is correct then
-            if (brooky)
+            if (passwordCorrect)
             {
                 if (newmodel.DeptCode > 0)
                 {
                     //time punchin
                     TimeLists.PunchIn(newmodel.ClientModel.SCode, correcttime, newmodel.ReasonIn, newmodel.DeptCode);
-                    var logedemp =
+                    var loggedemp =
                         UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
-                    string bastan = logedemp.SCode;
 
-                    dbLog otlog = Logs.Create(bastan, "کارکرد    " + logedemp.SCode + " "
-                                                   + logedemp.FirstName + " "
-                                                   + logedemp.MiddleName + " "
-                                                            + logedemp.LastName
-                                                   + " با بخش    " + newmodel.DeptCode, logedemp.SCode, "فرم کارکرد", Request);
+                    dbLog log = Logs.Create(loggedemp.SCode, "کارکرد    " + loggedemp.SCode + " "
+                                                   + loggedemp.FirstName + " "
+                                                   + loggedemp.MiddleName + " "
+                                                            + loggedemp.LastName
+                                                   + " با بخش    " + newmodel.DeptCode, loggedemp.SCode, "فرم کارکرد", Request);
                     return RedirectToAction("Index", new { @msg = 1 });
                 }
             }
@@ -645,13 +641,13 @@ namespace MvcApplication.Controllers
             DateTime time = DateTime.Parse(ctm.datetime);
             DateTime correcttime = new DateTime();
             DateTime parsedatetime;
-            bool parganee = DateTime.TryParse(ctm.datetime, out parsedatetime);
-            if (parganee)
+            bool parsed = DateTime.TryParse(ctm.datetime, out parsedatetime);
+            if (parsed)
             {
                 correcttime = DateTime.Parse(ctm.datetime);
             }
 
-            bool Index = false;
+            bool punchedOut = false;
 
             //the logged device checking for the password
             var isloggedindevice = Membership.ValidateUser(ctm.ClientModel.SCode, ctm.ClientModel.Pass);
@@ -668,21 +664,20 @@ namespace MvcApplication.Controllers
                 //exit
                 if (command == "out")
                 {
-                    Index = true;
+                    punchedOut = true;
                     TimeLists.PunchOut(ctm.ClientModel.SCode, correcttime, ctm.ReasonOut);
                 }
 
-                var logedemp =
+                var loggedemp =
                     UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
-                string bastan = logedemp.SCode;
 
 
-                dbLog otlog = Logs.Create(bastan, "" + (command == "Pause" ? "استراحت" : "ترک کار") + "    " + logedemp.SCode + " "
-                                               + logedemp.FirstName + " "
-                                               + logedemp.MiddleName + " "
-                                                        + logedemp.LastName
-                                               + " با بخش    " + ctm.DeptCode, logedemp.SCode, "فرم کارکرد", Request);
-                if (Index)
+                dbLog log = Logs.Create(loggedemp.SCode, "" + (command == "Pause" ? "استراحت" : "ترک کار") + "    " + loggedemp.SCode + " "
+                                               + loggedemp.FirstName + " "
+                                               + loggedemp.MiddleName + " "
+                                                        + loggedemp.LastName
+                                               + " با بخش    " + ctm.DeptCode, loggedemp.SCode, "فرم کارکرد", Request);
+                if (punchedOut)
                 {
                     return RedirectToAction("Index", new { @msg = 2 });
                 }
@@ -702,11 +697,10 @@ namespace MvcApplication.Controllers
         //changing the password
         public ActionResult ChangePassword()
         {
-            ChangePasswordModel newmodel = new ChangePasswordModel
+            ChangePasswordModel model = new ChangePasswordModel
             {
                 employee = UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name)
             };
-            ChangePasswordModel model = newmodel;
                 var loggedemp =
                 UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
             IQueryable<dbMail> mails =
@@ -739,19 +733,18 @@ namespace MvcApplication.Controllers
 
                 if (changepasswordsucceeded)
                 {
-                    var oturki =
+                    var employee =
                         UnitOfWork.dbEmployees.FirstOrDefault(x => x.SCode == User.Identity.Name);
                     //write log
                     string action = StaticVariable.AdministratorChangePasswordAction;
 
-                    dbLog otlog = Logs.Create(oturki.SCode, action, oturki.SCode, "تغییر رمز عبور", Request);
+                    dbLog log = Logs.Create(employee.SCode, action, employee.SCode, "تغییر رمز عبور", Request);
 
                     return RedirectToAction("ChangePasswordSuccess");
                 }
                 ModelState.AddModelError("", "رمز عبور قبلی نادرست است");
             }
-            ChangePasswordModel neemodel = model;
-            neemodel.employee =
+            model.employee =
                 UnitOfWork.dbEmployees.FirstOrDefault(
                     x => x.SCode == User.Identity.Name);
             var emp =
@@ -768,12 +761,11 @@ namespace MvcApplication.Controllers
         //after sucessfull password cahnge, this view is showed
         public ActionResult ChangePasswordSuccess()
         {
-            ChangePasswordModel newmodel = new ChangePasswordModel
+            ChangePasswordModel model = new ChangePasswordModel
             {
                 employee = UnitOfWork.dbEmployees.FirstOrDefault(
                         x => x.SCode == User.Identity.Name)
             };
-            ChangePasswordModel model = newmodel;
                 var emp =
                 UnitOfWork.dbEmployees.FirstOrDefault(
                     x => x.SCode == User.Identity.Name);
@@ -789,11 +781,11 @@ namespace MvcApplication.Controllers
         //in overview section.
         public ActionResult EmployeesTotalRead()
         {
-            var allemplooyees = UnitOfWork.dbEmployees.Where(x => x.SCode != "INFORMATION")
+            var allEmployees = UnitOfWork.dbEmployees.Where(x => x.SCode != "INFORMATION")
                 .Where(x => x.PermAdmin == false);
 
 
-            return Json(new { sum = allemplooyees.Count() }, JsonRequestBehavior.AllowGet);
+            return Json(new { sum = allEmployees.Count() }, JsonRequestBehavior.AllowGet);
         }
        
         #region Generat list of EmployeeIndexModel
@@ -846,7 +838,7 @@ namespace MvcApplication.Controllers
                         break;
                 }
 
-                List<EmployeeViewModel> myeemployees = new List<EmployeeViewModel>();
+                List<EmployeeViewModel> employees = new List<EmployeeViewModel>();
                 foreach (var employee in listemployees)
                 {
                     int countmail =
@@ -862,9 +854,9 @@ namespace MvcApplication.Controllers
                     item.CounterMail = countmail;
                     TimeLists.TimeStatus currentstatus = TimeLists.CheckLastTimeStatusPause(employee.SCode);
                     item.EmployeeCurrentStatus = currentstatus;
-                    myeemployees.Add(item);
+                    employees.Add(item);
                 }
-                return Json(myeemployees, JsonRequestBehavior.AllowGet);
+                return Json(employees, JsonRequestBehavior.AllowGet);
             }
             else
             {
@@ -909,7 +901,7 @@ namespace MvcApplication.Controllers
                         listemployees = listemployees.OrderBy(x => x.LastName).ThenBy(x => x.FirstName).ThenBy(x => x.SCode);
                         break;
                 }
-                List<EmployeeViewModel> myeemployees = new List<EmployeeViewModel>();
+                List<EmployeeViewModel> employees = new List<EmployeeViewModel>();
                 foreach (var employee in listemployees)
                 {
                     int countmail =
@@ -925,10 +917,10 @@ namespace MvcApplication.Controllers
                     item.CounterMail = countmail;
                     TimeLists.TimeStatus currentstatus = TimeLists.CheckLastTimeStatusPause(employee.SCode);
                     item.EmployeeCurrentStatus = currentstatus;
-                    myeemployees.Add(item);
+                    employees.Add(item);
                 }
 
-                return Json(myeemployees, JsonRequestBehavior.AllowGet);
+                return Json(employees, JsonRequestBehavior.AllowGet);
             }
 #pragma warning restore CS0618 // Type or member is obsolete
         }

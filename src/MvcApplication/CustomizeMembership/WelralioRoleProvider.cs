@@ -27,15 +27,15 @@ namespace MvcApplication.CustomizeMembership
 
         public override void AddUsersToRoles(string[] usernames, string[] roleNames)
         {
-            var user = MvcApplication._unitOfWorkScope.Current.dbEmployees.Where(a => usernames.Contains(a.SCode)).ToList();
+            var users = MvcApplication._unitOfWorkScope.Current.dbEmployees.Where(a => usernames.Contains(a.SCode)).ToList();
 
-            var role = MvcApplication._unitOfWorkScope.Current.dbRoles.Where(a => roleNames.Contains(a.SCode)).ToList();
+            var roles = MvcApplication._unitOfWorkScope.Current.dbRoles.Where(a => roleNames.Contains(a.SCode)).ToList();
 
-            foreach (var i in role)
+            foreach (var role in roles)
             {
-                foreach (var v in user)
+                foreach (var user in users)
                 {
-                    v.EmployeeRoleId = i.RoleId.ToString();
+                    user.EmployeeRoleId = role.RoleId.ToString();
                     MvcApplication._unitOfWorkScope.Current.SaveChanges();
                 }
                 
@@ -45,11 +45,11 @@ namespace MvcApplication.CustomizeMembership
         public override bool DeleteRole(string roleName, bool throwOnPopulatedRole)
         {
             if (string.IsNullOrEmpty(roleName)) return false;
-            var r = MvcApplication._unitOfWorkScope.Current.dbRoles.FirstOrDefault(a => a.SCode == roleName);
-            if (r == null) return false;
-            if (throwOnPopulatedRole && MvcApplication._unitOfWorkScope.Current.dbEmployees.Any(a => a.EmployeeRoleId == r.RoleId))
+            var role = MvcApplication._unitOfWorkScope.Current.dbRoles.FirstOrDefault(a => a.SCode == roleName);
+            if (role == null) return false;
+            if (throwOnPopulatedRole && MvcApplication._unitOfWorkScope.Current.dbEmployees.Any(a => a.EmployeeRoleId == role.RoleId))
                 throw new System.Configuration.Provider.ProviderException("The role " + roleName + " has users.");
-            MvcApplication._unitOfWorkScope.Current.Remove(r);
+            MvcApplication._unitOfWorkScope.Current.Remove(role);
             MvcApplication._unitOfWorkScope.Current.SaveChanges();
             return true;
         }
@@ -62,17 +62,17 @@ namespace MvcApplication.CustomizeMembership
             if (role == null) return null;
             var users = MvcApplication._unitOfWorkScope.Current.dbEmployees
                 .Where(a => a.EmployeeRoleId == role.RoleId.ToString());
-            var username = new string[users.Count()];
+            var usernames = new string[users.Count()];
             var i = 0;
             foreach (var user in users)
             {
                 if (user.SCode.Contains(usernameToMatch))
                 {
-                    username[i] = user.SCode;
+                    usernames[i] = user.SCode;
                     i++;
                 }
             }
-            return username.Take(i).ToArray();
+            return usernames.Take(i).ToArray();
         }
 
         public override void CreateRole(string roleName)
@@ -101,7 +101,6 @@ namespace MvcApplication.CustomizeMembership
                 .FirstOrDefault(a => a.SCode == username);
             if (user != null)
             {
-                if (user == null) return null;
                 if (user.EmployeeRoleId == null) return null;
                 return MvcApplication._unitOfWorkScope.Current.dbRoles.Where(a => a.RoleId == user.EmployeeRoleId).Select(a => a.SCode).ToArray();
             }
@@ -115,14 +114,14 @@ namespace MvcApplication.CustomizeMembership
             if (role == null) return null;
             var users = MvcApplication._unitOfWorkScope.Current.dbEmployees
                 .Where(a => a.EmployeeRoleId == role.RoleId.ToString());
-            var username = new string[users.Count()];
+            var usernames = new string[users.Count()];
             var i = 0;
             foreach (var user in users)
             {
-                username[i] = user.SCode;
+                usernames[i] = user.SCode;
                 i++;
             }
-            return username;
+            return usernames;
         }
 
         public override bool IsUserInRole(string username, string roleName)
