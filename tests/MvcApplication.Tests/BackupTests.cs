@@ -57,7 +57,7 @@ namespace MvcApplication.Tests
         Assert.Equal("[]", Upload("backup.zip", zip));
         var data = RENRIRA.Web45.MvcApplication.LightSpeedContext.CreateUnitOfWork();
         var employee = data.dbEmployees.Single(e => e.SCode == "E1");
-        Assert.Equal(new object[] { "E1", 2, "pw" }, new object[] { employee.FirstName, employee.Dep0, RENRIRA.Utils.CryptographyManager.Decrypt(employee.Pass, "RENRIRA") });
+        Assert.Equal(new object[] { "E1", 2, "pw" }, new object[] { employee.FirstName, employee.Dep0, RENRIRA.Utils.CryptographyManager.Decrypt(employee.Pass, MvcApplication.CustomizeMembership.WelralioMembershipProvider.PasswordKey) });
         Assert.Equal(new object[] { MvcApplication.Component.StaticVariable.DLunch, MvcApplication.Component.StaticVariable.BDLunch }, new object[] { employee.DLunch, employee.BDLunch });
         Assert.Equal("Dept 2", data.dbDepts.Single(d => d.Code == 2).Name);
         Assert.Equal(new[] { "Firm, \"One\"", "Town" }, data.dbCompanies.Select(c => new[] { c.CompanyName, c.City }).Single());

@@ -83,7 +83,7 @@ namespace MvcApplication.Component
         public static int PayPeriodOvertime2 = 0;
         public static int Sex = 0;
         public static bool DisableMail = false;
-        public static string DefautlPassword = "123456";
+        public static string DefaultPassword = "123456";
         public static string AdministratorEditAccountTimeAction = "修改Account Time資料";
         public static string AdministratorDeleteAccountTimeAction = "刪除Account Time資料";
         public static string AdministratorDeptUpdateAction = "修改部門資料";

@@ -12,6 +12,7 @@ using MvcApplication.Helpers;
 
 using System.Web.SessionState;
 using MvcApplication.Component;
+using MvcApplication.CustomizeMembership;
 
 namespace MvcApplication.Controllers
 {
@@ -221,11 +222,11 @@ namespace MvcApplication.Controllers
                     employee.SCode = employeeViewModel.SCode;
                     if (string.IsNullOrEmpty(employeeViewModel.Pass))
                     {
-                        employee.Pass = CryptographyManager.Encrypt(StaticVariable.DefautlPassword, "RENRIRA");
+                        employee.Pass = CryptographyManager.Encrypt(StaticVariable.DefaultPassword, WelralioMembershipProvider.PasswordKey);
                     }
                     else
                     {
-                        employee.Pass = CryptographyManager.Encrypt(employeeViewModel.Pass, "RENRIRA");
+                        employee.Pass = CryptographyManager.Encrypt(employeeViewModel.Pass, WelralioMembershipProvider.PasswordKey);
                     }
                     employee.Title = employeeViewModel.Title;
                     employee.Suffix = employeeViewModel.Suffix;

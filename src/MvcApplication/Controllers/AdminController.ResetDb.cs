@@ -5,6 +5,7 @@ using System.Web.Mvc;
 using System.Web.Security;
 using MvcApplication.Component;
 using MvcApplication.Models;
+using MvcApplication.CustomizeMembership;
 using RENRIRA.Web45;
 using RENRIRA.Web45.Code.Entity;
 using RENRIRA.Utils;
@@ -283,7 +284,7 @@ namespace MvcApplication.Controllers {
           // are already saved.
           var sample1 = new dbEmployee {
             SCode = "10001",
-            Pass = CryptographyManager.Encrypt("teacher1", "RENRIRA"),
+            Pass = CryptographyManager.Encrypt("teacher1", WelralioMembershipProvider.PasswordKey),
             EmployeeRoleId = UnitOfWork.dbRoles.FirstOrDefault(
               role => role.SCode == "10001").RoleId,
             PermAdmin = false,
@@ -391,7 +392,7 @@ namespace MvcApplication.Controllers {
           // missing role throws here just as for the first account.
           var sample2 = new dbEmployee {
             SCode = "10002",
-            Pass = CryptographyManager.Encrypt("teacher1", "RENRIRA"),
+            Pass = CryptographyManager.Encrypt("teacher1", WelralioMembershipProvider.PasswordKey),
             EmployeeRoleId = UnitOfWork.dbRoles.FirstOrDefault(
               role => role.SCode == "10001").RoleId,
             PermAdmin = false,
