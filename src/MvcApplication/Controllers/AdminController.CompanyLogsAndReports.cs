@@ -47,7 +47,7 @@ namespace MvcApplication.Controllers
                 viewModel.LocalTax = "";
                 viewModel.StateTax = "";
                 viewModel.Fax1 = "";
-                viewModel.Tax2 = "";
+                viewModel.Fax2 = "";
                 viewModel.Tel1 = "";
                 viewModel.Tel2 = "";
                 viewModel.Website = "";
@@ -68,7 +68,7 @@ namespace MvcApplication.Controllers
                 viewModel.LocalTax = l_company.LocalTax;
                 viewModel.StateTax = l_company.StateTax;
                 viewModel.Fax1 = l_company.Fax1;
-                viewModel.Tax2 = l_company.Fax2;
+                viewModel.Fax2 = l_company.Fax2;
                 viewModel.Tel1 = l_company.Tel1;
                 viewModel.Tel2 = l_company.Tel2;
                 viewModel.Website = l_company.Website;
@@ -104,7 +104,7 @@ namespace MvcApplication.Controllers
                         l_Company.Tel1 = companyViewModel.Tel1;
                         l_Company.Tel2 = companyViewModel.Tel2;
                         l_Company.Fax1 = companyViewModel.Fax1;
-                        l_Company.Fax2 = companyViewModel.Tax2;
+                        l_Company.Fax2 = companyViewModel.Fax2;
                         l_Company.Website = companyViewModel.Website;
                         l_Company.Email = companyViewModel.Email;
                         l_Company.FederalTax = companyViewModel.FederalTax;
@@ -125,7 +125,7 @@ namespace MvcApplication.Controllers
                             Tel1 = companyViewModel.Tel1,
                             Tel2 = companyViewModel.Tel2,
                             Fax1 = companyViewModel.Fax1,
-                            Fax2 = companyViewModel.Tax2,
+                            Fax2 = companyViewModel.Fax2,
                             Website = companyViewModel.Website,
                             Email = companyViewModel.Email,
                             FederalTax = companyViewModel.FederalTax,

@@ -21,7 +21,7 @@ namespace MvcApplication.KendoUIViewModel
         private String tel1;
         private string tel2;
         private string fax1;
-        private String tax2;
+        private String fax2;
         private string website;
         private string email;
         private string federaltax;
@@ -128,7 +128,7 @@ namespace MvcApplication.KendoUIViewModel
             set { tel2 = value; }
         }
         /// <summary>
-        /// Fax 1 and Tax2 have no length rule. Any length passes form validation.
+        /// Fax 1 and Fax 2 have no length rule. Any length passes form validation.
         /// </summary>
         [Display(Name = "Fax 1:")]
         public string Fax1
@@ -137,10 +137,10 @@ namespace MvcApplication.KendoUIViewModel
             set { fax1 = value; }
         }
         [Display(Name = "Tax2:")]
-        public String Tax2
+        public String Fax2
         {
-            get { return tax2; }
-            set { tax2 = value; }
+            get { return fax2; }
+            set { fax2 = value; }
         }
         [Display(Name = "Website:"),
          StringLength(100, ErrorMessage = "Max 100 characters long.")]
