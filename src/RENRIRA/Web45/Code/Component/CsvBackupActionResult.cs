@@ -114,7 +114,7 @@ namespace RENRIRA.Web45.Code.Component
 
         private void WriteHeader(StreamWriter w, int iIndex)
         {
-            int num = 0;
+            int columnIndex = 0;
             // Every file starts with the UTF-8 byte-order mark, as the writer is reused for all of them.
             w.Write('\uFEFF');
             switch (iIndex)
@@ -123,7 +123,7 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataColumn dataColumn in employeeTable.Columns)
                         {
-                            if (num == employeeTable.Columns.Count - 1)
+                            if (columnIndex == employeeTable.Columns.Count - 1)
                             {
                                 WriteLastField(w, dataColumn.ColumnName);
                             }
@@ -131,7 +131,7 @@ namespace RENRIRA.Web45.Code.Component
                             {
                                 WriteField(w, dataColumn.ColumnName);
                             }
-                            num++;
+                            columnIndex++;
                         }
                         break;
                     }
@@ -139,7 +139,7 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataColumn dataColumn2 in departmentTable.Columns)
                         {
-                            if (num == departmentTable.Columns.Count - 1)
+                            if (columnIndex == departmentTable.Columns.Count - 1)
                             {
                                 WriteLastField(w, dataColumn2.ColumnName);
                             }
@@ -147,7 +147,7 @@ namespace RENRIRA.Web45.Code.Component
                             {
                                 WriteField(w, dataColumn2.ColumnName);
                             }
-                            num++;
+                            columnIndex++;
                         }
                         break;
                     }
@@ -155,7 +155,7 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataColumn dataColumn3 in companyTable.Columns)
                         {
-                            if (num == companyTable.Columns.Count - 1)
+                            if (columnIndex == companyTable.Columns.Count - 1)
                             {
                                 WriteLastField(w, dataColumn3.ColumnName);
                             }
@@ -163,7 +163,7 @@ namespace RENRIRA.Web45.Code.Component
                             {
                                 WriteField(w, dataColumn3.ColumnName);
                             }
-                            num++;
+                            columnIndex++;
                         }
                         break;
                     }
@@ -171,7 +171,7 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataColumn dataColumn4 in logTable.Columns)
                         {
-                            if (num == logTable.Columns.Count - 1)
+                            if (columnIndex == logTable.Columns.Count - 1)
                             {
                                 WriteLastField(w, dataColumn4.ColumnName);
                             }
@@ -179,7 +179,7 @@ namespace RENRIRA.Web45.Code.Component
                             {
                                 WriteField(w, dataColumn4.ColumnName);
                             }
-                            num++;
+                            columnIndex++;
                         }
                         break;
                     }
@@ -187,7 +187,7 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataColumn dataColumn5 in timeListTable.Columns)
                         {
-                            if (num == timeListTable.Columns.Count - 1)
+                            if (columnIndex == timeListTable.Columns.Count - 1)
                             {
                                 WriteLastField(w, dataColumn5.ColumnName);
                             }
@@ -195,7 +195,7 @@ namespace RENRIRA.Web45.Code.Component
                             {
                                 WriteField(w, dataColumn5.ColumnName);
                             }
-                            num++;
+                            columnIndex++;
                         }
                         break;
                     }
@@ -203,7 +203,7 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataColumn dataColumn6 in mailTable.Columns)
                         {
-                            if (num == mailTable.Columns.Count - 1)
+                            if (columnIndex == mailTable.Columns.Count - 1)
                             {
                                 WriteLastField(w, dataColumn6.ColumnName);
                             }
@@ -211,7 +211,7 @@ namespace RENRIRA.Web45.Code.Component
                             {
                                 WriteField(w, dataColumn6.ColumnName);
                             }
-                            num++;
+                            columnIndex++;
                         }
                         break;
                     }
@@ -219,7 +219,7 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataColumn dataColumn7 in roleTable.Columns)
                         {
-                            if (num == roleTable.Columns.Count - 1)
+                            if (columnIndex == roleTable.Columns.Count - 1)
                             {
                                 WriteLastField(w, dataColumn7.ColumnName);
                             }
@@ -227,7 +227,7 @@ namespace RENRIRA.Web45.Code.Component
                             {
                                 WriteField(w, dataColumn7.ColumnName);
                             }
-                            num++;
+                            columnIndex++;
                         }
                         break;
                     }
@@ -235,7 +235,7 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataColumn dataColumn8 in sysAdminTable.Columns)
                         {
-                            if (num == sysAdminTable.Columns.Count - 1)
+                            if (columnIndex == sysAdminTable.Columns.Count - 1)
                             {
                                 WriteLastField(w, dataColumn8.ColumnName);
                             }
@@ -243,7 +243,7 @@ namespace RENRIRA.Web45.Code.Component
                             {
                                 WriteField(w, dataColumn8.ColumnName);
                             }
-                            num++;
+                            columnIndex++;
                         }
                         break;
                     }
@@ -252,17 +252,17 @@ namespace RENRIRA.Web45.Code.Component
         
         private void WriteRows(StreamWriter e, int iIndex)
         {
-            int num = 0;
+            int columnIndex = 0;
             switch (iIndex)
             {
                 case 1:
                     {
                         foreach (DataRow dataRow in employeeTable.Rows)
                         {
-                            num = 0;
+                            columnIndex = 0;
                             foreach (DataColumn dataColumn in employeeTable.Columns)
                             {
-                                if (num == employeeTable.Columns.Count - 1)
+                                if (columnIndex == employeeTable.Columns.Count - 1)
                                 {
                                     WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
                                 }
@@ -270,7 +270,7 @@ namespace RENRIRA.Web45.Code.Component
                                 {
                                     WriteField(e, dataRow[dataColumn.ColumnName].ToString());
                                 }
-                                num++;
+                                columnIndex++;
                             }
                             e.WriteLine();
                         }
@@ -280,10 +280,10 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataRow dataRow in departmentTable.Rows)
                         {
-                            num = 0;
+                            columnIndex = 0;
                             foreach (DataColumn dataColumn in departmentTable.Columns)
                             {
-                                if (num == departmentTable.Columns.Count - 1)
+                                if (columnIndex == departmentTable.Columns.Count - 1)
                                 {
                                     WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
                                 }
@@ -291,7 +291,7 @@ namespace RENRIRA.Web45.Code.Component
                                 {
                                     WriteField(e, dataRow[dataColumn.ColumnName].ToString());
                                 }
-                                num++;
+                                columnIndex++;
                             }
                             e.WriteLine();
                         }
@@ -301,10 +301,10 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataRow dataRow in companyTable.Rows)
                         {
-                            num = 0;
+                            columnIndex = 0;
                             foreach (DataColumn dataColumn in companyTable.Columns)
                             {
-                                if (num == companyTable.Columns.Count - 1)
+                                if (columnIndex == companyTable.Columns.Count - 1)
                                 {
                                     WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
                                 }
@@ -312,7 +312,7 @@ namespace RENRIRA.Web45.Code.Component
                                 {
                                     WriteField(e, dataRow[dataColumn.ColumnName].ToString());
                                 }
-                                num++;
+                                columnIndex++;
                             }
                             e.WriteLine();
                         }
@@ -322,10 +322,10 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataRow dataRow in logTable.Rows)
                         {
-                            num = 0;
+                            columnIndex = 0;
                             foreach (DataColumn dataColumn in logTable.Columns)
                             {
-                                if (num == logTable.Columns.Count - 1)
+                                if (columnIndex == logTable.Columns.Count - 1)
                                 {
                                     WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
                                 }
@@ -333,7 +333,7 @@ namespace RENRIRA.Web45.Code.Component
                                 {
                                     WriteField(e, dataRow[dataColumn.ColumnName].ToString());
                                 }
-                                num++;
+                                columnIndex++;
                             }
                             e.WriteLine();
                         }
@@ -343,10 +343,10 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataRow dataRow in timeListTable.Rows)
                         {
-                            num = 0;
+                            columnIndex = 0;
                             foreach (DataColumn dataColumn in timeListTable.Columns)
                             {
-                                if (num == timeListTable.Columns.Count - 1)
+                                if (columnIndex == timeListTable.Columns.Count - 1)
                                 {
                                     WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
                                 }
@@ -354,7 +354,7 @@ namespace RENRIRA.Web45.Code.Component
                                 {
                                     WriteField(e, dataRow[dataColumn.ColumnName].ToString());
                                 }
-                                num++;
+                                columnIndex++;
                             }
                             e.WriteLine();
                         }
@@ -364,10 +364,10 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataRow dataRow in mailTable.Rows)
                         {
-                            num = 0;
+                            columnIndex = 0;
                             foreach (DataColumn dataColumn in mailTable.Columns)
                             {
-                                if (num == mailTable.Columns.Count - 1)
+                                if (columnIndex == mailTable.Columns.Count - 1)
                                 {
                                     WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
                                 }
@@ -375,7 +375,7 @@ namespace RENRIRA.Web45.Code.Component
                                 {
                                     WriteField(e, dataRow[dataColumn.ColumnName].ToString());
                                 }
-                                num++;
+                                columnIndex++;
                             }
                             e.WriteLine();
                         }
@@ -385,10 +385,10 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataRow dataRow in roleTable.Rows)
                         {
-                            num = 0;
+                            columnIndex = 0;
                             foreach (DataColumn dataColumn in roleTable.Columns)
                             {
-                                if (num == roleTable.Columns.Count - 1)
+                                if (columnIndex == roleTable.Columns.Count - 1)
                                 {
                                     WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
                                 }
@@ -396,7 +396,7 @@ namespace RENRIRA.Web45.Code.Component
                                 {
                                     WriteField(e, dataRow[dataColumn.ColumnName].ToString());
                                 }
-                                num++;
+                                columnIndex++;
                             }
                             e.WriteLine();
                         }
@@ -406,10 +406,10 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataRow dataRow in sysAdminTable.Rows)
                         {
-                            num = 0;
+                            columnIndex = 0;
                             foreach (DataColumn dataColumn in sysAdminTable.Columns)
                             {
-                                if (num == sysAdminTable.Columns.Count - 1)
+                                if (columnIndex == sysAdminTable.Columns.Count - 1)
                                 {
                                     WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
                                 }
@@ -417,7 +417,7 @@ namespace RENRIRA.Web45.Code.Component
                                 {
                                     WriteField(e, dataRow[dataColumn.ColumnName].ToString());
                                 }
-                                num++;
+                                columnIndex++;
                             }
                             e.WriteLine();
                         }
