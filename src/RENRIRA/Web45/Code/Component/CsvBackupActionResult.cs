@@ -137,15 +137,15 @@ namespace RENRIRA.Web45.Code.Component
                     }
                 case 2:
                     {
-                        foreach (DataColumn dataColumn2 in departmentTable.Columns)
+                        foreach (DataColumn dataColumn in departmentTable.Columns)
                         {
                             if (columnIndex == departmentTable.Columns.Count - 1)
                             {
-                                WriteLastField(w, dataColumn2.ColumnName);
+                                WriteLastField(w, dataColumn.ColumnName);
                             }
                             else
                             {
-                                WriteField(w, dataColumn2.ColumnName);
+                                WriteField(w, dataColumn.ColumnName);
                             }
                             columnIndex++;
                         }
@@ -153,15 +153,15 @@ namespace RENRIRA.Web45.Code.Component
                     }
                 case 3:
                     {
-                        foreach (DataColumn dataColumn3 in companyTable.Columns)
+                        foreach (DataColumn dataColumn in companyTable.Columns)
                         {
                             if (columnIndex == companyTable.Columns.Count - 1)
                             {
-                                WriteLastField(w, dataColumn3.ColumnName);
+                                WriteLastField(w, dataColumn.ColumnName);
                             }
                             else
                             {
-                                WriteField(w, dataColumn3.ColumnName);
+                                WriteField(w, dataColumn.ColumnName);
                             }
                             columnIndex++;
                         }
@@ -169,15 +169,15 @@ namespace RENRIRA.Web45.Code.Component
                     }
                 case 4:
                     {
-                        foreach (DataColumn dataColumn4 in logTable.Columns)
+                        foreach (DataColumn dataColumn in logTable.Columns)
                         {
                             if (columnIndex == logTable.Columns.Count - 1)
                             {
-                                WriteLastField(w, dataColumn4.ColumnName);
+                                WriteLastField(w, dataColumn.ColumnName);
                             }
                             else
                             {
-                                WriteField(w, dataColumn4.ColumnName);
+                                WriteField(w, dataColumn.ColumnName);
                             }
                             columnIndex++;
                         }
@@ -185,15 +185,15 @@ namespace RENRIRA.Web45.Code.Component
                     }
                 case 5:
                     {
-                        foreach (DataColumn dataColumn5 in timeListTable.Columns)
+                        foreach (DataColumn dataColumn in timeListTable.Columns)
                         {
                             if (columnIndex == timeListTable.Columns.Count - 1)
                             {
-                                WriteLastField(w, dataColumn5.ColumnName);
+                                WriteLastField(w, dataColumn.ColumnName);
                             }
                             else
                             {
-                                WriteField(w, dataColumn5.ColumnName);
+                                WriteField(w, dataColumn.ColumnName);
                             }
                             columnIndex++;
                         }
@@ -201,15 +201,15 @@ namespace RENRIRA.Web45.Code.Component
                     }
                 case 6:
                     {
-                        foreach (DataColumn dataColumn6 in mailTable.Columns)
+                        foreach (DataColumn dataColumn in mailTable.Columns)
                         {
                             if (columnIndex == mailTable.Columns.Count - 1)
                             {
-                                WriteLastField(w, dataColumn6.ColumnName);
+                                WriteLastField(w, dataColumn.ColumnName);
                             }
                             else
                             {
-                                WriteField(w, dataColumn6.ColumnName);
+                                WriteField(w, dataColumn.ColumnName);
                             }
                             columnIndex++;
                         }
@@ -217,15 +217,15 @@ namespace RENRIRA.Web45.Code.Component
                     }
                 case 7:
                     {
-                        foreach (DataColumn dataColumn7 in roleTable.Columns)
+                        foreach (DataColumn dataColumn in roleTable.Columns)
                         {
                             if (columnIndex == roleTable.Columns.Count - 1)
                             {
-                                WriteLastField(w, dataColumn7.ColumnName);
+                                WriteLastField(w, dataColumn.ColumnName);
                             }
                             else
                             {
-                                WriteField(w, dataColumn7.ColumnName);
+                                WriteField(w, dataColumn.ColumnName);
                             }
                             columnIndex++;
                         }
@@ -233,15 +233,15 @@ namespace RENRIRA.Web45.Code.Component
                     }
                 case 8:
                     {
-                        foreach (DataColumn dataColumn8 in sysAdminTable.Columns)
+                        foreach (DataColumn dataColumn in sysAdminTable.Columns)
                         {
                             if (columnIndex == sysAdminTable.Columns.Count - 1)
                             {
-                                WriteLastField(w, dataColumn8.ColumnName);
+                                WriteLastField(w, dataColumn.ColumnName);
                             }
                             else
                             {
-                                WriteField(w, dataColumn8.ColumnName);
+                                WriteField(w, dataColumn.ColumnName);
                             }
                             columnIndex++;
                         }
