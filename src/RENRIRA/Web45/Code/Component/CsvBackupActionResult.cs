@@ -250,7 +250,7 @@ namespace RENRIRA.Web45.Code.Component
             }
         }
         
-        private void WriteRows(StreamWriter e, int iIndex)
+        private void WriteRows(StreamWriter w, int iIndex)
         {
             int columnIndex = 0;
             switch (iIndex)
@@ -264,15 +264,15 @@ namespace RENRIRA.Web45.Code.Component
                             {
                                 if (columnIndex == employeeTable.Columns.Count - 1)
                                 {
-                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteLastField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 else
                                 {
-                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 columnIndex++;
                             }
-                            e.WriteLine();
+                            w.WriteLine();
                         }
                         break;
                     }
@@ -285,15 +285,15 @@ namespace RENRIRA.Web45.Code.Component
                             {
                                 if (columnIndex == departmentTable.Columns.Count - 1)
                                 {
-                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteLastField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 else
                                 {
-                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 columnIndex++;
                             }
-                            e.WriteLine();
+                            w.WriteLine();
                         }
                         break;
                     }
@@ -306,15 +306,15 @@ namespace RENRIRA.Web45.Code.Component
                             {
                                 if (columnIndex == companyTable.Columns.Count - 1)
                                 {
-                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteLastField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 else
                                 {
-                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 columnIndex++;
                             }
-                            e.WriteLine();
+                            w.WriteLine();
                         }
                         break;
                     }
@@ -327,15 +327,15 @@ namespace RENRIRA.Web45.Code.Component
                             {
                                 if (columnIndex == logTable.Columns.Count - 1)
                                 {
-                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteLastField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 else
                                 {
-                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 columnIndex++;
                             }
-                            e.WriteLine();
+                            w.WriteLine();
                         }
                         break;
                     }
@@ -348,15 +348,15 @@ namespace RENRIRA.Web45.Code.Component
                             {
                                 if (columnIndex == timeListTable.Columns.Count - 1)
                                 {
-                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteLastField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 else
                                 {
-                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 columnIndex++;
                             }
-                            e.WriteLine();
+                            w.WriteLine();
                         }
                         break;
                     }
@@ -369,15 +369,15 @@ namespace RENRIRA.Web45.Code.Component
                             {
                                 if (columnIndex == mailTable.Columns.Count - 1)
                                 {
-                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteLastField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 else
                                 {
-                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 columnIndex++;
                             }
-                            e.WriteLine();
+                            w.WriteLine();
                         }
                         break;
                     }
@@ -390,15 +390,15 @@ namespace RENRIRA.Web45.Code.Component
                             {
                                 if (columnIndex == roleTable.Columns.Count - 1)
                                 {
-                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteLastField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 else
                                 {
-                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 columnIndex++;
                             }
-                            e.WriteLine();
+                            w.WriteLine();
                         }
                         break;
                     }
@@ -411,33 +411,33 @@ namespace RENRIRA.Web45.Code.Component
                             {
                                 if (columnIndex == sysAdminTable.Columns.Count - 1)
                                 {
-                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteLastField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 else
                                 {
-                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 columnIndex++;
                             }
-                            e.WriteLine();
+                            w.WriteLine();
                         }
                         break;
                     }
             }
         }
 
-        private static void WriteLastField(StreamWriter e, string s)
+        private static void WriteLastField(StreamWriter w, string s)
         {
-            e.Write("\"");
-            e.Write(s.Replace("\"", "\"\""));
-            e.Write("\"");
+            w.Write("\"");
+            w.Write(s.Replace("\"", "\"\""));
+            w.Write("\"");
         }
 
-        private static void WriteField(StreamWriter e, string s)
+        private static void WriteField(StreamWriter w, string s)
         {
-            e.Write("\"");
-            e.Write(s.Replace("\"", "\"\""));
-            e.Write("\",");
+            w.Write("\"");
+            w.Write(s.Replace("\"", "\"\""));
+            w.Write("\",");
         }
     }
 }
