@@ -41,9 +41,8 @@ namespace RENRIRA.Web45.Code.Component
             {
                 using (var zip = new ZipFile())
                 {
-                    StreamWriter streamWriter;
                     zip.CompressionLevel = CompressionLevel.None;
-                    using (streamWriter = new StreamWriter(memoryStream, new System.Text.UTF8Encoding(false)))
+                    using (var streamWriter = new StreamWriter(memoryStream, new System.Text.UTF8Encoding(false)))
                     {
                         WriteHeader(streamWriter, 1);
                         streamWriter.WriteLine();
