@@ -102,10 +102,10 @@ namespace RENRIRA.Web45.Code.Component
                         memoryStream.Position = 0L;
                         memoryStream.SetLength(0L);
                     }
-                    var memoryStream2 = new MemoryStream();
-                    zip.Save(memoryStream2);
-                    memoryStream2.Position = 0L;
-                    outputStream.Write(memoryStream2.GetBuffer(), 0, (int)memoryStream2.Length);
+                    var zipStream = new MemoryStream();
+                    zip.Save(zipStream);
+                    zipStream.Position = 0L;
+                    outputStream.Write(zipStream.GetBuffer(), 0, (int)zipStream.Length);
                 }
             }
             response.Flush();
