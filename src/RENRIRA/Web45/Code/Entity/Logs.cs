@@ -84,7 +84,7 @@ namespace RENRIRA.Web45.Code.Entity
             if (empl == null)
                 throw new Exception("Không tồn tại nhân viên này!");
 
-            dbLog obj = new dbLog
+            dbLog log = new dbLog
             {
                 Action = action,
                 DDateTime = DateTime.Now,
@@ -95,9 +95,9 @@ namespace RENRIRA.Web45.Code.Entity
                 MachineName = GetMachineName(request)
             };
 
-            unitOfWork.Add(obj);
+            unitOfWork.Add(log);
             unitOfWork.SaveChanges();
-            return obj;
+            return log;
         }
 
         public static string GetIPAddress(HttpRequestBase request)
