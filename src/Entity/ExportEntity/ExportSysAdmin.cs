@@ -74,12 +74,12 @@ namespace Entity.ExportEntity
             set { lastname = value; }
         }
 
-        private bool? actVi;
+        private bool? active;
 
         public bool? Active
         {
-            get { return actVi; }
-            set { actVi = value; }
+            get { return active; }
+            set { active = value; }
         }
     }
     public sealed class ExportRole
