@@ -202,13 +202,13 @@ namespace RENRIRA.Web45.Code.Entity
         /// <summary>
         /// Writes DateOut and ReasonOut on the current record and clears Pause.
         /// </summary>
-        public static void Resume(string employeedCode, DateTime resumeTime, string reasonin, int deptCode)
+        public static void Resume(string employeeCode, DateTime resumeTime, string reasonin, int deptCode)
         {
             DateTime dtDateConfig;
 
             var employee =
              UnitOfWork.dbEmployees.Where(
-                 p => p.SCode == employeedCode)
+                 p => p.SCode == employeeCode)
                  .FirstOrDefault();
 
             if (employee == null)
@@ -261,9 +261,9 @@ namespace RENRIRA.Web45.Code.Entity
         /// Marks the current record as paused by storing the pause time as DateOut with Pause set
         /// to true. CheckLastTimeStatusPause reports this state as Lunching.
         /// </summary>
-        public static void Pause(string employeedCode, DateTime pauseTime, string reasonout)
+        public static void Pause(string employeeCode, DateTime pauseTime, string reasonout)
         {
-            var dbT = GetCurrentTimeListOfEmployee(employeedCode);
+            var dbT = GetCurrentTimeListOfEmployee(employeeCode);
             if (dbT == null)
                 return;
 
