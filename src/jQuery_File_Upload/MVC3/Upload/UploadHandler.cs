@@ -643,10 +643,10 @@ namespace jQuery_File_Upload.MVC3.Upload
 
             using var reader = new StreamReader(path);
             var csvHelper = new CsvHelper.CsvReader(reader);
-            var dbMail = csvHelper.GetRecords<Entity.ExportEntity.ExportEmail>();
+            var mails = csvHelper.GetRecords<Entity.ExportEntity.ExportEmail>();
             try
             {
-                foreach (var mail in dbMail)
+                foreach (var mail in mails)
                 {
                     if (mail == null) continue;
                     var newMail = new RENRIRA.Web45.Code.Entity.dbMail
