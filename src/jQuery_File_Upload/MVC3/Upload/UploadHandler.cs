@@ -685,14 +685,13 @@ namespace jQuery_File_Upload.MVC3.Upload
                 var dbEmployee = _unitOfWork.dbEmployees.FirstOrDefault(e => e.SCode == sysAdmin.SCode);
                 if (dbEmployee != null)
                 {
-                    var employee = dbEmployee;
-                    employee.Title = sysAdmin.Title;
-                    employee.Suffix =  "";
-                    employee.Active = sysAdmin.Active ?? MvcApplication.Component.StaticVariable.Active;
-                    employee.FirstName = sysAdmin.FirstName;
-                    employee.LastName = sysAdmin.LastName;
-                    employee.MiddleName = sysAdmin.MiddleName;
-                    employee.Pass = sysAdmin.Password;
+                    dbEmployee.Title = sysAdmin.Title;
+                    dbEmployee.Suffix =  "";
+                    dbEmployee.Active = sysAdmin.Active ?? MvcApplication.Component.StaticVariable.Active;
+                    dbEmployee.FirstName = sysAdmin.FirstName;
+                    dbEmployee.LastName = sysAdmin.LastName;
+                    dbEmployee.MiddleName = sysAdmin.MiddleName;
+                    dbEmployee.Pass = sysAdmin.Password;
                     _unitOfWork.Add(dbEmployee);
                 }
                 else
