@@ -300,9 +300,9 @@ namespace jQuery_File_Upload.MVC3.Upload
                 using (var zip = Ionic.Zip.ZipFile.Read(filePath))
                 {
                     Directory.CreateDirectory(path);
-                    foreach (var e in zip)
+                    foreach (var entry in zip)
                     {
-                        e.Extract(path);
+                        entry.Extract(path);
                     }
                 }
 
