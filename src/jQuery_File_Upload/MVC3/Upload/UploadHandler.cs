@@ -523,7 +523,7 @@ namespace jQuery_File_Upload.MVC3.Upload
                 };
 
                 if (accountingTime.DateOut != null && accountingTime.DateOut.Value > emptyDate)
-                    dbTimeList.DateOut = accountingTime.DateOut.HasValue ? (DateTime?)accountingTime.DateOut.Value : emptyDate;
+                    dbTimeList.DateOut = accountingTime.DateOut ?? emptyDate;
 
                 _unitOfWork.Add(dbTimeList);
             }
