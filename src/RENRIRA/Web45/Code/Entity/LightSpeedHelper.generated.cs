@@ -481,13 +481,12 @@ namespace RENRIRA.Web45.Code.Entity {
         }
         
         public global::MvcApplication.KendoUIViewModel.AccountingTimesViewModel CopyToAccountingTimesViewModel() {
-        	TimeSpan? t = null;
             global::MvcApplication.KendoUIViewModel.AccountingTimesViewModel model = new global::MvcApplication.KendoUIViewModel.AccountingTimesViewModel();
             model.Code = this.Code;        
             model.DateIn = this.DateIn.GetValueOrDefault();        
             model.DateIn1 = this.DateIn == null ? "" : this.DateIn.Value.ToString("dd/MM/yyyy HH:mm:ss");        
             model.DateOut1 = this.DateOut == null ? "" : this.DateOut.Value.ToString("dd/MM/yyyy HH:mm:ss");        
-            model.Time = (this.DateOut != null && this.DateIn != null ? (TimeSpan?)(this.DateOut - this.DateIn) : t).HasValue && (this.DateOut.Value - this.DateIn.Value).TotalSeconds > 0 ? (int)(this.DateOut.Value - this.DateIn.Value).TotalHours + " ชั่วโมง " + (this.DateOut.Value - this.DateIn.Value).Minutes + " นาที " + (this.DateOut.Value - this.DateIn.Value).Seconds + " วินาที " : "";        
+            model.Time = (this.DateOut != null && this.DateIn != null ? (TimeSpan?)(this.DateOut - this.DateIn) : null).HasValue && (this.DateOut.Value - this.DateIn.Value).TotalSeconds > 0 ? (int)(this.DateOut.Value - this.DateIn.Value).TotalHours + " ชั่วโมง " + (this.DateOut.Value - this.DateIn.Value).Minutes + " นาที " + (this.DateOut.Value - this.DateIn.Value).Seconds + " วินาที " : "";        
             model.ReasonIn = this.ReasonIn;        
             model.ReasonOut = this.ReasonOut;        
             model.DeptCode = this.DeptId;        
