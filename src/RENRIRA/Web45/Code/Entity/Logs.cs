@@ -169,12 +169,11 @@ namespace RENRIRA.Web45.Code.Entity
 
         public static void DeleteAllLog()
         {
-            var source = unitOfWork.dbLogs;
             try
             {
                 // Marks every log for removal, then saves once, so the delete happens together at
                 // the final SaveChanges.
-                foreach (dbLog Log in source.Where(x => x != null))
+                foreach (dbLog Log in unitOfWork.dbLogs.Where(x => x != null))
                 {
                     unitOfWork.Remove(Log);
 
