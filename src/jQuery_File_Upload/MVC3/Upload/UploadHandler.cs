@@ -300,9 +300,9 @@ namespace jQuery_File_Upload.MVC3.Upload
                 using (var zip = Ionic.Zip.ZipFile.Read(filePath))
                 {
                     Directory.CreateDirectory(path);
-                    foreach (var e in zip)
+                    foreach (var entry in zip)
                     {
-                        e.Extract(path);
+                        entry.Extract(path);
                     }
                 }
 
@@ -445,8 +445,8 @@ namespace jQuery_File_Upload.MVC3.Upload
                     DLunchA = employee.iDLunchA ?? MvcApplication.Component.StaticVariable.DLunchA,
 
                     DLunch = employee.iDLunch ?? MvcApplication.Component.StaticVariable.DLunch,
-                    NeedToWorkMinHoursDaily = (decimal)MvcApplication.Component.StaticVariable.NeedToWorkMinHoursDaily,
-                    NeedToWorkOtHoursDaily = (decimal)MvcApplication.Component.StaticVariable.NeedToWorkOtHoursDaily,
+                    NeedToWorkMinHoursDaily = MvcApplication.Component.StaticVariable.NeedToWorkMinHoursDaily,
+                    NeedToWorkOtHoursDaily = MvcApplication.Component.StaticVariable.NeedToWorkOtHoursDaily,
                     OvertimeDay1 = (decimal)(employee.fOvertimeDay1 ?? MvcApplication.Component.StaticVariable.OvertimeDay1),
                     OvertimeDay2 = (decimal)(employee.fOvertimeDay2 ?? MvcApplication.Component.StaticVariable.OvertimeDay2),
                     OvertimeDay3 = (decimal)(employee.fOvertimeDay3 ?? MvcApplication.Component.StaticVariable.OvertimeDay3),
@@ -460,18 +460,18 @@ namespace jQuery_File_Upload.MVC3.Upload
                     ClockOutSpot = employee.dtRoundingOutGrace ?? MvcApplication.Component.StaticVariable.ClockOutSpot,
 
                     ClockSend = employee.bClockSend ?? MvcApplication.Component.StaticVariable.ClockSend,
-                    NeedClockInBy = (decimal)MvcApplication.Component.StaticVariable.NeedClockInBy,
-                    NeedClockOutBy = (decimal)MvcApplication.Component.StaticVariable.NeedClockOutBy,
+                    NeedClockInBy = MvcApplication.Component.StaticVariable.NeedClockInBy,
+                    NeedClockOutBy = MvcApplication.Component.StaticVariable.NeedClockOutBy,
                     RoundingClockIn = employee.bRoundingClockIn ?? MvcApplication.Component.StaticVariable.RoundingClockIn,
                     RoundingClockOut = employee.bRoundingClockOut ?? MvcApplication.Component.StaticVariable.RoundingClockOut,
                     RoundingOutTrim = employee.dtRoundingOutTrim,
                     RoundingStart = DateTime.Now,
                     RoundingStop = DateTime.Now,
                     Roundingintrim = employee.dtRoundingInTrim,
-                    PayDailyOvertime1 = (int)(employee.iPayDailyOvertime1 ?? MvcApplication.Component.StaticVariable.PayDailyOvertime1),
-                    PayDailyOvertime2 = (int)(employee.iPayDailyOvertime2 ?? MvcApplication.Component.StaticVariable.PayDailyOvertime2),
-                    PayPeriodOvertime1 = (int)(employee.iPayPeriodOvertime1 ?? MvcApplication.Component.StaticVariable.PayPeriodOvertime1),
-                    PayPeriodOvertime2 = (int)(employee.iPayPeriodOvertime2 ?? MvcApplication.Component.StaticVariable.PayPeriodOvertime2),
+                    PayDailyOvertime1 = employee.iPayDailyOvertime1 ?? MvcApplication.Component.StaticVariable.PayDailyOvertime1,
+                    PayDailyOvertime2 = employee.iPayDailyOvertime2 ?? MvcApplication.Component.StaticVariable.PayDailyOvertime2,
+                    PayPeriodOvertime1 = employee.iPayPeriodOvertime1 ?? MvcApplication.Component.StaticVariable.PayPeriodOvertime1,
+                    PayPeriodOvertime2 = employee.iPayPeriodOvertime2 ?? MvcApplication.Component.StaticVariable.PayPeriodOvertime2,
                     Sex = employee.Sex ?? MvcApplication.Component.StaticVariable.Sex,
 
                     State = employee.State,
@@ -523,7 +523,7 @@ namespace jQuery_File_Upload.MVC3.Upload
                 };
 
                 if (accountingTime.DateOut != null && accountingTime.DateOut.Value > emptyDate)
-                    dbTimeList.DateOut = accountingTime.DateOut.HasValue ? (DateTime?)accountingTime.DateOut.Value : emptyDate;
+                    dbTimeList.DateOut = accountingTime.DateOut ?? emptyDate;
 
                 _unitOfWork.Add(dbTimeList);
             }
@@ -643,10 +643,10 @@ namespace jQuery_File_Upload.MVC3.Upload
 
             using var reader = new StreamReader(path);
             var csvHelper = new CsvHelper.CsvReader(reader);
-            var dbMail = csvHelper.GetRecords<Entity.ExportEntity.ExportEmail>();
+            var mails = csvHelper.GetRecords<Entity.ExportEntity.ExportEmail>();
             try
             {
-                foreach (var mail in dbMail)
+                foreach (var mail in mails)
                 {
                     if (mail == null) continue;
                     var newMail = new RENRIRA.Web45.Code.Entity.dbMail
@@ -685,14 +685,13 @@ namespace jQuery_File_Upload.MVC3.Upload
                 var dbEmployee = _unitOfWork.dbEmployees.FirstOrDefault(e => e.SCode == sysAdmin.SCode);
                 if (dbEmployee != null)
                 {
-                    var employee = dbEmployee;
-                    employee.Title = sysAdmin.Title;
-                    employee.Suffix =  "";
-                    employee.Active = sysAdmin.Active ?? MvcApplication.Component.StaticVariable.Active;
-                    employee.FirstName = sysAdmin.FirstName;
-                    employee.LastName = sysAdmin.LastName;
-                    employee.MiddleName = sysAdmin.MiddleName;
-                    employee.Pass = sysAdmin.Password;
+                    dbEmployee.Title = sysAdmin.Title;
+                    dbEmployee.Suffix =  "";
+                    dbEmployee.Active = sysAdmin.Active ?? MvcApplication.Component.StaticVariable.Active;
+                    dbEmployee.FirstName = sysAdmin.FirstName;
+                    dbEmployee.LastName = sysAdmin.LastName;
+                    dbEmployee.MiddleName = sysAdmin.MiddleName;
+                    dbEmployee.Pass = sysAdmin.Password;
                     _unitOfWork.Add(dbEmployee);
                 }
                 else
@@ -731,7 +730,7 @@ namespace jQuery_File_Upload.MVC3.Upload
                         Dep2 = 0,
                         Dep3 = 0,
                         Dep4 = 0,
-                        OvertimeCalc = (decimal)MvcApplication.Component.StaticVariable.OvertimeCalc,
+                        OvertimeCalc = MvcApplication.Component.StaticVariable.OvertimeCalc,
                         AutoClockinBreak2 = DateTime.Now,
                         AutoClockintime = DateTime.Now,
                         AutoClockoutBreak1 = DateTime.Now,
@@ -752,26 +751,26 @@ namespace jQuery_File_Upload.MVC3.Upload
                         DBreak2 = MvcApplication.Component.StaticVariable.DBreak2,
                         DBreak2A = MvcApplication.Component.StaticVariable.DBreak2A,
                         DLunchA = MvcApplication.Component.StaticVariable.DLunchA,
-                        NeedToWorkMinHoursDaily = (decimal)MvcApplication.Component.StaticVariable.NeedToWorkMinHoursDaily,
-                        NeedToWorkOtHoursDaily = (decimal)MvcApplication.Component.StaticVariable.NeedToWorkOtHoursDaily,
+                        NeedToWorkMinHoursDaily = MvcApplication.Component.StaticVariable.NeedToWorkMinHoursDaily,
+                        NeedToWorkOtHoursDaily = MvcApplication.Component.StaticVariable.NeedToWorkOtHoursDaily,
 
-                        OvertimeDay1 = (decimal)MvcApplication.Component.StaticVariable.OvertimeDay1,
-                        OvertimeDay2 = (decimal)MvcApplication.Component.StaticVariable.OvertimeDay2,
-                        OvertimeDay3 = (decimal)MvcApplication.Component.StaticVariable.OvertimeDay3,
-                        OvertimeDay4 = (decimal)MvcApplication.Component.StaticVariable.OvertimeDay4,
-                        OvertimeDay5 = (decimal)MvcApplication.Component.StaticVariable.OvertimeDay5,
-                        OvertimeDay6 = (decimal)MvcApplication.Component.StaticVariable.OvertimeDay6,
-                        OvertimeDay7 = (decimal)MvcApplication.Component.StaticVariable.OvertimeDay7,
+                        OvertimeDay1 = MvcApplication.Component.StaticVariable.OvertimeDay1,
+                        OvertimeDay2 = MvcApplication.Component.StaticVariable.OvertimeDay2,
+                        OvertimeDay3 = MvcApplication.Component.StaticVariable.OvertimeDay3,
+                        OvertimeDay4 = MvcApplication.Component.StaticVariable.OvertimeDay4,
+                        OvertimeDay5 = MvcApplication.Component.StaticVariable.OvertimeDay5,
+                        OvertimeDay6 = MvcApplication.Component.StaticVariable.OvertimeDay6,
+                        OvertimeDay7 = MvcApplication.Component.StaticVariable.OvertimeDay7,
                         ClockOutSpot = MvcApplication.Component.StaticVariable.ClockOutSpot,
 
                         City = "",
                         ClockInSpot = MvcApplication.Component.StaticVariable.ClockInSpot,
 
                         ClockSend = MvcApplication.Component.StaticVariable.ClockSend,
-                        NeedClockInBy = (decimal)MvcApplication.Component.StaticVariable.NeedClockInBy,
-                        NeedClockOutBy = (decimal)MvcApplication.Component.StaticVariable.NeedClockOutBy,
-                        NeedToWorkMinHoursWeekly = (decimal)MvcApplication.Component.StaticVariable.NeedToWorkMinHoursWeekly,
-                        NeedToWorkOtHoursWeekly = (decimal)MvcApplication.Component.StaticVariable.NeedToWorkOtHoursWeekly,
+                        NeedClockInBy = MvcApplication.Component.StaticVariable.NeedClockInBy,
+                        NeedClockOutBy = MvcApplication.Component.StaticVariable.NeedClockOutBy,
+                        NeedToWorkMinHoursWeekly = MvcApplication.Component.StaticVariable.NeedToWorkMinHoursWeekly,
+                        NeedToWorkOtHoursWeekly = MvcApplication.Component.StaticVariable.NeedToWorkOtHoursWeekly,
 
                         RoundingClockIn = MvcApplication.Component.StaticVariable.RoundingClockIn,
                         RoundingClockOut = MvcApplication.Component.StaticVariable.RoundingClockOut,

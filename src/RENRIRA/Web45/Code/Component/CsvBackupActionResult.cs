@@ -41,9 +41,8 @@ namespace RENRIRA.Web45.Code.Component
             {
                 using (var zip = new ZipFile())
                 {
-                    StreamWriter streamWriter;
                     zip.CompressionLevel = CompressionLevel.None;
-                    using (streamWriter = new StreamWriter(memoryStream, new System.Text.UTF8Encoding(false)))
+                    using (var streamWriter = new StreamWriter(memoryStream, new System.Text.UTF8Encoding(false)))
                     {
                         WriteHeader(streamWriter, 1);
                         streamWriter.WriteLine();
@@ -103,10 +102,10 @@ namespace RENRIRA.Web45.Code.Component
                         memoryStream.Position = 0L;
                         memoryStream.SetLength(0L);
                     }
-                    var memoryStream2 = new MemoryStream();
-                    zip.Save(memoryStream2);
-                    memoryStream2.Position = 0L;
-                    outputStream.Write(memoryStream2.GetBuffer(), 0, (int)memoryStream2.Length);
+                    var zipStream = new MemoryStream();
+                    zip.Save(zipStream);
+                    zipStream.Position = 0L;
+                    outputStream.Write(zipStream.GetBuffer(), 0, (int)zipStream.Length);
                 }
             }
             response.Flush();
@@ -114,7 +113,7 @@ namespace RENRIRA.Web45.Code.Component
 
         private void WriteHeader(StreamWriter w, int iIndex)
         {
-            int num = 0;
+            int columnIndex = 0;
             // Every file starts with the UTF-8 byte-order mark, as the writer is reused for all of them.
             w.Write('\uFEFF');
             switch (iIndex)
@@ -123,7 +122,7 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataColumn dataColumn in employeeTable.Columns)
                         {
-                            if (num == employeeTable.Columns.Count - 1)
+                            if (columnIndex == employeeTable.Columns.Count - 1)
                             {
                                 WriteLastField(w, dataColumn.ColumnName);
                             }
@@ -131,148 +130,148 @@ namespace RENRIRA.Web45.Code.Component
                             {
                                 WriteField(w, dataColumn.ColumnName);
                             }
-                            num++;
+                            columnIndex++;
                         }
                         break;
                     }
                 case 2:
                     {
-                        foreach (DataColumn dataColumn2 in departmentTable.Columns)
+                        foreach (DataColumn dataColumn in departmentTable.Columns)
                         {
-                            if (num == departmentTable.Columns.Count - 1)
+                            if (columnIndex == departmentTable.Columns.Count - 1)
                             {
-                                WriteLastField(w, dataColumn2.ColumnName);
+                                WriteLastField(w, dataColumn.ColumnName);
                             }
                             else
                             {
-                                WriteField(w, dataColumn2.ColumnName);
+                                WriteField(w, dataColumn.ColumnName);
                             }
-                            num++;
+                            columnIndex++;
                         }
                         break;
                     }
                 case 3:
                     {
-                        foreach (DataColumn dataColumn3 in companyTable.Columns)
+                        foreach (DataColumn dataColumn in companyTable.Columns)
                         {
-                            if (num == companyTable.Columns.Count - 1)
+                            if (columnIndex == companyTable.Columns.Count - 1)
                             {
-                                WriteLastField(w, dataColumn3.ColumnName);
+                                WriteLastField(w, dataColumn.ColumnName);
                             }
                             else
                             {
-                                WriteField(w, dataColumn3.ColumnName);
+                                WriteField(w, dataColumn.ColumnName);
                             }
-                            num++;
+                            columnIndex++;
                         }
                         break;
                     }
                 case 4:
                     {
-                        foreach (DataColumn dataColumn4 in logTable.Columns)
+                        foreach (DataColumn dataColumn in logTable.Columns)
                         {
-                            if (num == logTable.Columns.Count - 1)
+                            if (columnIndex == logTable.Columns.Count - 1)
                             {
-                                WriteLastField(w, dataColumn4.ColumnName);
+                                WriteLastField(w, dataColumn.ColumnName);
                             }
                             else
                             {
-                                WriteField(w, dataColumn4.ColumnName);
+                                WriteField(w, dataColumn.ColumnName);
                             }
-                            num++;
+                            columnIndex++;
                         }
                         break;
                     }
                 case 5:
                     {
-                        foreach (DataColumn dataColumn5 in timeListTable.Columns)
+                        foreach (DataColumn dataColumn in timeListTable.Columns)
                         {
-                            if (num == timeListTable.Columns.Count - 1)
+                            if (columnIndex == timeListTable.Columns.Count - 1)
                             {
-                                WriteLastField(w, dataColumn5.ColumnName);
+                                WriteLastField(w, dataColumn.ColumnName);
                             }
                             else
                             {
-                                WriteField(w, dataColumn5.ColumnName);
+                                WriteField(w, dataColumn.ColumnName);
                             }
-                            num++;
+                            columnIndex++;
                         }
                         break;
                     }
                 case 6:
                     {
-                        foreach (DataColumn dataColumn6 in mailTable.Columns)
+                        foreach (DataColumn dataColumn in mailTable.Columns)
                         {
-                            if (num == mailTable.Columns.Count - 1)
+                            if (columnIndex == mailTable.Columns.Count - 1)
                             {
-                                WriteLastField(w, dataColumn6.ColumnName);
+                                WriteLastField(w, dataColumn.ColumnName);
                             }
                             else
                             {
-                                WriteField(w, dataColumn6.ColumnName);
+                                WriteField(w, dataColumn.ColumnName);
                             }
-                            num++;
+                            columnIndex++;
                         }
                         break;
                     }
                 case 7:
                     {
-                        foreach (DataColumn dataColumn7 in roleTable.Columns)
+                        foreach (DataColumn dataColumn in roleTable.Columns)
                         {
-                            if (num == roleTable.Columns.Count - 1)
+                            if (columnIndex == roleTable.Columns.Count - 1)
                             {
-                                WriteLastField(w, dataColumn7.ColumnName);
+                                WriteLastField(w, dataColumn.ColumnName);
                             }
                             else
                             {
-                                WriteField(w, dataColumn7.ColumnName);
+                                WriteField(w, dataColumn.ColumnName);
                             }
-                            num++;
+                            columnIndex++;
                         }
                         break;
                     }
                 case 8:
                     {
-                        foreach (DataColumn dataColumn8 in sysAdminTable.Columns)
+                        foreach (DataColumn dataColumn in sysAdminTable.Columns)
                         {
-                            if (num == sysAdminTable.Columns.Count - 1)
+                            if (columnIndex == sysAdminTable.Columns.Count - 1)
                             {
-                                WriteLastField(w, dataColumn8.ColumnName);
+                                WriteLastField(w, dataColumn.ColumnName);
                             }
                             else
                             {
-                                WriteField(w, dataColumn8.ColumnName);
+                                WriteField(w, dataColumn.ColumnName);
                             }
-                            num++;
+                            columnIndex++;
                         }
                         break;
                     }
             }
         }
         
-        private void WriteRows(StreamWriter e, int iIndex)
+        private void WriteRows(StreamWriter w, int iIndex)
         {
-            int num = 0;
+            int columnIndex = 0;
             switch (iIndex)
             {
                 case 1:
                     {
                         foreach (DataRow dataRow in employeeTable.Rows)
                         {
-                            num = 0;
+                            columnIndex = 0;
                             foreach (DataColumn dataColumn in employeeTable.Columns)
                             {
-                                if (num == employeeTable.Columns.Count - 1)
+                                if (columnIndex == employeeTable.Columns.Count - 1)
                                 {
-                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteLastField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 else
                                 {
-                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
-                                num++;
+                                columnIndex++;
                             }
-                            e.WriteLine();
+                            w.WriteLine();
                         }
                         break;
                     }
@@ -280,20 +279,20 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataRow dataRow in departmentTable.Rows)
                         {
-                            num = 0;
+                            columnIndex = 0;
                             foreach (DataColumn dataColumn in departmentTable.Columns)
                             {
-                                if (num == departmentTable.Columns.Count - 1)
+                                if (columnIndex == departmentTable.Columns.Count - 1)
                                 {
-                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteLastField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 else
                                 {
-                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
-                                num++;
+                                columnIndex++;
                             }
-                            e.WriteLine();
+                            w.WriteLine();
                         }
                         break;
                     }
@@ -301,20 +300,20 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataRow dataRow in companyTable.Rows)
                         {
-                            num = 0;
+                            columnIndex = 0;
                             foreach (DataColumn dataColumn in companyTable.Columns)
                             {
-                                if (num == companyTable.Columns.Count - 1)
+                                if (columnIndex == companyTable.Columns.Count - 1)
                                 {
-                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteLastField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 else
                                 {
-                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
-                                num++;
+                                columnIndex++;
                             }
-                            e.WriteLine();
+                            w.WriteLine();
                         }
                         break;
                     }
@@ -322,20 +321,20 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataRow dataRow in logTable.Rows)
                         {
-                            num = 0;
+                            columnIndex = 0;
                             foreach (DataColumn dataColumn in logTable.Columns)
                             {
-                                if (num == logTable.Columns.Count - 1)
+                                if (columnIndex == logTable.Columns.Count - 1)
                                 {
-                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteLastField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 else
                                 {
-                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
-                                num++;
+                                columnIndex++;
                             }
-                            e.WriteLine();
+                            w.WriteLine();
                         }
                         break;
                     }
@@ -343,20 +342,20 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataRow dataRow in timeListTable.Rows)
                         {
-                            num = 0;
+                            columnIndex = 0;
                             foreach (DataColumn dataColumn in timeListTable.Columns)
                             {
-                                if (num == timeListTable.Columns.Count - 1)
+                                if (columnIndex == timeListTable.Columns.Count - 1)
                                 {
-                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteLastField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 else
                                 {
-                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
-                                num++;
+                                columnIndex++;
                             }
-                            e.WriteLine();
+                            w.WriteLine();
                         }
                         break;
                     }
@@ -364,20 +363,20 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataRow dataRow in mailTable.Rows)
                         {
-                            num = 0;
+                            columnIndex = 0;
                             foreach (DataColumn dataColumn in mailTable.Columns)
                             {
-                                if (num == mailTable.Columns.Count - 1)
+                                if (columnIndex == mailTable.Columns.Count - 1)
                                 {
-                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteLastField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 else
                                 {
-                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
-                                num++;
+                                columnIndex++;
                             }
-                            e.WriteLine();
+                            w.WriteLine();
                         }
                         break;
                     }
@@ -385,20 +384,20 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataRow dataRow in roleTable.Rows)
                         {
-                            num = 0;
+                            columnIndex = 0;
                             foreach (DataColumn dataColumn in roleTable.Columns)
                             {
-                                if (num == roleTable.Columns.Count - 1)
+                                if (columnIndex == roleTable.Columns.Count - 1)
                                 {
-                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteLastField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 else
                                 {
-                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
-                                num++;
+                                columnIndex++;
                             }
-                            e.WriteLine();
+                            w.WriteLine();
                         }
                         break;
                     }
@@ -406,38 +405,38 @@ namespace RENRIRA.Web45.Code.Component
                     {
                         foreach (DataRow dataRow in sysAdminTable.Rows)
                         {
-                            num = 0;
+                            columnIndex = 0;
                             foreach (DataColumn dataColumn in sysAdminTable.Columns)
                             {
-                                if (num == sysAdminTable.Columns.Count - 1)
+                                if (columnIndex == sysAdminTable.Columns.Count - 1)
                                 {
-                                    WriteLastField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteLastField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
                                 else
                                 {
-                                    WriteField(e, dataRow[dataColumn.ColumnName].ToString());
+                                    WriteField(w, dataRow[dataColumn.ColumnName].ToString());
                                 }
-                                num++;
+                                columnIndex++;
                             }
-                            e.WriteLine();
+                            w.WriteLine();
                         }
                         break;
                     }
             }
         }
 
-        private static void WriteLastField(StreamWriter e, string s)
+        private static void WriteLastField(StreamWriter w, string s)
         {
-            e.Write("\"");
-            e.Write(s.Replace("\"", "\"\""));
-            e.Write("\"");
+            w.Write("\"");
+            w.Write(s.Replace("\"", "\"\""));
+            w.Write("\"");
         }
 
-        private static void WriteField(StreamWriter e, string s)
+        private static void WriteField(StreamWriter w, string s)
         {
-            e.Write("\"");
-            e.Write(s.Replace("\"", "\"\""));
-            e.Write("\",");
+            w.Write("\"");
+            w.Write(s.Replace("\"", "\"\""));
+            w.Write("\",");
         }
     }
 }

@@ -84,7 +84,7 @@ namespace RENRIRA.Web45.Code.Entity
             if (empl == null)
                 throw new Exception("Không tồn tại nhân viên này!");
 
-            dbLog obj = new dbLog
+            dbLog log = new dbLog
             {
                 Action = action,
                 DDateTime = DateTime.Now,
@@ -95,9 +95,9 @@ namespace RENRIRA.Web45.Code.Entity
                 MachineName = GetMachineName(request)
             };
 
-            unitOfWork.Add(obj);
+            unitOfWork.Add(log);
             unitOfWork.SaveChanges();
-            return obj;
+            return log;
         }
 
         public static string GetIPAddress(HttpRequestBase request)
@@ -169,12 +169,11 @@ namespace RENRIRA.Web45.Code.Entity
 
         public static void DeleteAllLog()
         {
-            var source = unitOfWork.dbLogs;
             try
             {
                 // Marks every log for removal, then saves once, so the delete happens together at
                 // the final SaveChanges.
-                foreach (dbLog Log in source.Where(x => x != null))
+                foreach (dbLog Log in unitOfWork.dbLogs.Where(x => x != null))
                 {
                     unitOfWork.Remove(Log);
 
