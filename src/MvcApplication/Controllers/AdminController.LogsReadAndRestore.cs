@@ -75,10 +75,6 @@ namespace MvcApplication.Controllers
             return Json(new { success = "پردازش با موفقیت انجام شد" }, JsonRequestBehavior.AllowGet);
         }
 
-        ///////////////////////////////////////////////////////////////////////
-        ///  Logs Part
-        /////////////////////////////////////////////////////////////////////
-
         #region Logs
         public ActionResult Logs_read([DataSourceRequest] DataSourceRequest request)
         {
