@@ -44,28 +44,28 @@ namespace MvcApplication.Controllers
             }
 
             // Employee "1" is excluded, so it keeps its own overtime settings.
-            var items = (from i in UnitOfWork.dbEmployees where i.SCode != "1" select i);
-            foreach (var item in items)
+            var employees = (from i in UnitOfWork.dbEmployees where i.SCode != "1" select i);
+            foreach (var employee in employees)
             {
 
-                // Convert.ToInt32 drops any fraction before the cast to decimal, so 7.5 hours
+                // Convert.ToInt32 drops any fraction before the conversion to decimal, so 7.5 hours
                 // becomes 7.
-                item.OvertimeCalc = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeCalc);
-                item.BPayDailyOvertime1 = Convert.ToBoolean(_OverTimeCal.BPayDailyOvertime1);
-                item.PayDailyOvertime1 = Convert.ToInt32(_OverTimeCal.PayDailyOvertime1);
-                item.BPayDailyOvertime2 = Convert.ToBoolean(_OverTimeCal.BPayDailyOvertime2);
-                item.PayDailyOvertime2 = Convert.ToInt32(_OverTimeCal.PayDailyOvertime2);
-                item.BPayPeriodOvertime2 = Convert.ToBoolean(_OverTimeCal.BPayPeriodOvertime2);
-                item.PayPeriodOvertime2 = Convert.ToInt32(_OverTimeCal.PayPeriodOvertime2);
-                item.BPayPeriodOvertime1 = Convert.ToBoolean(_OverTimeCal.BPayPeriodOvertime1);
-                item.PayPeriodOvertime1 = Convert.ToInt32(_OverTimeCal.PayPeriodOvertime1);
-                item.OvertimeDay1 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay1);
-                item.OvertimeDay5 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay5);
-                item.OvertimeDay2 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay2);
-                item.OvertimeDay6 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay6);
-                item.OvertimeDay3 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay3);
-                item.OvertimeDay7 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay7);
-                item.OvertimeDay4 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay4);
+                employee.OvertimeCalc = Convert.ToInt32(_OverTimeCal.OvertimeCalc);
+                employee.BPayDailyOvertime1 = Convert.ToBoolean(_OverTimeCal.BPayDailyOvertime1);
+                employee.PayDailyOvertime1 = Convert.ToInt32(_OverTimeCal.PayDailyOvertime1);
+                employee.BPayDailyOvertime2 = Convert.ToBoolean(_OverTimeCal.BPayDailyOvertime2);
+                employee.PayDailyOvertime2 = Convert.ToInt32(_OverTimeCal.PayDailyOvertime2);
+                employee.BPayPeriodOvertime2 = Convert.ToBoolean(_OverTimeCal.BPayPeriodOvertime2);
+                employee.PayPeriodOvertime2 = Convert.ToInt32(_OverTimeCal.PayPeriodOvertime2);
+                employee.BPayPeriodOvertime1 = Convert.ToBoolean(_OverTimeCal.BPayPeriodOvertime1);
+                employee.PayPeriodOvertime1 = Convert.ToInt32(_OverTimeCal.PayPeriodOvertime1);
+                employee.OvertimeDay1 = Convert.ToInt32(_OverTimeCal.OvertimeDay1);
+                employee.OvertimeDay5 = Convert.ToInt32(_OverTimeCal.OvertimeDay5);
+                employee.OvertimeDay2 = Convert.ToInt32(_OverTimeCal.OvertimeDay2);
+                employee.OvertimeDay6 = Convert.ToInt32(_OverTimeCal.OvertimeDay6);
+                employee.OvertimeDay3 = Convert.ToInt32(_OverTimeCal.OvertimeDay3);
+                employee.OvertimeDay7 = Convert.ToInt32(_OverTimeCal.OvertimeDay7);
+                employee.OvertimeDay4 = Convert.ToInt32(_OverTimeCal.OvertimeDay4);
 
                 // Saving inside the loop writes once per employee; an exception partway leaves
                 // earlier employees already updated.
