@@ -80,7 +80,7 @@ namespace MvcApplication.Controllers
         {
 
             // The cast throws if any log row has a null DDateTime.
-            var items = (UnitOfWork.dbLogs).Select(log => new LogViewModel()
+            var logs = (UnitOfWork.dbLogs).Select(log => new LogViewModel()
             {
                 Action = log.Action,
                 DDateTime = (DateTime)log.DDateTime,
@@ -92,10 +92,10 @@ namespace MvcApplication.Controllers
 
             // Sorted after projection so newest entries come first, then the whole list is
             // materialised before Kendo applies paging and filtering in memory.
-            var items2 = items.OrderByDescending(each => each.DDateTime).ToList();
+            var sortedLogs = logs.OrderByDescending(each => each.DDateTime).ToList();
 
 
-            return Json(items2.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
+            return Json(sortedLogs.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
         }
         #endregion Logs
 
