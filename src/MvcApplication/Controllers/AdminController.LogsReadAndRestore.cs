@@ -202,15 +202,15 @@ namespace MvcApplication.Controllers
         [NonAction]
         public void RestoreDbFromFile(HttpPostedFile file, HttpContext context)
         {
-            string name0 = "ExportedTimeCardData";
+            string folderPrefix = "ExportedTimeCardData";
             // A timestamp suffix down to the second keeps each restore's extract folder distinct
             // from earlier ones.
-            string namedb = name0 + DateTime.Now.ToString("yyyyMMddHHmmss");
-            string pathExtract0 = Path.Combine(ServerPath, namedb);
+            string folderName = folderPrefix + DateTime.Now.ToString("yyyyMMddHHmmss");
+            string extractPath = Path.Combine(ServerPath, folderName);
 
-            string fileStr = "";
+            string zipPath = "";
 
-            // With no file or an empty one, fileStr stays empty, so ZipFile.Read below fails before
+            // With no file or an empty one, zipPath stays empty, so ZipFile.Read below fails before
             // any table is cleared.
             if (file!=null)
             {
@@ -218,14 +218,14 @@ namespace MvcApplication.Controllers
                 {
 
                     string fileName = Path.GetFileName(file.FileName);
-                    fileStr = Path.Combine(ServerPath, fileName);
-                    file.SaveAs(fileStr);
+                    zipPath = Path.Combine(ServerPath, fileName);
+                    file.SaveAs(zipPath);
                 }
             }
 
             // Existing rows are removed only once the zip has been read, so an unreadable or
             // missing upload leaves these tables as they were.
-            Ionic.Zip.ZipFile.Read(fileStr).Dispose();
+            Ionic.Zip.ZipFile.Read(zipPath).Dispose();
             foreach (var entry in UnitOfWork.dbDepts)
             {
                 UnitOfWork.Remove(entry);
@@ -245,9 +245,9 @@ namespace MvcApplication.Controllers
 
             // Employee "1" and every PermAdmin employee survive the wipe, so the administrator
             // running the restore keeps access.
-            var lst0 = UnitOfWork.dbEmployees.Where(d => d.SCode != "1");
-            var lst = lst0.Where(d => d.PermAdmin == false);
-            foreach (var entry in lst)
+            var employeesOtherThanOne = UnitOfWork.dbEmployees.Where(d => d.SCode != "1");
+            var employeesToRemove = employeesOtherThanOne.Where(d => d.PermAdmin == false);
+            foreach (var entry in employeesToRemove)
             {
                 UnitOfWork.Remove(entry);
             }
@@ -256,50 +256,50 @@ namespace MvcApplication.Controllers
 
             
             UnitOfWork.SaveChanges();
-            using (ZipFile zip1 = Ionic.Zip.ZipFile.Read(fileStr))
+            using (ZipFile zip = Ionic.Zip.ZipFile.Read(zipPath))
             {
-                System.IO.Directory.CreateDirectory(pathExtract0);
-                string[] tblNames = new string[zip1.Count];
+                System.IO.Directory.CreateDirectory(extractPath);
+                string[] tblNames = new string[zip.Count];
                 // The trailing separator makes the StartsWith test reject sibling folders that
                 // share the prefix, e.g. "...ExportedTimeCardData2024x" against root
                 // "...ExportedTimeCardData2024".
-                string extractRoot = Path.GetFullPath(pathExtract0).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                string extractRoot = Path.GetFullPath(extractPath).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
 
                 int i = 0;
-                foreach (ZipEntry e in zip1)
+                foreach (ZipEntry e in zip)
                 {
                     string entryTarget = Path.GetFullPath(Path.Combine(extractRoot, e.FileName));
                     // Entries whose name resolves outside the extract folder (for example through
                     // "..") are not extracted, but their names are still recorded in tblNames.
                     if (entryTarget.StartsWith(extractRoot, StringComparison.OrdinalIgnoreCase))
                     {
-                        e.Extract(pathExtract0);
+                        e.Extract(extractPath);
                     }
 
-                    var name1 = e.FileName.ToLower();
-                    tblNames[i] = name1;
+                    var entryName = e.FileName.ToLower();
+                    tblNames[i] = entryName;
                     i++;
                 }
             }
 
             // Order matters: departments and companies are imported before employees, which may
             // refer to them.
-            RestoreDataSetFromCsv1("dbdept.csv", pathExtract0 + "\\");
-            RestoreDataSetFromCsv1("dbcompany.csv", pathExtract0 + "\\");
-            RestoreDataSetFromCsv1("dbemployee.csv", pathExtract0 + "\\");
-            RestoreDataSetFromCsv1("dbholi.csv", pathExtract0 + "\\");
-            RestoreDataSetFromCsv1("dbmail.csv", pathExtract0 + "\\");
+            RestoreDataSetFromCsv1("dbdept.csv", extractPath + "\\");
+            RestoreDataSetFromCsv1("dbcompany.csv", extractPath + "\\");
+            RestoreDataSetFromCsv1("dbemployee.csv", extractPath + "\\");
+            RestoreDataSetFromCsv1("dbholi.csv", extractPath + "\\");
+            RestoreDataSetFromCsv1("dbmail.csv", extractPath + "\\");
 
             // The extract folder and the uploaded zip are deleted only when every import returns
             // normally; an exception leaves both on disk.
-            if (System.IO.Directory.Exists(pathExtract0))
+            if (System.IO.Directory.Exists(extractPath))
             {
-                System.IO.Directory.Delete(pathExtract0,true);
+                System.IO.Directory.Delete(extractPath,true);
             }
 
-            if (System.IO.File.Exists(fileStr))
+            if (System.IO.File.Exists(zipPath))
             {
-                System.IO.File.Delete(fileStr);
+                System.IO.File.Delete(zipPath);
             }
         }
 
