@@ -27,8 +27,8 @@ namespace MvcApplication.Controllers
         public void ImportEmployeeCSV(string filePath)
         {
             using StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
-            CsvReader cscv = new CsvReader(streamReader);
-            var employeeList = cscv.GetRecords<ExportEmployee>();
+            CsvReader csvReader = new CsvReader(streamReader);
+            var employeeList = csvReader.GetRecords<ExportEmployee>();
             foreach (var item in employeeList)
             {
                 var newEmployee = new dbEmployee();
@@ -130,8 +130,8 @@ namespace MvcApplication.Controllers
             DateTime calcDate = new DateTime(1900, 1, 1, 0, 0, 0);
 
             using StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
-            CsvReader cscv = new CsvReader(streamReader);
-            var timelists = cscv.GetRecords<ExportAccountingTime>();
+            CsvReader csvReader = new CsvReader(streamReader);
+            var timelists = csvReader.GetRecords<ExportAccountingTime>();
 
             foreach (var item in timelists)
             {
@@ -169,8 +169,8 @@ namespace MvcApplication.Controllers
         public void ImportDepartmentCSV(string filePath)
         {
             using StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
-            CsvReader cscv = new CsvReader(streamReader);
-            var deptList = cscv.GetRecords<ExportDept>();
+            CsvReader csvReader = new CsvReader(streamReader);
+            var deptList = csvReader.GetRecords<ExportDept>();
 
             foreach (var item in deptList)
             {
@@ -206,10 +206,10 @@ namespace MvcApplication.Controllers
         public void ImportCompanyCSV(string filePath)
         {
             using StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
-            CsvReader cscv = new CsvReader(streamReader);
-            var companyies = cscv.GetRecords<ExportCompany>();
+            CsvReader csvReader = new CsvReader(streamReader);
+            var companies = csvReader.GetRecords<ExportCompany>();
 
-            foreach (var item in companyies)
+            foreach (var item in companies)
             {
                 if (item != null)
                 {
@@ -249,8 +249,8 @@ namespace MvcApplication.Controllers
         public void ImportMailsCSV(string filePath)
         {
             using StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
-            CsvReader cscv = new CsvReader(streamReader);
-            var mails = cscv.GetRecords<ExportEmail>();
+            CsvReader csvReader = new CsvReader(streamReader);
+            var mails = csvReader.GetRecords<ExportEmail>();
 
             foreach (var item in mails)
             {
