@@ -56,7 +56,7 @@ namespace MvcApplication.Controllers
                 newEmployee.AutoClockinLunch = StaticVariable.AutoClockinLunch;
                 newEmployee.MaritalFederal = item.MaritialFederal ?? StaticVariable.MaritalFederal;
                 newEmployee.MaritalState = item.MaritalState ?? StaticVariable.MaritalState;
-                newEmployee.Memo = item.Memo; ;
+                newEmployee.Memo = item.Memo;
                 newEmployee.MaritialName = item.MaritialName;
                 newEmployee.Dep0 = item.Dept1 ?? StaticVariable.Dep0;
                 newEmployee.Dep1 = item.Dept2 ?? StaticVariable.Dep1;
@@ -85,8 +85,8 @@ namespace MvcApplication.Controllers
                 newEmployee.DBreak2A = item.iDBreak2A ?? StaticVariable.DBreak2A;
                 newEmployee.DLunchA = item.iDLunchA ?? StaticVariable.DLunchA;
                 newEmployee.DLunch = item.iDLunch ?? StaticVariable.DLunch;
-                newEmployee.NeedToWorkMinHoursDaily = (decimal)StaticVariable.NeedToWorkMinHoursDaily;
-                newEmployee.NeedToWorkOtHoursDaily = (decimal)StaticVariable.NeedToWorkOtHoursDaily;
+                newEmployee.NeedToWorkMinHoursDaily = StaticVariable.NeedToWorkMinHoursDaily;
+                newEmployee.NeedToWorkOtHoursDaily = StaticVariable.NeedToWorkOtHoursDaily;
                 newEmployee.OvertimeDay1 = (decimal)(item.fOvertimeDay1 ?? StaticVariable.OvertimeDay1);
                 newEmployee.OvertimeDay2 = (decimal)(item.fOvertimeDay2 ?? StaticVariable.OvertimeDay2);
                 newEmployee.OvertimeDay3 = (decimal)(item.fOvertimeDay3 ?? StaticVariable.OvertimeDay3);
@@ -98,8 +98,8 @@ namespace MvcApplication.Controllers
                 newEmployee.ClockInSpot = item.dtRoundingInGrace ?? StaticVariable.ClockInSpot;
                 newEmployee.ClockOutSpot = item.dtRoundingOutGrace ?? StaticVariable.ClockOutSpot;
                 newEmployee.ClockSend = item.bClockSend ?? StaticVariable.ClockSend;
-                newEmployee.NeedClockInBy = (decimal)StaticVariable.NeedClockInBy;
-                newEmployee.NeedClockOutBy = (decimal)StaticVariable.NeedClockOutBy;
+                newEmployee.NeedClockInBy = StaticVariable.NeedClockInBy;
+                newEmployee.NeedClockOutBy = StaticVariable.NeedClockOutBy;
                 newEmployee.RoundingClockIn = item.bRoundingClockIn ?? StaticVariable.RoundingClockIn;
                 newEmployee.RoundingClockOut = item.bRoundingClockOut ?? StaticVariable.RoundingClockOut;
                 newEmployee.RoundingOutTrim = item.dtRoundingOutTrim;
