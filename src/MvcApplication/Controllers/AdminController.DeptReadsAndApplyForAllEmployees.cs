@@ -71,12 +71,12 @@ namespace MvcApplication.Controllers
         /// </summary>
         public ActionResult GetEmployeeRead([DataSourceRequest]DataSourceRequest request)
         {
-            var companies = UnitOfWork.dbEmployees.Where(p => p.SCode != "SystemAdmin")
+            var employees = UnitOfWork.dbEmployees.Where(p => p.SCode != "SystemAdmin")
                 .Where(p => p.PermAdmin == false)
                     .Select(p => (object)p.CopyToEmployeeViewMode());
                 
 
-            return Json(companies, JsonRequestBehavior.AllowGet);
+            return Json(employees, JsonRequestBehavior.AllowGet);
         }
 
         /// <summary>
@@ -84,29 +84,29 @@ namespace MvcApplication.Controllers
         /// </summary>
         public ActionResult EmployeesTotalRead()
         {
-            var companies = UnitOfWork.dbEmployees.Where(p => p.SCode != "SystemAdmin")
+            var employees = UnitOfWork.dbEmployees.Where(p => p.SCode != "SystemAdmin")
                 .Where(p => p.PermAdmin == false);
             return Json(new { 
-            count = companies.Count()
+            count = employees.Count()
             }, JsonRequestBehavior.AllowGet);
 
         }
 
         public ActionResult EmailsTotalRead()
         {
-            var companies = UnitOfWork.dbMails;
+            var mails = UnitOfWork.dbMails;
             return Json(new
             {
-                count = companies.Count()
+                count = mails.Count()
             }, JsonRequestBehavior.AllowGet);
 
         }
       
         public ActionResult GetDeptRead([DataSourceRequest]DataSourceRequest request)
         {
-           var companies = UnitOfWork.dbDepts.Where(p => p.Name != "");
+           var depts = UnitOfWork.dbDepts.Where(p => p.Name != "");
               
-                var result = companies.Select(p => new DeptViewModel
+                var result = depts.Select(p => new DeptViewModel
                 {
                     Code=p.Code,
                     Name=p.Name
