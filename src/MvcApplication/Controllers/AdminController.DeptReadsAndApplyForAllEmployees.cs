@@ -33,7 +33,7 @@ namespace MvcApplication.Controllers
             }
             // An employee holds up to five department codes; only departments whose Code matches
             // one of them are returned.
-            int[] DepCodes = new int[]
+            int[] depCodes = new int[]
             {
                 employee.Dep0,
                 employee.Dep1,
@@ -43,7 +43,7 @@ namespace MvcApplication.Controllers
             };
             List<dbDept> dataResult = null;
             // Departments with an empty Name are left out here and in GetDeptRead.
-            dataResult = UnitOfWork.dbDepts.Where(p => p.Name != "" && DepCodes.Contains(p.Code)).OrderBy(p => p.Name).ToList();
+            dataResult = UnitOfWork.dbDepts.Where(p => p.Name != "" && depCodes.Contains(p.Code)).OrderBy(p => p.Name).ToList();
 
             // The selector delegate is built on first use and reused on later calls.
             if (_deptViewModelSelector == null)
