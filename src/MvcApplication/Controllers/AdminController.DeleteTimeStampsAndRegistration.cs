@@ -168,12 +168,10 @@ namespace MvcApplication.Controllers
             var timelists = UnitOfWork.dbTimeLists;
             var companies = UnitOfWork.dbCompanies;
 
-            var uow = companies;
-            var company = (from comp in uow
+            var company = (from comp in companies
                            where comp.Code == 1
                            select comp).FirstOrDefault();
 
-            var timelistToOpen = timelists;
             string from_date = Request.QueryString["datefrom"];
             string to_date = Request.QueryString["dateto"];
 
@@ -183,7 +181,7 @@ namespace MvcApplication.Controllers
             switch (report)
             {
                 case "0"://Logs
-                    foreach (var item in timelistToOpen)
+                    foreach (var item in timelists)
                     {
                         if (item.DateOut != null && item.DateIn >= DateTime.Parse(from_date + " 00:00:00.000") && item.DateOut <= DateTime.Parse(to_date + " 23:55:00.000"))
                         {
@@ -194,7 +192,7 @@ namespace MvcApplication.Controllers
 
                     return Json(new { result = count > 0 ? "OK" : "No data to open" }, JsonRequestBehavior.AllowGet);
                 case "1"://Logs-per Person
-                    foreach (var item in timelistToOpen)
+                    foreach (var item in timelists)
                     {
                         if (item.DateOut != null && item.DateIn != null && item.DateIn >= DateTime.Parse(from_date + " 00:00:00.000") && item.DateOut <= DateTime.Parse(to_date + " 23:55:00.000"))
                         {
@@ -205,7 +203,7 @@ namespace MvcApplication.Controllers
 
                     return Json(new { result = count > 0 ? "OK" : "No data to open" }, JsonRequestBehavior.AllowGet);
                 case "2"://Daily Report
-                    foreach (var item in timelistToOpen)
+                    foreach (var item in timelists)
                     {
                         if (item.DateOut != null && item.DateIn >= DateTime.Parse(from_date + " 00:00:00.000") && item.DateOut <= DateTime.Parse(to_date + " 23:55:00.000"))
                         {
