@@ -59,18 +59,18 @@ namespace MvcApplication.Controllers
             if (model.caps == Constace.Caps)
             {
                 int count = 0;
-                var q = UnitOfWork.dbTimeLists;
-                foreach (var item in q)
+                var timeLists = UnitOfWork.dbTimeLists;
+                foreach (var timeList in timeLists)
                 {
-                    if (item.DateIn.Value.Year == model.years)
+                    if (timeList.DateIn.Value.Year == model.years)
                     {
-                        UnitOfWork.Remove(item);
+                        UnitOfWork.Remove(timeList);
                         count++;
                     }
                     else
                         if (model.years == 0)
                         {
-                            UnitOfWork.Remove(item);
+                            UnitOfWork.Remove(timeList);
                             count++;
                         }
                 }
@@ -214,11 +214,11 @@ namespace MvcApplication.Controllers
 
                     return Json(new { result = count > 0 ? "OK" : "No data to open" }, JsonRequestBehavior.AllowGet);
                 case "3"://Activities
-                    foreach (var item in employees)
+                    foreach (var employee in employees)
                     {
-                        foreach (var item2 in timelists.Where(m => m.EmployeeId == item.SCode))
+                        foreach (var timeList in timelists.Where(m => m.EmployeeId == employee.SCode))
                         {
-                            if (item2.DateOut != null && item2.DateIn >= DateTime.Parse(from_date + " 00:00:00.000") && item2.DateOut <= DateTime.Parse(to_date + " 23:55:00.000"))
+                            if (timeList.DateOut != null && timeList.DateIn >= DateTime.Parse(from_date + " 00:00:00.000") && timeList.DateOut <= DateTime.Parse(to_date + " 23:55:00.000"))
                             {
                                 count++;
                             }
