@@ -91,10 +91,9 @@ namespace MvcApplication.Controllers
                         .Where(m => m.SCode == User.Identity.Name)
                         .FirstOrDefault();
 
-            RENRIRA.Web45.Code.Entity.dbEmployee emp = user;
             if (!string.IsNullOrEmpty(StaticVariable.AdministratorRemoveAllLogAction))
             {
-                RENRIRA.Web45.Code.Entity.dbLog log = RENRIRA.Web45.Code.Entity.Logs.Create(emp.SCode, "Admin remove all timestamp in the year " + model.years.ToString(), emp.SCode, Constace.Admin, Request);
+                RENRIRA.Web45.Code.Entity.Logs.Create(user.SCode, "Admin remove all timestamp in the year " + model.years.ToString(), user.SCode, Constace.Admin, Request);
             }
 
             return View("DeleteTimeStampsCheck", model);
