@@ -15,8 +15,8 @@ namespace MvcApplication.Controllers
 
         public ActionResult ExportEmployeeListToCsv(ExportViewModel exportViewModel)
         {
-            Selection item = exportViewModel.SelectedValue;
-            switch (item)
+            Selection selection = exportViewModel.SelectedValue;
+            switch (selection)
             {
                 case Selection.Employee:
 
@@ -95,9 +95,9 @@ namespace MvcApplication.Controllers
                     dtEmployee.Columns.Add("ClockSend", typeof(bool));
                     dtEmployee.Columns.Add("EmpNo", typeof(String));
 
-                    var query1 = from c in UnitOfWork.dbEmployees where c.SCode != "!Ready" && c.PermAdmin == false select c;
+                    var employees = from c in UnitOfWork.dbEmployees where c.SCode != "!Ready" && c.PermAdmin == false select c;
 
-                    foreach (var employee in query1)
+                    foreach (var employee in employees)
                     {
                         var dr = dtEmployee.NewRow();
 
@@ -189,9 +189,9 @@ namespace MvcApplication.Controllers
                     dtDepartment.Columns.Add("Code", typeof(Int32));
                     dtDepartment.Columns.Add("Name", typeof(String));
 
-                    var query2 = from c in UnitOfWork.dbDepts where c.Name != "" select c;
+                    var departments = from c in UnitOfWork.dbDepts where c.Name != "" select c;
 
-                    foreach (var department in query2)
+                    foreach (var department in departments)
                     {
                         var dr = dtDepartment.NewRow();
                         dr["Code"] = department.Code;
@@ -228,8 +228,8 @@ namespace MvcApplication.Controllers
                     dtCompany.Columns.Add("LocalTax", typeof(String));
                     dtCompany.Columns.Add("ClientCaption", typeof(String));
 
-                    var query3 = UnitOfWork.dbCompanies;
-                    foreach (var company in query3)
+                    var companies = UnitOfWork.dbCompanies;
+                    foreach (var company in companies)
                     {
                         var dr = dtCompany.NewRow();
                         dr["CompanyName"] = company.CompanyName;
@@ -267,13 +267,13 @@ namespace MvcApplication.Controllers
                     dtLog.Columns.Add("Action", typeof(String));
                     dtLog.Columns.Add("UserName", typeof(String));
 
-                    var query4 = UnitOfWork.dbLogs;
-                    foreach (var logTable in query4)
+                    var logs = UnitOfWork.dbLogs;
+                    foreach (var log in logs)
                     {
                         var dr = dtLog.NewRow();
-                        dr["DDateTime"] = logTable.DDateTime;
-                        dr["Action"] = logTable.Action;
-                        dr["UserName"] = logTable.UserName;
+                        dr["DDateTime"] = log.DDateTime;
+                        dr["Action"] = log.Action;
+                        dr["UserName"] = log.UserName;
 
                         dtLog.Rows.Add(dr);
                     }
@@ -299,19 +299,19 @@ namespace MvcApplication.Controllers
                     dtTimeList.Columns.Add("EmployeeId", typeof(String));
                     dtTimeList.Columns.Add("DeptId", typeof(Int32));
 
-                    var query5 = UnitOfWork.dbTimeLists;
-                    foreach (dbTimeList tList in query5)
+                    var timeLists = UnitOfWork.dbTimeLists;
+                    foreach (dbTimeList timeList in timeLists)
                     {
                         var dr = dtTimeList.NewRow();
-                        dr["DateIn"] = tList.DateIn;
-                        dr["DateOut"] = tList.DateOut.HasValue ? tList.DateOut : DateTime.MinValue;
-                        dr["ReasonIn"] = tList.ReasonIn == null ? "" : HtmlRemoval.StripTagsRegex(tList.ReasonIn);
-                        dr["ReasonOut"] = tList.ReasonOut == null ? "" : HtmlRemoval.StripTagsRegex(tList.ReasonOut);
-                        dr["Pause"] = tList.Pause;
-                        dr["Otor1"] = tList.Otor1;
-                        dr["Otor2"] = tList.Otor2;
-                        dr["EmployeeId"] = tList.EmployeeId;
-                        dr["DeptId"] = tList.DeptId;
+                        dr["DateIn"] = timeList.DateIn;
+                        dr["DateOut"] = timeList.DateOut.HasValue ? timeList.DateOut : DateTime.MinValue;
+                        dr["ReasonIn"] = timeList.ReasonIn == null ? "" : HtmlRemoval.StripTagsRegex(timeList.ReasonIn);
+                        dr["ReasonOut"] = timeList.ReasonOut == null ? "" : HtmlRemoval.StripTagsRegex(timeList.ReasonOut);
+                        dr["Pause"] = timeList.Pause;
+                        dr["Otor1"] = timeList.Otor1;
+                        dr["Otor2"] = timeList.Otor2;
+                        dr["EmployeeId"] = timeList.EmployeeId;
+                        dr["DeptId"] = timeList.DeptId;
 
                         dtTimeList.Rows.Add(dr);
                     }
@@ -334,8 +334,8 @@ namespace MvcApplication.Controllers
                     dtEmail.Columns.Add("EmployeeTo", typeof(String));
                     dtEmail.Columns.Add("EmployeeFrom", typeof(String));
 
-                    var query6 = UnitOfWork.dbMails;
-                    foreach (dbMail mail in query6)
+                    var mails = UnitOfWork.dbMails;
+                    foreach (dbMail mail in mails)
                     {
                         var dr = dtEmail.NewRow();
                         dr["Subject"] = mail.Subject;
