@@ -77,9 +77,8 @@ namespace MvcApplication.Controllers
                     Suffix = emp.Suffix
                 };
 
-                foreach (var row in time)
+                foreach (var model in time)
                 {
-                    var model = row;
                     TimeSpan? ts = null;
 
                     if (model.DateOut != null)
@@ -88,7 +87,7 @@ namespace MvcApplication.Controllers
                     // DateIn must be set here, because DateIn.Value throws on a null. DateIn1 and
                     // DateOut1 use the invariant culture, so the text has the same MM/dd/yyyy
                     // HH:mm:ss layout whatever the server culture is.
-                    AccountingTimesViewModel d = new AccountingTimesViewModel()
+                    AccountingTimesViewModel viewModel = new AccountingTimesViewModel()
                     {
                         Code = model.Code,
                         Id = model.Id.ToString(),
@@ -103,7 +102,7 @@ namespace MvcApplication.Controllers
                         Otor2 = model.Otor2,
                         Pause = model.Pause
                     };
-                    list.Add(d);
+                    list.Add(viewModel);
                 }
 
 
@@ -139,28 +138,26 @@ namespace MvcApplication.Controllers
             var enddate = endDate += " 11:59:00 PM";
             foreach (var empRow in emp)
             {
-                var MyEmp = empRow;
 
                 var employee = new EmployeeViewModel
                 {
-                    SCode = MyEmp.SCode,
-                    Active = MyEmp.Active,
-                    FirstName = MyEmp.FirstName,
-                    LastName = MyEmp.LastName,
-                    MiddleName = MyEmp.MiddleName,
-                    Suffix = MyEmp.Suffix
+                    SCode = empRow.SCode,
+                    Active = empRow.Active,
+                    FirstName = empRow.FirstName,
+                    LastName = empRow.LastName,
+                    MiddleName = empRow.MiddleName,
+                    Suffix = empRow.Suffix
                 };
-                var time = UnitOfWork.dbTimeLists.Where(x => x.EmployeeId == MyEmp.SCode).OrderByDescending(x => x.DateIn);
+                var time = UnitOfWork.dbTimeLists.Where(x => x.EmployeeId == empRow.SCode).OrderByDescending(x => x.DateIn);
 
-                foreach (var row in time)
+                foreach (var model in time)
                 {
-                    var model = row;
                     TimeSpan? ts = null;
 
                     if (model.DateOut != null)
                         ts = model.DateOut - model.DateIn;
 
-                    AccountingTimesViewModel d = new AccountingTimesViewModel()
+                    AccountingTimesViewModel viewModel = new AccountingTimesViewModel()
                     {
                         Code = model.Code,
                         Id = model.Id.ToString(),
@@ -182,14 +179,14 @@ namespace MvcApplication.Controllers
                         // DateTime.Parse runs again for every record. An unparsable date throws on
                         // the first record rather than before the loop starts.
                         if (model.DateIn.Value >= DateTime.Parse(startdate) && model.DateOut.Value <= DateTime.Parse(enddate))
-                            list.Add(d);
+                            list.Add(viewModel);
 
                     }
                     else
                     {
 
                         if (model.DateIn.Value >= DateTime.Parse(startdate) && model.DateIn.Value <= DateTime.Parse(enddate))
-                            list.Add(d);
+                            list.Add(viewModel);
                     }
                 }
 
