@@ -14,80 +14,80 @@ namespace MvcApplication.Controllers
         {
             var empTable = new System.Data.DataTable();
 
-            var columnEmpSCode = empTable.Columns.Add(Layouts.Scode, typeof(string));
-            var columnEmpPass = empTable.Columns.Add(Layouts.Pass, typeof(string));
-            var columnEmpTitle = empTable.Columns.Add(Layouts.Title, typeof(string));
-            var columnEmpFirstName = empTable.Columns.Add(Layouts.FirstName, typeof(string));
-            var columnEmpMiidleName = empTable.Columns.Add(Layouts.MiddleName, typeof(string));
-            var columnEmpLastName = empTable.Columns.Add(Layouts.LastName, typeof(string));
-            var columnEmpSuffix = empTable.Columns.Add(Layouts.Suffix, typeof(string));
+            empTable.Columns.Add(Layouts.Scode, typeof(string));
+            empTable.Columns.Add(Layouts.Pass, typeof(string));
+            empTable.Columns.Add(Layouts.Title, typeof(string));
+            empTable.Columns.Add(Layouts.FirstName, typeof(string));
+            empTable.Columns.Add(Layouts.MiddleName, typeof(string));
+            empTable.Columns.Add(Layouts.LastName, typeof(string));
+            empTable.Columns.Add(Layouts.Suffix, typeof(string));
 
-            var columnEmpActive = empTable.Columns.Add(Layouts.Active, typeof(bool));
-            var columnEmpHireDate = empTable.Columns.Add(Layouts.HireDate, typeof(string));
-            var columnEmpLeftDate = empTable.Columns.Add(Layouts.LeftDate, typeof(string));
-            var columnEmpAddress1 = empTable.Columns.Add(Layouts.Address1, typeof(string));
-            var columnEmpAddress2 = empTable.Columns.Add(Layouts.Address2, typeof(string));
-            var columnEmpCity = empTable.Columns.Add(Layouts.City, typeof(string));
-            var columnEmpState = empTable.Columns.Add(Layouts.State, typeof(string));
-            var columnEmpZipCode = empTable.Columns.Add(Layouts.Zipcode, typeof(string));
+            empTable.Columns.Add(Layouts.Active, typeof(bool));
+            empTable.Columns.Add(Layouts.HireDate, typeof(string));
+            empTable.Columns.Add(Layouts.LeftDate, typeof(string));
+            empTable.Columns.Add(Layouts.Address1, typeof(string));
+            empTable.Columns.Add(Layouts.Address2, typeof(string));
+            empTable.Columns.Add(Layouts.City, typeof(string));
+            empTable.Columns.Add(Layouts.State, typeof(string));
+            empTable.Columns.Add(Layouts.Zipcode, typeof(string));
 
-            var columnEmpHomeArea = empTable.Columns.Add(Layouts.HomeArea, typeof(string));
-            var columnEmpHomePhone = empTable.Columns.Add(Layouts.HomePhone, typeof(string));
-            var columnEmpMobileArea = empTable.Columns.Add(Layouts.MobileArea, typeof(string));
-            var columnEmpMobilePhone = empTable.Columns.Add(Layouts.MobilePhone, typeof(string));
-            var columnEmpMaritalState = empTable.Columns.Add(Layouts.MaritalState, typeof(int));
-            var columnEmpMaritalFederal = empTable.Columns.Add(Layouts.MaritalFederal, typeof(int));
-            var columnEmpMaritalName = empTable.Columns.Add(Layouts.MaritialName, typeof(string));
-            var columnEmpBirthDate = empTable.Columns.Add(Layouts.BirthDate, typeof(string));
-            var columnEmpTaxId = empTable.Columns.Add(Layouts.TaxId, typeof(string));
+            empTable.Columns.Add(Layouts.HomeArea, typeof(string));
+            empTable.Columns.Add(Layouts.HomePhone, typeof(string));
+            empTable.Columns.Add(Layouts.MobileArea, typeof(string));
+            empTable.Columns.Add(Layouts.MobilePhone, typeof(string));
+            empTable.Columns.Add(Layouts.MaritalState, typeof(int));
+            empTable.Columns.Add(Layouts.MaritalFederal, typeof(int));
+            empTable.Columns.Add(Layouts.MaritialName, typeof(string));
+            empTable.Columns.Add(Layouts.BirthDate, typeof(string));
+            empTable.Columns.Add(Layouts.TaxId, typeof(string));
 
-            var columnEmpDep0 = empTable.Columns.Add(Layouts.Dep0, typeof(int));
-            var columnEmpDep1 = empTable.Columns.Add(Layouts.Dep1, typeof(int));
-            var columnEmpDep2 = empTable.Columns.Add(Layouts.Dep2, typeof(int));
-            var columnEmpDep3 = empTable.Columns.Add(Layouts.Dep3, typeof(int));
-            var columnEmpDep4 = empTable.Columns.Add(Layouts.Dep4, typeof(int));
-            var columnEmpSex = empTable.Columns.Add(Layouts.Sex, typeof(int));
-            var columnEmpMemo = empTable.Columns.Add(Layouts.Memo, typeof(string));
-            var columnEmpOvertimeCalc = empTable.Columns.Add(Layouts.OvertimeCalc, typeof(decimal));
-            var columnEmpBPayDailyOvertime1 = empTable.Columns.Add(Layouts.BPayDailyOvertime1, typeof(bool));
-            var columnEmpPayDailyOvertime1 = empTable.Columns.Add(Layouts.PayDailyOvertime1, typeof(int));
-            var columnEmpBPayPeriodOvertime1 = empTable.Columns.Add(Layouts.BPayPeriodOvertime1, typeof(bool));
-            var columnEmpPayPeriodOvertime1 = empTable.Columns.Add(Layouts.PayPeriodOvertime1, typeof(int));
-            var columnEmpBPayDailyOvertime2 = empTable.Columns.Add(Layouts.BPayDailyOvertime2, typeof(bool));
-            var columnEmpPayDailyOvertime2 = empTable.Columns.Add(Layouts.PayDailyOvertime2, typeof(int));
-            var columnEmpBPayPeriodOvertime2 = empTable.Columns.Add(Layouts.BPayPeriodOvertime2, typeof(bool));
-            var columnEmpPayPeriodOvertime2 = empTable.Columns.Add(Layouts.PayPeriodOvertime2, typeof(int));
-            var columnEmployeeOvertimeDay1 = empTable.Columns.Add(Layouts.OvertimeDay1, typeof(decimal));
-            var columnEmployeeOvertimeDay2 = empTable.Columns.Add(Layouts.OvertimeDay2, typeof(decimal));
-            var columnEmployeeOvertimeDay3 = empTable.Columns.Add(Layouts.OvertimeDay3, typeof(decimal));
-            var columnEmployeeOvertimeDay4 = empTable.Columns.Add(Layouts.OvertimeDay4, typeof(decimal));
-            var columnEmployeeOvertimeDay5 = empTable.Columns.Add(Layouts.OvertimeDay5, typeof(decimal));
-            var columnEmployeeOvertimeDay6 = empTable.Columns.Add(Layouts.OvertimeDay6, typeof(decimal));
-            var columnEmployeeOvertimeDay7 = empTable.Columns.Add(Layouts.OvertimeDay7, typeof(decimal));
-            var columnEmpBDbreak = empTable.Columns.Add(Layouts.BDbreak, typeof(bool));
-            var columnEmpBreakA = empTable.Columns.Add(Layouts.BreakA, typeof(int));
-            var columnEmpDBreak = empTable.Columns.Add(Layouts.DBreak, typeof(int));
-            var columnEmpBDBreak2 = empTable.Columns.Add(Layouts.BDBreak2, typeof(bool));
-            var columnEmpDBreak2 = empTable.Columns.Add(Layouts.DBreak2, typeof(int));
-            var columnEmpDBreak2A = empTable.Columns.Add(Layouts.DBreak2A, typeof(int));
-            var columnEmpBDLunch = empTable.Columns.Add(Layouts.BDLunch, typeof(bool));
-            var columnEmpDLunch = empTable.Columns.Add(Layouts.DLunch, typeof(int));
-            var columnEmpDLunchA = empTable.Columns.Add(Layouts.DLunchA, typeof(int));
-            var columnEmpBClockInSpot = empTable.Columns.Add(Layouts.BclockInSpot, typeof(bool));
+            empTable.Columns.Add(Layouts.Dep0, typeof(int));
+            empTable.Columns.Add(Layouts.Dep1, typeof(int));
+            empTable.Columns.Add(Layouts.Dep2, typeof(int));
+            empTable.Columns.Add(Layouts.Dep3, typeof(int));
+            empTable.Columns.Add(Layouts.Dep4, typeof(int));
+            empTable.Columns.Add(Layouts.Sex, typeof(int));
+            empTable.Columns.Add(Layouts.Memo, typeof(string));
+            empTable.Columns.Add(Layouts.OvertimeCalc, typeof(decimal));
+            empTable.Columns.Add(Layouts.BPayDailyOvertime1, typeof(bool));
+            empTable.Columns.Add(Layouts.PayDailyOvertime1, typeof(int));
+            empTable.Columns.Add(Layouts.BPayPeriodOvertime1, typeof(bool));
+            empTable.Columns.Add(Layouts.PayPeriodOvertime1, typeof(int));
+            empTable.Columns.Add(Layouts.BPayDailyOvertime2, typeof(bool));
+            empTable.Columns.Add(Layouts.PayDailyOvertime2, typeof(int));
+            empTable.Columns.Add(Layouts.BPayPeriodOvertime2, typeof(bool));
+            empTable.Columns.Add(Layouts.PayPeriodOvertime2, typeof(int));
+            empTable.Columns.Add(Layouts.OvertimeDay1, typeof(decimal));
+            empTable.Columns.Add(Layouts.OvertimeDay2, typeof(decimal));
+            empTable.Columns.Add(Layouts.OvertimeDay3, typeof(decimal));
+            empTable.Columns.Add(Layouts.OvertimeDay4, typeof(decimal));
+            empTable.Columns.Add(Layouts.OvertimeDay5, typeof(decimal));
+            empTable.Columns.Add(Layouts.OvertimeDay6, typeof(decimal));
+            empTable.Columns.Add(Layouts.OvertimeDay7, typeof(decimal));
+            empTable.Columns.Add(Layouts.BDbreak, typeof(bool));
+            empTable.Columns.Add(Layouts.BreakA, typeof(int));
+            empTable.Columns.Add(Layouts.DBreak, typeof(int));
+            empTable.Columns.Add(Layouts.BDBreak2, typeof(bool));
+            empTable.Columns.Add(Layouts.DBreak2, typeof(int));
+            empTable.Columns.Add(Layouts.DBreak2A, typeof(int));
+            empTable.Columns.Add(Layouts.BDLunch, typeof(bool));
+            empTable.Columns.Add(Layouts.DLunch, typeof(int));
+            empTable.Columns.Add(Layouts.DLunchA, typeof(int));
+            empTable.Columns.Add(Layouts.BclockInSpot, typeof(bool));
             empTable.Columns.Add(Layouts.RoudningInTrim, typeof(string));
-            var columnEmpClockInSpot = empTable.Columns.Add(Layouts.ClockInSpot, typeof(int));
-            var columnEmpBClockOutSpot = empTable.Columns.Add(Layouts.BclockOutSpot, typeof(bool));
+            empTable.Columns.Add(Layouts.ClockInSpot, typeof(int));
+            empTable.Columns.Add(Layouts.BclockOutSpot, typeof(bool));
             empTable.Columns.Add(Layouts.RoudningOutTrim, typeof(string));
-            var columnEmpClockOutSpot = empTable.Columns.Add(Layouts.ClockOutSpot, typeof(int));
-            var columnEmpDisableMail = empTable.Columns.Add(Layouts.DisableMail, typeof(bool));
+            empTable.Columns.Add(Layouts.ClockOutSpot, typeof(int));
+            empTable.Columns.Add(Layouts.DisableMail, typeof(bool));
             empTable.Columns.Add(Layouts.ClockinSpotActive, typeof(bool));
             empTable.Columns.Add(Layouts.ClockOutSpotActive, typeof(bool));
             empTable.Columns.Add(Layouts.ClockInSpotCode, typeof(int));
             empTable.Columns.Add(Layouts.ClockOutSpotCode, typeof(int));
-            var columnEmpMemoSpot = empTable.Columns.Add(Layouts.MemoSpot, typeof(string));
-            var columnEmpClockSend = empTable.Columns.Add(Layouts.ClockSend, typeof(bool));
+            empTable.Columns.Add(Layouts.MemoSpot, typeof(string));
+            empTable.Columns.Add(Layouts.ClockSend, typeof(bool));
 
-            var columnEmpEmpNo = empTable.Columns.Add(Layouts.EmpNo, typeof(string));
+            empTable.Columns.Add(Layouts.EmpNo, typeof(string));
 
             var employees = UnitOfWork.dbEmployees.Where(p => p.SCode != "ADMIN").Where(p2 => p2.PermAdmin == false);
             var employeesList = employees.ToList();
@@ -169,8 +169,8 @@ namespace MvcApplication.Controllers
             }
 
             var deptTable = new System.Data.DataTable();
-            var columnDCode = deptTable.Columns.Add(Layouts.Code, typeof(int));
-            var columnDName = deptTable.Columns.Add(Layouts.Name, typeof(string));
+            deptTable.Columns.Add(Layouts.Code, typeof(int));
+            deptTable.Columns.Add(Layouts.Name, typeof(string));
             var depts = UnitOfWork.dbDepts.Where(p => p.Name != "");
             var deptsList = depts.ToList();
             foreach (var dept in deptsList)
@@ -183,23 +183,23 @@ namespace MvcApplication.Controllers
 
             var compTable = new System.Data.DataTable();
 
-            var columnCCompanyName = compTable.Columns.Add(Layouts.CompanyName, typeof(string));
-            var columnCTradeName = compTable.Columns.Add(Layouts.Tradename, typeof(string));
+            compTable.Columns.Add(Layouts.CompanyName, typeof(string));
+            compTable.Columns.Add(Layouts.Tradename, typeof(string));
             compTable.Columns.Add(Layouts.Address1, typeof(string));
             compTable.Columns.Add(Layouts.Address2, typeof(string));
-            var columnCState = compTable.Columns.Add(Layouts.State, typeof(string));
+            compTable.Columns.Add(Layouts.State, typeof(string));
             compTable.Columns.Add(Layouts.Zip, typeof(string));
-            var columnCTel1 = compTable.Columns.Add(Layouts.Tel1, typeof(string));
-            var columnCTel2 = compTable.Columns.Add(Layouts.Tel2, typeof(string));
-            var columnCFax1 = compTable.Columns.Add(Layouts.Fax1, typeof(string));
-            var columnCFax2 = compTable.Columns.Add(Layouts.Fax2, typeof(string));
-            var columnCWebsite = compTable.Columns.Add(Layouts.Website, typeof(string));
-            var columnCEmail = compTable.Columns.Add(Layouts.Email, typeof(string));
+            compTable.Columns.Add(Layouts.Tel1, typeof(string));
+            compTable.Columns.Add(Layouts.Tel2, typeof(string));
+            compTable.Columns.Add(Layouts.Fax1, typeof(string));
+            compTable.Columns.Add(Layouts.Fax2, typeof(string));
+            compTable.Columns.Add(Layouts.Website, typeof(string));
+            compTable.Columns.Add(Layouts.Email, typeof(string));
             compTable.Columns.Add(Layouts.City, typeof(string));
-            var columnCFederalTax = compTable.Columns.Add(Layouts.FederalTax, typeof(string));
-            var columnCStateTax = compTable.Columns.Add(Layouts.StateTax, typeof(string));
-            var columnCLocalTax = compTable.Columns.Add(Layouts.LocalTax, typeof(string));
-            var columnCClientCaption = compTable.Columns.Add(Layouts.ClientCaption, typeof(string));
+            compTable.Columns.Add(Layouts.FederalTax, typeof(string));
+            compTable.Columns.Add(Layouts.StateTax, typeof(string));
+            compTable.Columns.Add(Layouts.LocalTax, typeof(string));
+            compTable.Columns.Add(Layouts.ClientCaption, typeof(string));
 
             var companies = UnitOfWork.dbCompanies;
             foreach (var company in companies)
@@ -227,11 +227,11 @@ namespace MvcApplication.Controllers
 
             var logTable = new System.Data.DataTable();
 
-            var columnLDDateTime = logTable.Columns.Add(Layouts.DDateTime, typeof(DateTime));
-            var columnLTitleOfWindow = logTable.Columns.Add(Layouts.TitleOfWindow, typeof(string));
-            var columnLAction = logTable.Columns.Add(Layouts.Action, typeof(string));
-            var columnLUserName = logTable.Columns.Add(Layouts.Username, typeof(string));
-            var columnLMachineName = logTable.Columns.Add(Layouts.MachineName, typeof(string));
+            logTable.Columns.Add(Layouts.DDateTime, typeof(DateTime));
+            logTable.Columns.Add(Layouts.TitleOfWindow, typeof(string));
+            logTable.Columns.Add(Layouts.Action, typeof(string));
+            logTable.Columns.Add(Layouts.Username, typeof(string));
+            logTable.Columns.Add(Layouts.MachineName, typeof(string));
 
             var logs = UnitOfWork.dbLogs;
             foreach (var log in logs)
@@ -247,15 +247,15 @@ namespace MvcApplication.Controllers
 
             var timeListTable = new System.Data.DataTable();
 
-            var columnTLDateIn = timeListTable.Columns.Add(Layouts.DateIn, typeof(DateTime));
-            var columnTLDateOut = timeListTable.Columns.Add(Layouts.DateOut, typeof(DateTime));
-            var columnTLReasonIn = timeListTable.Columns.Add(Layouts.ReasonIn, typeof(string));
-            var columnTLReasonOut = timeListTable.Columns.Add(Layouts.ReasonOut, typeof(string));
-            var columnTLPause = timeListTable.Columns.Add(Layouts.Paused, typeof(bool));
-            var columnTLOtor1 = timeListTable.Columns.Add(Layouts.Otor1, typeof(bool));
-            var columnTLOtor2 = timeListTable.Columns.Add(Layouts.Otor2, typeof(bool));
-            var columnTLEmployeeId = timeListTable.Columns.Add(Layouts.EmployeeId, typeof(string));
-            var columnTLDeptId = timeListTable.Columns.Add(Layouts.DeptId, typeof(int));
+            timeListTable.Columns.Add(Layouts.DateIn, typeof(DateTime));
+            timeListTable.Columns.Add(Layouts.DateOut, typeof(DateTime));
+            timeListTable.Columns.Add(Layouts.ReasonIn, typeof(string));
+            timeListTable.Columns.Add(Layouts.ReasonOut, typeof(string));
+            timeListTable.Columns.Add(Layouts.Paused, typeof(bool));
+            timeListTable.Columns.Add(Layouts.Otor1, typeof(bool));
+            timeListTable.Columns.Add(Layouts.Otor2, typeof(bool));
+            timeListTable.Columns.Add(Layouts.EmployeeId, typeof(string));
+            timeListTable.Columns.Add(Layouts.DeptId, typeof(int));
 
             var timeLists = UnitOfWork.dbTimeLists;
             foreach (var timeList in timeLists)
@@ -275,10 +275,10 @@ namespace MvcApplication.Controllers
 
             var mailTable = new System.Data.DataTable();
             mailTable.Columns.Add(Layouts.Subject, typeof(string));
-            var columnMBody = mailTable.Columns.Add(Layouts.Body, typeof(string));
+            mailTable.Columns.Add(Layouts.Body, typeof(string));
             mailTable.Columns.Add(Layouts.SendDate, typeof(DateTime));
-            var columnMReaded = mailTable.Columns.Add(Layouts.Readed, typeof(bool));
-            var columnMEmployeeTo = mailTable.Columns.Add(Layouts.EmployeeTo, typeof(string));
+            mailTable.Columns.Add(Layouts.Readed, typeof(bool));
+            mailTable.Columns.Add(Layouts.EmployeeTo, typeof(string));
             mailTable.Columns.Add(Layouts.EmployeeFrom, typeof(string));
             var mails = UnitOfWork.dbMails;
             foreach (var mail in mails)
@@ -295,9 +295,9 @@ namespace MvcApplication.Controllers
 
             var roleTable = new System.Data.DataTable();
 
-            var columnRId = roleTable.Columns.Add(Layouts.Id, typeof(int));
-            var columnRSCode = roleTable.Columns.Add(Layouts.Scode, typeof(string));
-            var columnRNotifyEmployees = roleTable.Columns.Add("ScodeList", typeof(string));
+            roleTable.Columns.Add(Layouts.Id, typeof(int));
+            roleTable.Columns.Add(Layouts.Scode, typeof(string));
+            roleTable.Columns.Add("ScodeList", typeof(string));
             var roles = UnitOfWork.dbRoles;
             foreach (var role in roles)
             {
@@ -310,13 +310,13 @@ namespace MvcApplication.Controllers
 
             var employeeTable = new System.Data.DataTable();
 
-            var columnEScode = employeeTable.Columns.Add(Layouts.EmployeeId, typeof(string));
+            employeeTable.Columns.Add(Layouts.EmployeeId, typeof(string));
             employeeTable.Columns.Add(Layouts.Pass, typeof(string));
-            var columnETitle = employeeTable.Columns.Add(Layouts.Title, typeof(string));
-            var columnEFirstName = employeeTable.Columns.Add(Layouts.FirstName, typeof(string));
-            var columnEMiddleName = employeeTable.Columns.Add(Layouts.MiddleName, typeof(string));
-            var columnELastName = employeeTable.Columns.Add(Layouts.LastName, typeof(string));
-            var columnEActive = employeeTable.Columns.Add(Layouts.Active, typeof(bool));
+            employeeTable.Columns.Add(Layouts.Title, typeof(string));
+            employeeTable.Columns.Add(Layouts.FirstName, typeof(string));
+            employeeTable.Columns.Add(Layouts.MiddleName, typeof(string));
+            employeeTable.Columns.Add(Layouts.LastName, typeof(string));
+            employeeTable.Columns.Add(Layouts.Active, typeof(bool));
             employees = UnitOfWork.dbEmployees.Where(p => p.PermAdmin == true);
             var employeesList2 = employees.ToList();
             foreach (var employee in employeesList2)
