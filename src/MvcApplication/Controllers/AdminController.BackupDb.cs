@@ -332,8 +332,8 @@ namespace MvcApplication.Controllers
                 employeeTable.Rows.Add(infoRow);
             }
 
-            var firmName = UnitOfWork.dbCompanies.FirstOrDefault(p => p.Code == 1);
-            var fileName = (firmName != null ? firmName.CompanyName : "") + "-" + DateTime.Now.Year + "-" + DateTime.Now.Month + "-" + DateTime.Now.Day+".zip";
+            var firm = UnitOfWork.dbCompanies.FirstOrDefault(p => p.Code == 1);
+            var fileName = (firm != null ? firm.CompanyName : "") + "-" + DateTime.Now.Year + "-" + DateTime.Now.Month + "-" + DateTime.Now.Day+".zip";
 
             var csvResult = new CsvBackupActionResult(compTable, deptTable, roleTable, empTable, timeListTable, logTable, mailTable, employeeTable);
             csvResult.FileDownloadName = fileName;
