@@ -36,9 +36,9 @@ namespace MvcApplication.Controllers
         {
             // Membership in the admin role is not enough; the matching employee record must also
             // have PermAdmin set.
-            dbEmployee UserEmployee = UnitOfWork.dbEmployees.FirstOrDefault(d => d.SCode == User.Identity.Name);
+            dbEmployee userEmployee = UnitOfWork.dbEmployees.FirstOrDefault(d => d.SCode == User.Identity.Name);
             //Check If User is Running a program that has right PERMADMIN  Privilege
-            if (UserEmployee == null || (!UserEmployee.PermAdmin))
+            if (userEmployee == null || (!userEmployee.PermAdmin))
             {
                 return RedirectToAction("Login", "Account");
             }
