@@ -27,8 +27,8 @@ namespace MvcApplication.Controllers
         public void ImportEmployeeCSV(string filePath)
         {
             using StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
-            CsvReader cscv = new CsvReader(streamReader);
-            var employeeList = cscv.GetRecords<ExportEmployee>();
+            CsvReader csvReader = new CsvReader(streamReader);
+            var employeeList = csvReader.GetRecords<ExportEmployee>();
             foreach (var item in employeeList)
             {
                 var newEmployee = new dbEmployee();
@@ -56,7 +56,7 @@ namespace MvcApplication.Controllers
                 newEmployee.AutoClockinLunch = StaticVariable.AutoClockinLunch;
                 newEmployee.MaritalFederal = item.MaritialFederal ?? StaticVariable.MaritalFederal;
                 newEmployee.MaritalState = item.MaritalState ?? StaticVariable.MaritalState;
-                newEmployee.Memo = item.Memo; ;
+                newEmployee.Memo = item.Memo;
                 newEmployee.MaritialName = item.MaritialName;
                 newEmployee.Dep0 = item.Dept1 ?? StaticVariable.Dep0;
                 newEmployee.Dep1 = item.Dept2 ?? StaticVariable.Dep1;
@@ -85,8 +85,8 @@ namespace MvcApplication.Controllers
                 newEmployee.DBreak2A = item.iDBreak2A ?? StaticVariable.DBreak2A;
                 newEmployee.DLunchA = item.iDLunchA ?? StaticVariable.DLunchA;
                 newEmployee.DLunch = item.iDLunch ?? StaticVariable.DLunch;
-                newEmployee.NeedToWorkMinHoursDaily = (decimal)StaticVariable.NeedToWorkMinHoursDaily;
-                newEmployee.NeedToWorkOtHoursDaily = (decimal)StaticVariable.NeedToWorkOtHoursDaily;
+                newEmployee.NeedToWorkMinHoursDaily = StaticVariable.NeedToWorkMinHoursDaily;
+                newEmployee.NeedToWorkOtHoursDaily = StaticVariable.NeedToWorkOtHoursDaily;
                 newEmployee.OvertimeDay1 = (decimal)(item.fOvertimeDay1 ?? StaticVariable.OvertimeDay1);
                 newEmployee.OvertimeDay2 = (decimal)(item.fOvertimeDay2 ?? StaticVariable.OvertimeDay2);
                 newEmployee.OvertimeDay3 = (decimal)(item.fOvertimeDay3 ?? StaticVariable.OvertimeDay3);
@@ -98,8 +98,8 @@ namespace MvcApplication.Controllers
                 newEmployee.ClockInSpot = item.dtRoundingInGrace ?? StaticVariable.ClockInSpot;
                 newEmployee.ClockOutSpot = item.dtRoundingOutGrace ?? StaticVariable.ClockOutSpot;
                 newEmployee.ClockSend = item.bClockSend ?? StaticVariable.ClockSend;
-                newEmployee.NeedClockInBy = (decimal)StaticVariable.NeedClockInBy;
-                newEmployee.NeedClockOutBy = (decimal)StaticVariable.NeedClockOutBy;
+                newEmployee.NeedClockInBy = StaticVariable.NeedClockInBy;
+                newEmployee.NeedClockOutBy = StaticVariable.NeedClockOutBy;
                 newEmployee.RoundingClockIn = item.bRoundingClockIn ?? StaticVariable.RoundingClockIn;
                 newEmployee.RoundingClockOut = item.bRoundingClockOut ?? StaticVariable.RoundingClockOut;
                 newEmployee.RoundingOutTrim = item.dtRoundingOutTrim;
@@ -130,8 +130,8 @@ namespace MvcApplication.Controllers
             DateTime calcDate = new DateTime(1900, 1, 1, 0, 0, 0);
 
             using StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
-            CsvReader cscv = new CsvReader(streamReader);
-            var timelists = cscv.GetRecords<ExportAccountingTime>();
+            CsvReader csvReader = new CsvReader(streamReader);
+            var timelists = csvReader.GetRecords<ExportAccountingTime>();
 
             foreach (var item in timelists)
             {
@@ -169,8 +169,8 @@ namespace MvcApplication.Controllers
         public void ImportDepartmentCSV(string filePath)
         {
             using StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
-            CsvReader cscv = new CsvReader(streamReader);
-            var deptList = cscv.GetRecords<ExportDept>();
+            CsvReader csvReader = new CsvReader(streamReader);
+            var deptList = csvReader.GetRecords<ExportDept>();
 
             foreach (var item in deptList)
             {
@@ -206,10 +206,10 @@ namespace MvcApplication.Controllers
         public void ImportCompanyCSV(string filePath)
         {
             using StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
-            CsvReader cscv = new CsvReader(streamReader);
-            var companyies = cscv.GetRecords<ExportCompany>();
+            CsvReader csvReader = new CsvReader(streamReader);
+            var companies = csvReader.GetRecords<ExportCompany>();
 
-            foreach (var item in companyies)
+            foreach (var item in companies)
             {
                 if (item != null)
                 {
@@ -249,8 +249,8 @@ namespace MvcApplication.Controllers
         public void ImportMailsCSV(string filePath)
         {
             using StreamReader streamReader = new StreamReader(HttpContext.Server.MapPath(filePath));
-            CsvReader cscv = new CsvReader(streamReader);
-            var mails = cscv.GetRecords<ExportEmail>();
+            CsvReader csvReader = new CsvReader(streamReader);
+            var mails = csvReader.GetRecords<ExportEmail>();
 
             foreach (var item in mails)
             {

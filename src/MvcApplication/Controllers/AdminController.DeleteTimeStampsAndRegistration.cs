@@ -59,18 +59,18 @@ namespace MvcApplication.Controllers
             if (model.caps == Constace.Caps)
             {
                 int count = 0;
-                var q = UnitOfWork.dbTimeLists;
-                foreach (var item in q)
+                var timeLists = UnitOfWork.dbTimeLists;
+                foreach (var timeList in timeLists)
                 {
-                    if (item.DateIn.Value.Year == model.years)
+                    if (timeList.DateIn.Value.Year == model.years)
                     {
-                        UnitOfWork.Remove(item);
+                        UnitOfWork.Remove(timeList);
                         count++;
                     }
                     else
                         if (model.years == 0)
                         {
-                            UnitOfWork.Remove(item);
+                            UnitOfWork.Remove(timeList);
                             count++;
                         }
                 }
@@ -91,10 +91,9 @@ namespace MvcApplication.Controllers
                         .Where(m => m.SCode == User.Identity.Name)
                         .FirstOrDefault();
 
-            RENRIRA.Web45.Code.Entity.dbEmployee emp = user;
             if (!string.IsNullOrEmpty(StaticVariable.AdministratorRemoveAllLogAction))
             {
-                RENRIRA.Web45.Code.Entity.dbLog log = RENRIRA.Web45.Code.Entity.Logs.Create(emp.SCode, "Admin remove all timestamp in the year " + model.years.ToString(), emp.SCode, Constace.Admin, Request);
+                RENRIRA.Web45.Code.Entity.Logs.Create(user.SCode, "Admin remove all timestamp in the year " + model.years.ToString(), user.SCode, Constace.Admin, Request);
             }
 
             return View("DeleteTimeStampsCheck", model);
@@ -168,12 +167,10 @@ namespace MvcApplication.Controllers
             var timelists = UnitOfWork.dbTimeLists;
             var companies = UnitOfWork.dbCompanies;
 
-            var uow = companies;
-            var company = (from comp in uow
+            var company = (from comp in companies
                            where comp.Code == 1
                            select comp).FirstOrDefault();
 
-            var timelistToOpen = timelists;
             string from_date = Request.QueryString["datefrom"];
             string to_date = Request.QueryString["dateto"];
 
@@ -183,7 +180,7 @@ namespace MvcApplication.Controllers
             switch (report)
             {
                 case "0"://Logs
-                    foreach (var item in timelistToOpen)
+                    foreach (var item in timelists)
                     {
                         if (item.DateOut != null && item.DateIn >= DateTime.Parse(from_date + " 00:00:00.000") && item.DateOut <= DateTime.Parse(to_date + " 23:55:00.000"))
                         {
@@ -194,7 +191,7 @@ namespace MvcApplication.Controllers
 
                     return Json(new { result = count > 0 ? "OK" : "No data to open" }, JsonRequestBehavior.AllowGet);
                 case "1"://Logs-per Person
-                    foreach (var item in timelistToOpen)
+                    foreach (var item in timelists)
                     {
                         if (item.DateOut != null && item.DateIn != null && item.DateIn >= DateTime.Parse(from_date + " 00:00:00.000") && item.DateOut <= DateTime.Parse(to_date + " 23:55:00.000"))
                         {
@@ -205,7 +202,7 @@ namespace MvcApplication.Controllers
 
                     return Json(new { result = count > 0 ? "OK" : "No data to open" }, JsonRequestBehavior.AllowGet);
                 case "2"://Daily Report
-                    foreach (var item in timelistToOpen)
+                    foreach (var item in timelists)
                     {
                         if (item.DateOut != null && item.DateIn >= DateTime.Parse(from_date + " 00:00:00.000") && item.DateOut <= DateTime.Parse(to_date + " 23:55:00.000"))
                         {
@@ -216,11 +213,11 @@ namespace MvcApplication.Controllers
 
                     return Json(new { result = count > 0 ? "OK" : "No data to open" }, JsonRequestBehavior.AllowGet);
                 case "3"://Activities
-                    foreach (var item in employees)
+                    foreach (var employee in employees)
                     {
-                        foreach (var item2 in timelists.Where(m => m.EmployeeId == item.SCode))
+                        foreach (var timeList in timelists.Where(m => m.EmployeeId == employee.SCode))
                         {
-                            if (item2.DateOut != null && item2.DateIn >= DateTime.Parse(from_date + " 00:00:00.000") && item2.DateOut <= DateTime.Parse(to_date + " 23:55:00.000"))
+                            if (timeList.DateOut != null && timeList.DateIn >= DateTime.Parse(from_date + " 00:00:00.000") && timeList.DateOut <= DateTime.Parse(to_date + " 23:55:00.000"))
                             {
                                 count++;
                             }

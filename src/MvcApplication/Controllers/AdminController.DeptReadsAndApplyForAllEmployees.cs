@@ -33,7 +33,7 @@ namespace MvcApplication.Controllers
             }
             // An employee holds up to five department codes; only departments whose Code matches
             // one of them are returned.
-            int[] DepCodes = new int[]
+            int[] depCodes = new int[]
             {
                 employee.Dep0,
                 employee.Dep1,
@@ -43,7 +43,7 @@ namespace MvcApplication.Controllers
             };
             List<dbDept> dataResult = null;
             // Departments with an empty Name are left out here and in GetDeptRead.
-            dataResult = UnitOfWork.dbDepts.Where(p => p.Name != "" && DepCodes.Contains(p.Code)).OrderBy(p => p.Name).ToList();
+            dataResult = UnitOfWork.dbDepts.Where(p => p.Name != "" && depCodes.Contains(p.Code)).OrderBy(p => p.Name).ToList();
 
             // The selector delegate is built on first use and reused on later calls.
             if (_deptViewModelSelector == null)
@@ -71,12 +71,12 @@ namespace MvcApplication.Controllers
         /// </summary>
         public ActionResult GetEmployeeRead([DataSourceRequest]DataSourceRequest request)
         {
-            var companies = UnitOfWork.dbEmployees.Where(p => p.SCode != "SystemAdmin")
+            var employees = UnitOfWork.dbEmployees.Where(p => p.SCode != "SystemAdmin")
                 .Where(p => p.PermAdmin == false)
                     .Select(p => (object)p.CopyToEmployeeViewMode());
                 
 
-            return Json(companies, JsonRequestBehavior.AllowGet);
+            return Json(employees, JsonRequestBehavior.AllowGet);
         }
 
         /// <summary>
@@ -84,29 +84,29 @@ namespace MvcApplication.Controllers
         /// </summary>
         public ActionResult EmployeesTotalRead()
         {
-            var companies = UnitOfWork.dbEmployees.Where(p => p.SCode != "SystemAdmin")
+            var employees = UnitOfWork.dbEmployees.Where(p => p.SCode != "SystemAdmin")
                 .Where(p => p.PermAdmin == false);
             return Json(new { 
-            count = companies.Count()
+            count = employees.Count()
             }, JsonRequestBehavior.AllowGet);
 
         }
 
         public ActionResult EmailsTotalRead()
         {
-            var companies = UnitOfWork.dbMails;
+            var mails = UnitOfWork.dbMails;
             return Json(new
             {
-                count = companies.Count()
+                count = mails.Count()
             }, JsonRequestBehavior.AllowGet);
 
         }
       
         public ActionResult GetDeptRead([DataSourceRequest]DataSourceRequest request)
         {
-           var companies = UnitOfWork.dbDepts.Where(p => p.Name != "");
+           var depts = UnitOfWork.dbDepts.Where(p => p.Name != "");
               
-                var result = companies.Select(p => new DeptViewModel
+                var result = depts.Select(p => new DeptViewModel
                 {
                     Code=p.Code,
                     Name=p.Name

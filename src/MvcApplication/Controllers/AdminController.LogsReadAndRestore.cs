@@ -36,36 +36,36 @@ namespace MvcApplication.Controllers
         {
             // Membership in the admin role is not enough; the matching employee record must also
             // have PermAdmin set.
-            dbEmployee UserEmployee = UnitOfWork.dbEmployees.FirstOrDefault(d => d.SCode == User.Identity.Name);
+            dbEmployee userEmployee = UnitOfWork.dbEmployees.FirstOrDefault(d => d.SCode == User.Identity.Name);
             //Check If User is Running a program that has right PERMADMIN  Privilege
-            if (UserEmployee == null || (!UserEmployee.PermAdmin))
+            if (userEmployee == null || (!userEmployee.PermAdmin))
             {
                 return RedirectToAction("Login", "Account");
             }
 
             // Employee "1" is excluded, so it keeps its own overtime settings.
-            var items = (from i in UnitOfWork.dbEmployees where i.SCode != "1" select i);
-            foreach (var item in items)
+            var employees = (from i in UnitOfWork.dbEmployees where i.SCode != "1" select i);
+            foreach (var employee in employees)
             {
 
-                // Convert.ToInt32 drops any fraction before the cast to decimal, so 7.5 hours
+                // Convert.ToInt32 drops any fraction before the conversion to decimal, so 7.5 hours
                 // becomes 7.
-                item.OvertimeCalc = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeCalc);
-                item.BPayDailyOvertime1 = Convert.ToBoolean(_OverTimeCal.BPayDailyOvertime1);
-                item.PayDailyOvertime1 = Convert.ToInt32(_OverTimeCal.PayDailyOvertime1);
-                item.BPayDailyOvertime2 = Convert.ToBoolean(_OverTimeCal.BPayDailyOvertime2);
-                item.PayDailyOvertime2 = Convert.ToInt32(_OverTimeCal.PayDailyOvertime2);
-                item.BPayPeriodOvertime2 = Convert.ToBoolean(_OverTimeCal.BPayPeriodOvertime2);
-                item.PayPeriodOvertime2 = Convert.ToInt32(_OverTimeCal.PayPeriodOvertime2);
-                item.BPayPeriodOvertime1 = Convert.ToBoolean(_OverTimeCal.BPayPeriodOvertime1);
-                item.PayPeriodOvertime1 = Convert.ToInt32(_OverTimeCal.PayPeriodOvertime1);
-                item.OvertimeDay1 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay1);
-                item.OvertimeDay5 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay5);
-                item.OvertimeDay2 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay2);
-                item.OvertimeDay6 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay6);
-                item.OvertimeDay3 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay3);
-                item.OvertimeDay7 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay7);
-                item.OvertimeDay4 = (decimal)Convert.ToInt32(_OverTimeCal.OvertimeDay4);
+                employee.OvertimeCalc = Convert.ToInt32(_OverTimeCal.OvertimeCalc);
+                employee.BPayDailyOvertime1 = Convert.ToBoolean(_OverTimeCal.BPayDailyOvertime1);
+                employee.PayDailyOvertime1 = Convert.ToInt32(_OverTimeCal.PayDailyOvertime1);
+                employee.BPayDailyOvertime2 = Convert.ToBoolean(_OverTimeCal.BPayDailyOvertime2);
+                employee.PayDailyOvertime2 = Convert.ToInt32(_OverTimeCal.PayDailyOvertime2);
+                employee.BPayPeriodOvertime2 = Convert.ToBoolean(_OverTimeCal.BPayPeriodOvertime2);
+                employee.PayPeriodOvertime2 = Convert.ToInt32(_OverTimeCal.PayPeriodOvertime2);
+                employee.BPayPeriodOvertime1 = Convert.ToBoolean(_OverTimeCal.BPayPeriodOvertime1);
+                employee.PayPeriodOvertime1 = Convert.ToInt32(_OverTimeCal.PayPeriodOvertime1);
+                employee.OvertimeDay1 = Convert.ToInt32(_OverTimeCal.OvertimeDay1);
+                employee.OvertimeDay5 = Convert.ToInt32(_OverTimeCal.OvertimeDay5);
+                employee.OvertimeDay2 = Convert.ToInt32(_OverTimeCal.OvertimeDay2);
+                employee.OvertimeDay6 = Convert.ToInt32(_OverTimeCal.OvertimeDay6);
+                employee.OvertimeDay3 = Convert.ToInt32(_OverTimeCal.OvertimeDay3);
+                employee.OvertimeDay7 = Convert.ToInt32(_OverTimeCal.OvertimeDay7);
+                employee.OvertimeDay4 = Convert.ToInt32(_OverTimeCal.OvertimeDay4);
 
                 // Saving inside the loop writes once per employee; an exception partway leaves
                 // earlier employees already updated.
@@ -75,16 +75,12 @@ namespace MvcApplication.Controllers
             return Json(new { success = "پردازش با موفقیت انجام شد" }, JsonRequestBehavior.AllowGet);
         }
 
-        ///////////////////////////////////////////////////////////////////////
-        ///  Logs Part
-        /////////////////////////////////////////////////////////////////////
-
         #region Logs
         public ActionResult Logs_read([DataSourceRequest] DataSourceRequest request)
         {
 
             // The cast throws if any log row has a null DDateTime.
-            var items = (UnitOfWork.dbLogs).Select(log => new LogViewModel()
+            var logs = (UnitOfWork.dbLogs).Select(log => new LogViewModel()
             {
                 Action = log.Action,
                 DDateTime = (DateTime)log.DDateTime,
@@ -96,10 +92,10 @@ namespace MvcApplication.Controllers
 
             // Sorted after projection so newest entries come first, then the whole list is
             // materialised before Kendo applies paging and filtering in memory.
-            var items2 = items.OrderByDescending(each => each.DDateTime).ToList();
+            var sortedLogs = logs.OrderByDescending(each => each.DDateTime).ToList();
 
 
-            return Json(items2.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
+            return Json(sortedLogs.ToDataSourceResult(request), JsonRequestBehavior.AllowGet);
         }
         #endregion Logs
 
@@ -206,15 +202,15 @@ namespace MvcApplication.Controllers
         [NonAction]
         public void RestoreDbFromFile(HttpPostedFile file, HttpContext context)
         {
-            string name0 = "ExportedTimeCardData";
+            string folderPrefix = "ExportedTimeCardData";
             // A timestamp suffix down to the second keeps each restore's extract folder distinct
             // from earlier ones.
-            string namedb = name0 + DateTime.Now.ToString("yyyyMMddHHmmss");
-            string pathExtract0 = Path.Combine(ServerPath, namedb);
+            string folderName = folderPrefix + DateTime.Now.ToString("yyyyMMddHHmmss");
+            string extractPath = Path.Combine(ServerPath, folderName);
 
-            string fileStr = "";
+            string zipPath = "";
 
-            // With no file or an empty one, fileStr stays empty, so ZipFile.Read below fails before
+            // With no file or an empty one, zipPath stays empty, so ZipFile.Read below fails before
             // any table is cleared.
             if (file!=null)
             {
@@ -222,14 +218,14 @@ namespace MvcApplication.Controllers
                 {
 
                     string fileName = Path.GetFileName(file.FileName);
-                    fileStr = Path.Combine(ServerPath, fileName);
-                    file.SaveAs(fileStr);
+                    zipPath = Path.Combine(ServerPath, fileName);
+                    file.SaveAs(zipPath);
                 }
             }
 
             // Existing rows are removed only once the zip has been read, so an unreadable or
             // missing upload leaves these tables as they were.
-            Ionic.Zip.ZipFile.Read(fileStr).Dispose();
+            Ionic.Zip.ZipFile.Read(zipPath).Dispose();
             foreach (var entry in UnitOfWork.dbDepts)
             {
                 UnitOfWork.Remove(entry);
@@ -249,9 +245,9 @@ namespace MvcApplication.Controllers
 
             // Employee "1" and every PermAdmin employee survive the wipe, so the administrator
             // running the restore keeps access.
-            var lst0 = UnitOfWork.dbEmployees.Where(d => d.SCode != "1");
-            var lst = lst0.Where(d => d.PermAdmin == false);
-            foreach (var entry in lst)
+            var employeesOtherThanOne = UnitOfWork.dbEmployees.Where(d => d.SCode != "1");
+            var employeesToRemove = employeesOtherThanOne.Where(d => d.PermAdmin == false);
+            foreach (var entry in employeesToRemove)
             {
                 UnitOfWork.Remove(entry);
             }
@@ -260,50 +256,50 @@ namespace MvcApplication.Controllers
 
             
             UnitOfWork.SaveChanges();
-            using (ZipFile zip1 = Ionic.Zip.ZipFile.Read(fileStr))
+            using (ZipFile zip = Ionic.Zip.ZipFile.Read(zipPath))
             {
-                System.IO.Directory.CreateDirectory(pathExtract0);
-                string[] tblNames = new string[zip1.Count];
+                System.IO.Directory.CreateDirectory(extractPath);
+                string[] tblNames = new string[zip.Count];
                 // The trailing separator makes the StartsWith test reject sibling folders that
                 // share the prefix, e.g. "...ExportedTimeCardData2024x" against root
                 // "...ExportedTimeCardData2024".
-                string extractRoot = Path.GetFullPath(pathExtract0).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                string extractRoot = Path.GetFullPath(extractPath).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
 
                 int i = 0;
-                foreach (ZipEntry e in zip1)
+                foreach (ZipEntry e in zip)
                 {
                     string entryTarget = Path.GetFullPath(Path.Combine(extractRoot, e.FileName));
                     // Entries whose name resolves outside the extract folder (for example through
                     // "..") are not extracted, but their names are still recorded in tblNames.
                     if (entryTarget.StartsWith(extractRoot, StringComparison.OrdinalIgnoreCase))
                     {
-                        e.Extract(pathExtract0);
+                        e.Extract(extractPath);
                     }
 
-                    var name1 = e.FileName.ToLower();
-                    tblNames[i] = name1;
+                    var entryName = e.FileName.ToLower();
+                    tblNames[i] = entryName;
                     i++;
                 }
             }
 
             // Order matters: departments and companies are imported before employees, which may
             // refer to them.
-            RestoreDataSetFromCsv1("dbdept.csv", pathExtract0 + "\\");
-            RestoreDataSetFromCsv1("dbcompany.csv", pathExtract0 + "\\");
-            RestoreDataSetFromCsv1("dbemployee.csv", pathExtract0 + "\\");
-            RestoreDataSetFromCsv1("dbholi.csv", pathExtract0 + "\\");
-            RestoreDataSetFromCsv1("dbmail.csv", pathExtract0 + "\\");
+            RestoreDataSetFromCsv1("dbdept.csv", extractPath + "\\");
+            RestoreDataSetFromCsv1("dbcompany.csv", extractPath + "\\");
+            RestoreDataSetFromCsv1("dbemployee.csv", extractPath + "\\");
+            RestoreDataSetFromCsv1("dbholi.csv", extractPath + "\\");
+            RestoreDataSetFromCsv1("dbmail.csv", extractPath + "\\");
 
             // The extract folder and the uploaded zip are deleted only when every import returns
             // normally; an exception leaves both on disk.
-            if (System.IO.Directory.Exists(pathExtract0))
+            if (System.IO.Directory.Exists(extractPath))
             {
-                System.IO.Directory.Delete(pathExtract0,true);
+                System.IO.Directory.Delete(extractPath,true);
             }
 
-            if (System.IO.File.Exists(fileStr))
+            if (System.IO.File.Exists(zipPath))
             {
-                System.IO.File.Delete(fileStr);
+                System.IO.File.Delete(zipPath);
             }
         }
 
