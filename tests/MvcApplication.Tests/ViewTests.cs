@@ -20,7 +20,7 @@ namespace MvcApplication.Tests
     {
       string bin = Path.GetDirectoryName(typeof(ViewTests).Assembly.Location);
       string views = Path.GetFullPath(Path.Combine(bin, "../../../src/MvcApplication/Views"));
-      // The views the actions render by name (../shared/gaps.md G4); those named by hidden strings have no file.
+      // The views the actions render by name; those named by hidden strings have no file.
       string[] rendered = { "Admin/Index_Kendo", "Admin/ChangePassword", "Admin/ChangePasswordSuccess", "Admin/EmployeeList_Kendo",
         "Admin/" + MvcApplication.Component.StaticVariable.AdminRoleEmployeeCreateAction, "Admin/SysAdminCreate", "Admin/SysAdminUpdateTableAjaxEditing",
         "Admin/Depart/DepartmnetList", "Admin/TimeList", "Admin/TimeListCreate", "Admin/Company", "Admin/BackupDatabase", "Admin/RestoreDb",
